@@ -1,0 +1,5 @@
+using UnityEngine;
+[AddComponentMenu("Scripts/Core Classes/CoreAttachment")]
+public abstract class CoreAttachment : CoreMonoBehaviour 
+{
+}

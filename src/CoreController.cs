@@ -1,0 +1,5 @@
+using UnityEngine;
+[AddComponentMenu("Scripts/Core Classes/CoreController")]
+public abstract class CoreController : CoreMonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+[AddComponentMenu("Scripts/Core Classes/CoreGameInfo")]
+public abstract class CoreGameInfo : CoreMonoBehaviour
+{
+	
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+public abstract class CoreMonoBehaviour : MonoBehaviour 
+{
+	//path for caching the transform in game
+	public Transform MyTransform { get; protected set; }
+	
+	//path for caching the gameobject for this monobehavior 
+	protected GameObject MyGameObject;
+	
+	//path for flag to check start execution
+	protected bool StartExecuted = false;
+	
+	//built in overrides
+	protected virtual void Awake()
+	{
+		SetMyTransform();
+		
+		SetMyGameObject();
+	}
+	
+	protected virtual void Start()
+	{
+		StartExecuted = true;
+	}
+	
+	//custom functions
+	
+	protected virtual void SetMyTransform()
+	{
+		MyTransform = transform;
+	}
+	
+	protected virtual void SetMyGameObject()
+	{
+		MyGameObject = gameObject;
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum EAndroidStoreProvider
+{
+	NotAndroid,		// Must stay the first value.
+
+	GooglePlay,
+	AmazonAppStore,
+}

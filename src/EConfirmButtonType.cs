@@ -1,0 +1,7 @@
+public enum EConfirmButtonType
+{
+	Btn_Left,
+	Btn_Center,
+	Btn_Right,
+
+}

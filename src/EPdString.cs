@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EPdString
+{
+	ReviewLink,
+
+	StoreLink,
+}

@@ -1,0 +1,6 @@
+public enum EReviewRequestPlayerChoice
+{
+	RemindLater,
+	ReviewNow,
+	DeclinedToReview,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum EStoreCategory
+{
+	All,
+	None,
+
+	SuitAttachments,
+	Programs,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum ESystemProgramType
+{
+	None,
+
+	ExperienceBonusEndOfLevel,
+	MoneyBonusEndOfLevel,
+	DropTimerFixedModifier,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EWinConditionSetup
+{
+	NotSetup,
+	SetupFromNodeStaticData,
+	SetupToDefaultNoNodeStaticData
+}

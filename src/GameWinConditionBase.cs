@@ -1,0 +1,14 @@
+public abstract class GameWinConditionBase
+{
+    public bool Setup;
+
+    protected GameWinConditionBase()
+    {
+        
+    }
+
+    public bool IsInitialized()
+    {
+        return Setup;
+    }
+}

@@ -1,0 +1,160 @@
+using System.Collections.Generic;
+using UnityEngine;
+using JsonFx.Json;
+
+public class ProfileSaveData
+{
+	public string PlayerName;
+
+	[JsonName("s1v1c1")]
+    public int SavedReleaseVersionCode = 0;
+
+
+
+    public List<int> RewardPathsUnlocked = new List<int>();
+
+
+
+	public int LastMainframeMenuMainframeID = 4;
+
+	public MainframeCampaignSaveData MainframeCampaign1 = new MainframeCampaignSaveData();
+
+	public PlayerInventorySavedData PlayerInventory = new PlayerInventorySavedData();
+
+	public TutorialProgressionSaveData TutorialProgression = new TutorialProgressionSaveData();
+
+
+	public StoryDisplaySaveData StoryDisplayProgression = new StoryDisplaySaveData();
+	
+
+	public ProfileMiscSaveData MiscStuff = new ProfileMiscSaveData();
+
+
+	public static ProfileSaveData CreateNewProfileSaveData()
+	{
+		ProfileSaveData newProfile = new ProfileSaveData();
+		
+		newProfile.PostBrandNewProfileComplete();
+		return newProfile;
+	}
+
+
+	private void PostBrandNewProfileComplete()
+	{
+		int currentVersionCode = 5;
+
+		MainframeCampaign1.PostFactoryCreation(this);
+		PlayerInventory.PostFactoryCreation(this);
+		TutorialProgression.PostFactoryCreation(this);
+		StoryDisplayProgression.PostFactoryCreation(this);
+		MiscStuff.PostFactoryCreation(this);
+
+        SavedReleaseVersionCode = currentVersionCode;
+	}
+
+
+	private void PostLoadComplete()
+	{
+		int currentVersionCode = 5;
+
+		DoVersionFixupsPreComponentFixup(currentVersionCode);
+
+		MainframeCampaign1.PostLoadComplete(this);
+		PlayerInventory.PostLoadComplete(this);
+		TutorialProgression.PostLoadComplete(this);
+		StoryDisplayProgression.PostLoadComplete(this);
+		MiscStuff.PostLoadComplete(this);
+
+		DoVersionFixupsPostComponentFixup(currentVersionCode);
+
+        //only set the current version code if we were able to pass component-based validation
+        SavedReleaseVersionCode = currentVersionCode;
+	}
+
+
+
+    private void DoVersionFixupsPreComponentFixup(int currentVersionCode)
+    {
+        
+    }
+
+
+	private void DoVersionFixupsPostComponentFixup(int currentVersionCode)
+	{
+		if (SavedReleaseVersionCode < 4)
+		{
+			if (RewardPathsUnlocked.Count > 0)
+			{
+				foreach (int machID in RewardPathsUnlocked)
+				{
+					switch (machID)
+					{
+					case 1:
+						break;
+					case 2:
+						break;
+					case 3:
+						break;
+					case 4:
+						break;
+					case 5:
+						break;
+					default:
+						break;
+					}
+				}
+			}
+		}
+    }
+
+
+	public static bool TryLoadProfileSaveDataFromString(string dataString, out ProfileSaveData profileData)
+	{
+		bool bRes = false;
+		try 
+		{
+			JsonReader profileParser = new JsonReader(dataString);
+			profileData = profileParser.Deserialize<ProfileSaveData>();
+			profileData.PostLoadComplete();
+			bRes = (profileData != null);
+		} 
+		catch (System.Exception e) 
+		{
+			profileData = null;
+			bRes = false;
+			Debug.LogError("exception: " + e);
+		}
+
+		if (Application.isEditor)
+		{
+			Debug.Log("Profile parsed:" + bRes + " from string:" + dataString);
+		}
+		else
+		{
+			Debug.Log("Profile parsed:" + bRes);
+		}
+
+		return bRes;
+	}
+
+
+	public static bool TrySaveProfileDataToString(ProfileSaveData profileData, out string dataString)
+	{
+		bool bRes = false;
+		try 
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			JsonWriter profileStringer = new JsonWriter(sb);
+			profileStringer.Write(profileData);
+			dataString = sb.ToString();
+			bRes = true;
+		} 
+		catch (System.Exception e) 
+		{
+			dataString = null;
+			bRes = false;
+			Debug.LogError("exception: " + e);
+		}
+		return bRes;
+	}
+}

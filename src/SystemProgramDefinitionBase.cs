@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public abstract class SystemProgramDefinitionBase
+{
+    public const int INVALID_LEVEL = 0;
+
+    public int ProgramLevel;
+    public ESystemProgramType ProgramType;
+
+}
