@@ -781,7 +781,7 @@ public class GameManagerStandard : GameManagerBase
 
 			// apply player suit XP as earned
 			SuitTypeXpAllocationSummary xpAllocationSummary;
-			bool didSuitLevelUp = HACK_SuitUnlockHelper.ApplySuitTypeXpAndLevelUps(suitConfig.EquippedSuit, totalExp, playerProfile, transcriptForResultsDisplay, out xpAllocationSummary);
+			HACK_SuitUnlockHelper.ApplySuitTypeXpAndLevelUps(suitConfig.EquippedSuit, totalExp, playerProfile, transcriptForResultsDisplay, out xpAllocationSummary);
 			suitConfig.UpdateSuitLevelForSuitType(playerProfile);
 			// give out any level reward that occurred
 			RewardManager.GiveRewardsForSuitLevel(suitConfig.EquippedSuit, suitConfig.EquippedSuitLevel, playerProfile, transcriptForResultsDisplay);

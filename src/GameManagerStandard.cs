@@ -19,7 +19,7 @@ public enum EGameWinConditionType
 [System.Serializable]
 public class GameSettingsStandard
 {
-	public EGameWinConditionType HackWinConditionType;
+	public EGameWinConditionHack HackWinConditionType;
 
 	public int ShapesPerMoneyIncrement = 5;
 	public int MoneyPerIncrement = 1;

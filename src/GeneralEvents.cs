@@ -441,7 +441,7 @@ public class BossPrefabReferenceHolder : CoreMonoBehaviour
 
         if (checkResultAndLogErrors)
         {
-            if (bossType == EBossType.BossType_None)
+            if (bossType == EBossType.None)
             {
                 Debug.LogError("GetBossPrefabForMenu - Ran query against boss type none");
             }

@@ -731,7 +731,7 @@ public class Menu_InventoryAndSuits : CoreMonoBehaviour
         {
             foreach (UnifiedInventoryConfigDataContainer AttachProg in HACK_UnifiedInventoryConfigData.PrefabInstance.InventoryConfigData)
             {
-                if (AttachProg == null || AttachProg.InvID == EInventoryID.INV_ID_INVALID)
+                if (AttachProg == null || AttachProg.InvID == EInventoryID.INVALID)
                 {
                     continue;
                 }
@@ -759,7 +759,7 @@ public class Menu_InventoryAndSuits : CoreMonoBehaviour
             //next crawl the setup and create for everything that is an attach piece, that way programs are always on top
             foreach (UnifiedInventoryConfigDataContainer AttachPiece in HACK_UnifiedInventoryConfigData.PrefabInstance.InventoryConfigData)
             {
-                if (AttachPiece == null || AttachPiece.InvID == EInventoryID.INV_ID_INVALID)
+                if (AttachPiece == null || AttachPiece.InvID == EInventoryID.INVALID)
                 {
                     continue;
                 }
@@ -796,7 +796,7 @@ public class Menu_InventoryAndSuits : CoreMonoBehaviour
 
     private void CreateListItemForAttachmentInventory(UnifiedInventoryConfigDataContainer invConfig, GameObject listPrefabToUse, bool callReposition)
     {
-        if (invConfig != null && invConfig.InvID != EInventoryID.INV_ID_INVALID)
+        if (invConfig != null && invConfig.InvID != EInventoryID.INVALID)
         {
             GameObject NewBuyItem = NGUITools.AddChild(AllItemsScrollGrid.gameObject, listPrefabToUse);
             Control_InventoryAttach_ListItem BuyItem = NewBuyItem.GetComponent<Control_InventoryAttach_ListItem>();
@@ -846,7 +846,7 @@ public class Menu_InventoryAndSuits : CoreMonoBehaviour
             {
                 MenuPrefabRefHolder aref = FindObjectOfType<MenuPrefabRefHolder>();
                 GameObject OutMenuItem = null;
-                if (aref.GetMenuPrefabForMenu(EMenuType.InventoryAndSuits, out OutMenuItem))
+                if (aref.GetMenuPrefabForMenu(EMenuType.InventoryAndSuits, out OutMenuItem, true))
                 {
                     Menu_Prefab = OutMenuItem;
                 }

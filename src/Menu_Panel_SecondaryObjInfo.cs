@@ -59,7 +59,7 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
     }
     else if (doNotCacheNodeStatus.PlayerAvailability == ENodeAvailability.Unlocked)
     {
-      if (doNotCacheNodeStatus.PlayerCompletion == ENodeCompletion.Locked)
+      if (doNotCacheNodeStatus.PlayerCompletion == ENodeCompletion.Uncompleted)
       {
         this.Label_Static_MainframeSecondaryObj.text = PrimObjText;
         this.Label_Dyn_SecondaryObjStatus.text = IncompleteText;

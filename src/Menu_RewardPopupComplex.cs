@@ -221,7 +221,7 @@ public class Menu_RewardPopupComplex : CoreMonoBehaviour
     public Texture2D GetIconForTranscriptIfNeeded(RewardAndUnlockTranscript tranny)
     {
         // Return if invalid item id
-        if (tranny.UnifiedInventoryItemID != EUnifiedInventoryItemID.Invalid)
+        if (tranny.UnifiedInventoryItemID != EInventoryID.INVALID)
         {
             UnifiedInventoryConfigDataContainer config;
             if (HACK_UnifiedInventoryConfigData.PrefabInstance.GetInventoryConfigData(tranny.UnifiedInventoryItemID, out config))

@@ -240,7 +240,7 @@ public class Menu_StoreFront : CoreMonoBehaviour
         // for sale items in the sale item database/manifest add the item to program or attachment
         foreach (SimpleStoreSaleItemConfigDataContainer item in HACK_StoreSalesConfigData.PrefabInstance.StoreSimpleSalesManifest)
         {
-            if (item != null && item.InvID != EInventoryID.INVALID_INVENTORY_ITEM)
+            if (item != null && item.InvID != EInventoryID.INVALID)
             {
                 if (item.StoreCategoryID == EStoreCategory.Programs)
                 {
@@ -276,7 +276,7 @@ public class Menu_StoreFront : CoreMonoBehaviour
         // place the attachments afterwards
         foreach (SimpleStoreSaleItemConfigDataContainer item in HACK_StoreSalesConfigData.PrefabInstance.StoreSimpleSalesManifest)
         {
-            if (item != null && item.InvID != EInventoryID.INVALID_INVENTORY_ITEM)
+            if (item != null && item.InvID != EInventoryID.INVALID)
             {
                 if (item.StoreCategoryID != EStoreCategory.Programs)
                 {
@@ -334,7 +334,7 @@ public class Menu_StoreFront : CoreMonoBehaviour
 
     void PopulateSingleUseProgramInventory(SimpleStoreSaleItemConfigDataContainer saleItem, GameObject listPrefabToUse)
     {
-        if (saleItem != null && saleItem.InvID != EInventoryID.INVALID_INVENTORY_ITEM)
+        if (saleItem != null && saleItem.InvID != EInventoryID.INVALID)
         {
             // add an item to the grid
             GameObject newListItem = NGUITools.AddChild(AllItemsScrollGrid.gameObject, listPrefabToUse);
@@ -363,7 +363,7 @@ public class Menu_StoreFront : CoreMonoBehaviour
 
     void PopulateAttachmentStoreInventory(SimpleStoreSaleItemConfigDataContainer saleItem, GameObject listPrefabToUse)
     {
-        if (saleItem != null && saleItem.InvID != EInventoryID.INVALID_INVENTORY_ITEM)
+        if (saleItem != null && saleItem.InvID != EInventoryID.INVALID)
         {
                 // add an item to the grid
                 GameObject newListItem = NGUITools.AddChild(AllItemsScrollGrid.gameObject, listPrefabToUse);

@@ -196,7 +196,7 @@ public class Menu_SuitSelection : CoreMonoBehaviour {
         {
 
 
-            NextSuitLevelPlayerSummary levelSummary = null;
+            NextSuitLevelPlayerSummary levelSummary;
             bool playerHasSuitLocked = HACK_SuitUnlockHelper.GetNextSuitLevelPlayerInfo(suitType,HACK_ProfileManagerSingleton.Instance,out levelSummary);
             Debug.Log("next suit success:" + playerHasSuitLocked + " locked:" + levelSummary.SuitTypeLockedToPlayer + " can lvl:" + levelSummary.HigherLevelExists + " next level available:" + levelSummary.NextHigherLevelSuitLevel);
             List<RewardAndUnlockTranscript> givenRewardsThisInstance = new List<RewardAndUnlockTranscript>();

@@ -51,8 +51,8 @@ public static class NodeDataContainerExtension
     public static bool IsValid(this NodeDataContainer ndc)
     {
         bool wasvalid = false;
-        if (ndc != null && ndc.MainframeID != EMainframeID.Start && ndc.NodeID != ENodeID.Invalid
-            && ndc.NodeType != EMainframeNodeType.Invalid)
+        if (ndc != null && ndc.MainframeID != EMainframeID.Invalid && ndc.NodeID != ENodeID.Invalid
+            && ndc.NodeType != EMainframeNodeType.None)
         {
             wasvalid = true;
         }

@@ -629,7 +629,7 @@ public class ProfileManager : CoreMonoBehaviour
         chargeCount = 0;
         if (IsProfileLoaded())
         {
-            if (invID != EInventoryID.None)
+            if (invID != EInventoryID.INVALID)
             {
                 InventorySavedDataBase savedOne = null;
                 if (ProfileData.PlayerInventory.GetInventorySavedDataForID(invID, out savedOne))
@@ -812,7 +812,7 @@ public class ProfileManager : CoreMonoBehaviour
 	//To highlight in store, we created an item for you
 	public void AddItemToHighlightInStore(EInventoryID invID)
 	{
-		if (IsProfileLoaded() && invID != EInventoryID.None)
+		if (IsProfileLoaded() && invID != EInventoryID.INVALID)
 		{
             int intInvID = (int)invID;
 			if (!ProfileData.PlayerInventory.InvItemsToHighlightInStore.Contains(intInvID))
@@ -824,7 +824,7 @@ public class ProfileManager : CoreMonoBehaviour
     public bool IsItemHighlightedInStore(EInventoryID invID)
     {
 		bool isHighlighted = false;
-        if (IsProfileLoaded() && invID != EInventoryID.None)
+        if (IsProfileLoaded() && invID != EInventoryID.INVALID)
         {
             int intInvID = (int)invID;
             if (ProfileData.PlayerInventory.InvItemsToHighlightInStore.Contains(intInvID))
@@ -837,7 +837,7 @@ public class ProfileManager : CoreMonoBehaviour
 	public void RemoveItemHighlightInStore(EInventoryID invID)
 	{
 		//scoped delegate to kill it
-		if (IsProfileLoaded() && invID != EInventoryID.None)
+		if (IsProfileLoaded() && invID != EInventoryID.INVALID)
 		{
 			int invIntID = (int)invID;
 			ProfileData.PlayerInventory.InvItemsToHighlightInStore.RemoveAll(delegate(int temp) { return temp == (invIntID); });

@@ -220,7 +220,7 @@ public class RandomBoardBuilder
                 int randomShapeIndex = Random.Range(0, shapesToUseList.Count);
                 EShapeLayoutType randomShapeLayoutTryLayout = shapesToUseList[randomShapeIndex];
                 // single block is only breakable.   anything else is combination at this point in development
-                EShapeClassType shapeClassTypeToUse = (randomShapeLayoutTryLayout != EShapeLayoutType.ShapeSingleBlock) ? EShapeClassType.Combo : EShapeClassType.Breakable;
+                EShapeClassType shapeClassTypeToUse = (randomShapeLayoutTryLayout != EShapeLayoutType.ShapeSingleBlock) ? EShapeClassType.Normal : EShapeClassType.Breakable;
                 GameShape shapeAdded = TryToAddShapeOfLayoutAndClassAtPosition(everySlot.BoardPos, randomShapeLayoutTryLayout, shapeClassTypeToUse);
 
                 // VALIDATE COMBO SIZE

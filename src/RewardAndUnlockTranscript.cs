@@ -244,7 +244,7 @@ public class RewardAndUnlockTranscript
 			}
 			break;
 
-		case ERewardUnlockTranscriptType.NotInitialized:
+		case ERewardUnlockTranscriptType.None:
 		default:
 			twitterString = string.Empty;
 			hasSupport = false;
@@ -342,7 +342,7 @@ public class RewardAndUnlockTranscript
 			}
 			break;
 			
-		case ERewardUnlockTranscriptType.NotInitialized:
+		case ERewardUnlockTranscriptType.None:
 		default:
 			fbMsg = string.Empty;
 			hasSupport = false;

@@ -12,7 +12,7 @@ public class StatusEffectRuntimeContainer
 	
 	public int Level = 0;
 	
-	public EStatusEffectType StatusEffectType= EStatusEffectType.STATUS_INVALID;
+	public EStatusEffectType StatusEffectType= EStatusEffectType.None;
 	
 	public bool Active = false;
 	protected bool Initialized = false;

@@ -6,7 +6,7 @@ public class SystemProgramFactory
     {
         if (programInfo != null)
         {
-            if(programInfo.ProgramType != ESystemProgramType.Invalid && programInfo.Unlocked)
+            if(programInfo.ProgramType != ESystemProgramType.None && programInfo.Unlocked)
             {
                 int xpAcquired = programInfo.ExperienceAcquired;
                 if(programInfo.ProgramType == ESystemProgramType.ExperienceBonusEndOfLevel)

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// What each scene would hold that the game's code cannot create itself: its root objects, their components and
+// the inspector fields the code reads. Objects are built inactive and woken together, as a loaded scene is.
+public static class Scenes
+{
+    private static readonly Dictionary<string, Action> Setups = new Dictionary<string, Action>
+    {
+        { GamePlayer.AppIntroScene, AppIntro },
+        { "NGUI_StanStoryIntro", () => Story(EStoryDisplayId.GameIntro) },
+        { "NGUI_StanStoryM1PreBoss", () => Story(EStoryDisplayId.M1PreBoss) },
+        { "NGUI_StanStoryM1PostBoss", () => Story(EStoryDisplayId.M1PostBoss) },
+        { "NGUI_StanStoryM2PreBoss", () => Story(EStoryDisplayId.M2PreBoss) },
+        { "NGUI_StanStoryM2PostBoss", () => Story(EStoryDisplayId.M2PostBoss) },
+        { "NGUI_StanStoryM3PreBoss", () => Story(EStoryDisplayId.M3PreBoss) },
+        { "NGUI_StanStoryM3PostBoss", () => Story(EStoryDisplayId.M3PostBoss) },
+        { "LoadToMainframeSelectionScene", () => LoadingScene("MainframeSelectionScene") },
+        { "LoadToAccessNodeLevel", () => LoadingScene("AccessNodeLevel") },
+    };
+
+    private static readonly List<GameObject> Roots = new List<GameObject>();
+
+    public static void Setup(string scene)
+    {
+        Action setup;
+        if (!Setups.TryGetValue(scene, out setup))
+        {
+            Debug.Log("Player: the scene " + scene + " has no setup yet");
+            return;
+        }
+        Roots.Clear();
+        setup();
+        foreach (GameObject root in Roots)
+        {
+            root.SetActive(true);
+        }
+    }
+
+    // A root object, asleep until the whole scene is built.
+    private static GameObject Root(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        Roots.Add(go);
+        return go;
+    }
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    // The app intro: its end (a movie in the game) hands on to the game's loading logic after the first frame.
+    private static void AppIntro()
+    {
+        GameObject intro = Root("AppIntro");
+        AppIntroSceneNextLoadingLogic logic = intro.AddComponent<AppIntroSceneNextLoadingLogic>();
+        intro.AddComponent<SceneEndStandIn>().OnFirstFrame = logic.DoTestAppIntroStanNextSceneLoadingLogic;
+    }
+
+    // A story scene: the story display and its continue button.
+    private static void Story(EStoryDisplayId id)
+    {
+        GameObject root = Root("StoryDisplay");
+        StoryDisplayHelper helper = root.AddComponent<StoryDisplayHelper>();
+        helper.StoryDisplayID = id;
+        GameObject button = Child(root, "ContinueButton");
+        button.AddComponent<BoxCollider>();
+        button.AddComponent<UIButton>().onClick.Add(new EventDelegate(helper, "ButtonPressedContinue"));
+    }
+
+    // A loading scene: it frees the unused assets and goes on to its target scene.
+    private static void LoadingScene(string target)
+    {
+        GameObject loader = Root("Loader");
+        loader.AddComponent<UnloadUnusedAssetsRunner>();
+        loader.AddComponent<SceneEndStandIn>().OnFirstFrame = () => Application.LoadLevel(target);
+    }
+}

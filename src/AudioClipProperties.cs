@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class AudioClipProperties
+{
+    public AudioClip SoundClip;
+    public float Volume;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BoardSlotEditorProxy : MonoBehaviour
+{
+    public BoardPosition BoardPos { get; set; }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum EGameWinConditionHack
+{
+	ExposedCore_NonContinuous_PercentageAmount,
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class GameShapeBreakable : GameShape { public GameShapeBreakable(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l) { } }

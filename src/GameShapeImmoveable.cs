@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class GameShapeImmoveable : GameShape { public GameShapeImmoveable(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l) { } }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class GameShapeIndestructible : GameShape { public GameShapeIndestructible(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l) { } }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_GameOverFailure_Bridge : MonoBehaviour { public Menu_GameOverFailure MenuLogic; }

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_GameOverWinSummary_Bridge : MonoBehaviour { public Menu_GameOverWinSummary MenuLogic; }

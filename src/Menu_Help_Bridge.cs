@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_Help_Bridge : MonoBehaviour { public Menu_Help MenuLogic; }

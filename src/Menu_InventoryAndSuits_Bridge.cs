@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_InventoryAndSuits_Bridge : MonoBehaviour { public Menu_InventoryAndSuits MenuLogic; }

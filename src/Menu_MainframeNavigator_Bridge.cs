@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_MainframeNavigator_Bridge : MonoBehaviour { public Menu_MainframeNavigator MenuLogic; }

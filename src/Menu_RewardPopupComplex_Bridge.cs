@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_RewardPopupComplex_Bridge : MonoBehaviour { public Menu_RewardPopupComplex MenuLogic; }

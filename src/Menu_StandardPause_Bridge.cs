@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_StandardPause_Bridge : MonoBehaviour { public Menu_StandardPause MenuLogic; }

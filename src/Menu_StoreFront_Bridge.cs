@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_StoreFront_Bridge : MonoBehaviour { public Menu_StoreFront MenuLogic; }

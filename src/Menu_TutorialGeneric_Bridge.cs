@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public class Menu_TutorialGeneric_Bridge : MonoBehaviour { public Menu_TutorialGeneric MenuLogic; }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShapeClassAndLayoutTypeHolder
+{
+    public ShapeClassAndLayoutTypeHolder(EShapeLayoutType l, EShapeClassType c) { }
+}

@@ -1,0 +1,35 @@
+// Stand-in for EZ GUI (Above and Beyond Software): EZGUI.UIButton, written for this project.
+using UnityEngine;
+
+namespace EZGUI
+{
+    // A button: on its whenToInvoke event (a tap by default) it invokes methodToInvoke on scriptWithMethodToInvoke
+    // (MonoBehaviour.Invoke, after delay seconds).
+    public class UIButton : AutoSpriteControlBase
+    {
+        public MonoBehaviour scriptWithMethodToInvoke;
+        public string methodToInvoke = "";
+        public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
+        public float delay;
+
+        public override void OnInput(ref POINTER_INFO ptr)
+        {
+            base.OnInput(ref ptr);
+            if (ptr.evt == whenToInvoke && scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+            {
+                scriptWithMethodToInvoke.Invoke(methodToInvoke, delay);
+            }
+        }
+
+        // For the host: a tap on the button, as a press followed by a tap.
+        public void Click()
+        {
+            POINTER_INFO ptr = new POINTER_INFO();
+            ptr.targetObj = this;
+            ptr.evt = POINTER_INFO.INPUT_EVENT.PRESS;
+            OnInput(ref ptr);
+            ptr.evt = POINTER_INFO.INPUT_EVENT.TAP;
+            OnInput(ref ptr);
+        }
+    }
+}

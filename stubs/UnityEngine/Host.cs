@@ -1,0 +1,215 @@
+// Stand-in for Unity's UnityEngine (the host side: what the Unity player would do; used by the console player and the tests), written for this project.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        // ---------------- scenes and frames
+
+        // Set by the player: creates the objects of the named scene (on LoadLevel, after the old objects are gone).
+        public static Action<string> SceneSetup;
+
+        public static void StartScene(string name)
+        {
+            Application.loadedLevelNameValue = name;
+            Application.loadedLevelValue = Application.LevelIndex(name);
+            Application.levelLoadTime = Time.time;
+            if (SceneSetup != null)
+            {
+                SceneSetup(name);
+            }
+        }
+
+        public static void RunFrame()
+        {
+            Scene.RunFrame();
+        }
+
+        public static float FixedDeltaTime = 1f / 30f;
+
+        public static void Seed(int seed)
+        {
+            Random.Seed(seed);
+        }
+
+        public static RuntimePlatform Platform = RuntimePlatform.Android;
+
+        public static bool IsEditor;
+
+        public static string PrefsPath = "PlayerPrefs.json";
+
+        public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static TextWriter Log = Console.Out;
+
+        // Exceptions thrown by the game's messages, coroutines and invokes. As in Unity, each is logged
+        // (an "Error: " line) and the frame goes on; they are also kept here for the tests.
+        public static readonly List<Exception> Exceptions = new List<Exception>();
+
+        // Set by Application.Quit.
+        public static bool QuitRequested;
+
+        public static int ScreenWidth
+        {
+            get { return Screen.widthValue; }
+            set { Screen.widthValue = value; }
+        }
+
+        public static int ScreenHeight
+        {
+            get { return Screen.heightValue; }
+            set { Screen.heightValue = value; }
+        }
+
+        internal static void ReportException(Exception e)
+        {
+            Exceptions.Add(e);
+            Log.WriteLine("Error: " + e.GetType().Name + ": " + e.Message);
+            foreach (string line in (e.StackTrace ?? "").Split('\n'))
+            {
+                string trimmed = line.TrimEnd('\r');
+                if (trimmed.Contains(" System.Reflection.") || trimmed.Contains(" InvokeStub_") || trimmed.Trim().Length == 0)
+                {
+                    continue;
+                }
+                Log.WriteLine(trimmed);
+            }
+        }
+
+        // ---------------- input (takes effect in the next frame)
+
+        public static void PressKey(KeyCode k)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.KeyDown, key = k });
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.KeyUp, key = k });
+        }
+
+        public static void HoldKey(KeyCode k)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.KeyDown, key = k });
+        }
+
+        public static void ReleaseKey(KeyCode k)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.KeyUp, key = k });
+        }
+
+        public static void MouseDown(Vector3 screenPos, int button = 0)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.MouseDown, button = button, position = screenPos });
+        }
+
+        public static void MouseUp(Vector3 screenPos, int button = 0)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.MouseUp, button = button, position = screenPos });
+        }
+
+        public static void TouchBegin(int fingerId, Vector2 pos)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchBegin, fingerId = fingerId, position = pos });
+        }
+
+        public static void TouchMove(int fingerId, Vector2 pos)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchMove, fingerId = fingerId, position = pos });
+        }
+
+        public static void TouchEnd(int fingerId)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchEnd, fingerId = fingerId });
+        }
+
+        public static void SetAxis(string name, float value)
+        {
+            Input.SetAxis(name, value);
+        }
+
+        // ---------------- IMGUI
+
+        // Asks for a click on the IMGUI button or toggle with exactly this text in the next OnGUI pass.
+        public static void ClickGui(string text)
+        {
+            GUI.pendingClicks.Add(text ?? "");
+        }
+
+        // The label and control texts drawn in the last OnGUI pass.
+        public static List<string> GuiTexts
+        {
+            get { return GUI.texts; }
+        }
+
+        // ---------------- application events
+
+        public static void ApplicationPause(bool paused)
+        {
+            Scene.SendToAll("OnApplicationPause", paused, true);
+        }
+
+        public static void ApplicationQuit()
+        {
+            Scene.SendToAll("OnApplicationQuit", null, false);
+        }
+
+        // ---------------- objects
+
+        public static IEnumerable<GameObject> AllGameObjects()
+        {
+            return Scene.LiveObjects();
+        }
+
+        public static string PathOf(GameObject go)
+        {
+            StringBuilder sb = new StringBuilder(go.name);
+            for (Transform t = go.transform.parent; t != null; t = t.parent)
+            {
+                sb.Insert(0, t.name + "/");
+            }
+            return sb.ToString();
+        }
+
+        public static GameObject FindByPath(string path)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
+            string[] parts = path.Trim('/').Split('/');
+            foreach (GameObject go in Scene.LiveObjects())
+            {
+                if (Scene.MatchesPath(go, parts, true))
+                {
+                    return go;
+                }
+            }
+            return null;
+        }
+
+        // ---------------- tests
+
+        public static void Reset()
+        {
+            Scene.Reset();
+            Resources.Reset();
+            PlayerPrefs.Reset();
+            Input.Reset();
+            GUI.Reset();
+            Time.Reset();
+            Application.Reset();
+            Shader.Reset();
+            QualitySettings.Reset();
+            Random.Seed(0);
+            Exceptions.Clear();
+            QuitRequested = false;
+            Platform = RuntimePlatform.Android;
+            IsEditor = false;
+            FixedDeltaTime = 1f / 30f;
+            Log = Console.Out;
+            Screen.widthValue = 1024;
+            Screen.heightValue = 768;
+        }
+    }
+}

@@ -1,0 +1,121 @@
+// Stand-in for Unity's UnityEngine (Time and Random), written for this project.
+using System;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static float timeValue;
+        internal static float deltaTimeValue;
+        internal static float unscaledDeltaTimeValue;
+        internal static float realtimeValue;
+        internal static int frameCountValue;
+        private static float timeScaleValue = 1f;
+
+        public static float time { get { return timeValue; } }
+        public static float timeSinceLevelLoad { get { return timeValue - Application.levelLoadTime; } }
+        public static float deltaTime { get { return deltaTimeValue; } }
+        public static float smoothDeltaTime { get { return deltaTimeValue; } }
+        public static float unscaledDeltaTime { get { return unscaledDeltaTimeValue; } }
+        public static float unscaledTime { get { return realtimeValue; } }
+        public static float fixedDeltaTime { get { return Host.FixedDeltaTime; } set { } }
+        public static float realtimeSinceStartup { get { return realtimeValue; } }
+        public static int frameCount { get { return frameCountValue; } }
+
+        public static float timeScale
+        {
+            get { return timeScaleValue; }
+            set
+            {
+                if (value < 0f)
+                {
+                    Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100.");
+                    return;
+                }
+                timeScaleValue = value;
+            }
+        }
+
+        internal static void Reset()
+        {
+            timeValue = 0f;
+            deltaTimeValue = 0f;
+            unscaledDeltaTimeValue = 0f;
+            realtimeValue = 0f;
+            frameCountValue = 0;
+            timeScaleValue = 1f;
+        }
+    }
+
+    public static class Random
+    {
+        private static System.Random generator = new System.Random(0);
+
+        internal static void Seed(int seed)
+        {
+            generator = new System.Random(seed);
+        }
+
+        public static int seed
+        {
+            set { Seed(value); }
+        }
+
+        // In [0, 1], both ends included.
+        public static float value
+        {
+            get { return (float)(generator.Next(0, 16777217) / 16777216.0); }
+        }
+
+        // Float range: both ends included.
+        public static float Range(float min, float max)
+        {
+            return min + (max - min) * value;
+        }
+
+        // Int range: max excluded (min when max <= min).
+        public static int Range(int min, int max)
+        {
+            if (max <= min)
+            {
+                return min;
+            }
+            return generator.Next(min, max);
+        }
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                double angle = generator.NextDouble() * Math.PI * 2;
+                double r = Math.Sqrt(generator.NextDouble());
+                return new Vector2((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r));
+            }
+        }
+
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                Vector3 v = onUnitSphere;
+                return v * (float)Math.Pow(generator.NextDouble(), 1.0 / 3.0);
+            }
+        }
+
+        public static Vector3 onUnitSphere
+        {
+            get
+            {
+                double z = generator.NextDouble() * 2 - 1;
+                double angle = generator.NextDouble() * Math.PI * 2;
+                double r = Math.Sqrt(1 - z * z);
+                return new Vector3((float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)), (float)z);
+            }
+        }
+
+        public static Quaternion rotation
+        {
+            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
+        }
+    }
+}
