@@ -119,7 +119,7 @@ public class GamePlayer
             Output.WriteLine("click: no active object at " + path);
             return;
         }
-        if (target.GetComponent<UIButton>() != null || target.GetComponent<UIToggle>() != null)
+        if (target.GetComponent<UIButton>() != null || target.GetComponent<UIToggle>() != null || target.GetComponent<UIPopupList>() != null)
         {
             UICamera.hoveredObject = target;
             target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);

@@ -6,7 +6,7 @@ using UnityEngine;
 // the inspector fields the code reads. Objects are built inactive and woken together, as a loaded scene is.
 public static class Scenes
 {
-    private static readonly Dictionary<string, Action> Setups = new Dictionary<string, Action>
+    public static readonly Dictionary<string, Action> Setups = new Dictionary<string, Action>
     {
         { GamePlayer.AppIntroScene, AppIntro },
         { "NGUI_StanStoryIntro", () => Story(EStoryDisplayId.GameIntro) },
@@ -39,7 +39,7 @@ public static class Scenes
     }
 
     // A root object, asleep until the whole scene is built.
-    private static GameObject Root(string name)
+    public static GameObject Root(string name)
     {
         GameObject go = new GameObject(name);
         go.SetActive(false);
@@ -52,6 +52,26 @@ public static class Scenes
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
         return go;
+    }
+
+    // What a scene with menus holds (the map and the game): the NGUI root with its camera, the list of the menu
+    // views (Resources "Menus/" and the menu type) and the particle prefabs.
+    public static void MenuRoot()
+    {
+        GameObject uiRoot = Root("UI Root");
+        uiRoot.AddComponent<UIRoot>();
+        GameObject camera = Child(uiRoot, "Camera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+        MenuPrefabRefHolder menus = Root("MenuPrefabs").AddComponent<MenuPrefabRefHolder>();
+        foreach (EMenuType type in Enum.GetValues(typeof(EMenuType)))
+        {
+            MenuPrefabRefHolder.MenuPrefabRefContainer entry = new MenuPrefabRefHolder.MenuPrefabRefContainer();
+            entry.MenuIdentifier = type;
+            entry.MenuPrefabString = "Menus/" + type;
+            menus.MenuPrefabHolderList.Add(entry);
+        }
+        Roots.Add((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Particles/ParticleFactory")));
     }
 
     // The app intro: its end (a movie in the game) hands on to the game's loading logic after the first frame.

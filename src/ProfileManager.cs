@@ -736,6 +736,14 @@ public class ProfileManager : CoreMonoBehaviour
         }
         return null;
     }
+    public PlayerOptionsSaveData GetPlayerOptions()
+    {
+        if (IsProfileLoaded())
+        {
+            return ProfileData.PlayerOptions;
+        }
+        return null;
+    }
     public bool TutorialsDisabled()
     {
         if (IsProfileLoaded())

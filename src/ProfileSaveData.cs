@@ -29,6 +29,8 @@ public class ProfileSaveData
 
 	public ProfileMiscSaveData MiscStuff = new ProfileMiscSaveData();
 
+	public PlayerOptionsSaveData PlayerOptions = new PlayerOptionsSaveData();
+
 
 	public static ProfileSaveData CreateNewProfileSaveData()
 	{
@@ -48,6 +50,7 @@ public class ProfileSaveData
 		TutorialProgression.PostFactoryCreation(this);
 		StoryDisplayProgression.PostFactoryCreation(this);
 		MiscStuff.PostFactoryCreation(this);
+		PlayerOptions.PostFactoryCreation(this);
 
         SavedReleaseVersionCode = currentVersionCode;
 	}
@@ -64,6 +67,7 @@ public class ProfileSaveData
 		TutorialProgression.PostLoadComplete(this);
 		StoryDisplayProgression.PostLoadComplete(this);
 		MiscStuff.PostLoadComplete(this);
+		PlayerOptions.PostLoadComplete(this);
 
 		DoVersionFixupsPostComponentFixup(currentVersionCode);
 

@@ -3,21 +3,18 @@ using UnityEngine;
 
 namespace EZGUI
 {
-    // A button: on its whenToInvoke event (a tap by default) it invokes methodToInvoke on scriptWithMethodToInvoke
-    // (MonoBehaviour.Invoke, after delay seconds).
+    // A button: on a tap it invokes methodToInvoke on scriptWithMethodToInvoke (MonoBehaviour.Invoke).
     public class UIButton : AutoSpriteControlBase
     {
         public MonoBehaviour scriptWithMethodToInvoke;
         public string methodToInvoke = "";
-        public POINTER_INFO.INPUT_EVENT whenToInvoke = POINTER_INFO.INPUT_EVENT.TAP;
-        public float delay;
 
         public override void OnInput(ref POINTER_INFO ptr)
         {
             base.OnInput(ref ptr);
-            if (ptr.evt == whenToInvoke && scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
+            if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
             {
-                scriptWithMethodToInvoke.Invoke(methodToInvoke, delay);
+                scriptWithMethodToInvoke.Invoke(methodToInvoke, 0f);
             }
         }
 
@@ -25,7 +22,6 @@ namespace EZGUI
         public void Click()
         {
             POINTER_INFO ptr = new POINTER_INFO();
-            ptr.targetObj = this;
             ptr.evt = POINTER_INFO.INPUT_EVENT.PRESS;
             OnInput(ref ptr);
             ptr.evt = POINTER_INFO.INPUT_EVENT.TAP;

@@ -25,24 +25,12 @@ public class EventDelegate
     public EventDelegate(Callback call)
     {
         callback = call;
-        // A named method of a MonoBehaviour is also kept by name, so that a copy made by Instantiate still calls it.
-        MonoBehaviour behaviour = call != null ? call.Target as MonoBehaviour : null;
-        if (behaviour != null && !call.Method.Name.Contains("<"))
-        {
-            target = behaviour;
-            methodName = call.Method.Name;
-        }
     }
 
     public EventDelegate(MonoBehaviour target, string methodName)
     {
         this.target = target;
         this.methodName = methodName;
-    }
-
-    public bool isValid
-    {
-        get { return callback != null || (target != null && !string.IsNullOrEmpty(methodName)); }
     }
 
     // Calls the method; false when there is nothing valid to call.
@@ -74,39 +62,20 @@ public class EventDelegate
         return true;
     }
 
-    // Executes every delegate of the list in order.
+    // Executes the delegates of the list in order (those in it when it starts).
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
         {
             return;
         }
-        for (int i = 0; i < list.Count; )
+        foreach (EventDelegate del in list.ToArray())
         {
-            EventDelegate del = list[i];
             if (del != null)
             {
                 del.Execute();
-                if (i >= list.Count)
-                {
-                    break;
-                }
-                if (list[i] != del)
-                {
-                    continue;
-                }
             }
-            ++i;
         }
-    }
-
-    public override string ToString()
-    {
-        if (callback != null && target == null)
-        {
-            return callback.Method.Name;
-        }
-        return target != null ? target.GetType() + "/" + methodName : "[delegate]";
     }
 
     private static MethodInfo FindMethod(Type type, string name)

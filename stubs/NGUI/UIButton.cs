@@ -5,25 +5,13 @@ using UnityEngine;
 // A button: a click (the OnClick message) runs its onClick delegates while the button is enabled.
 public class UIButton : MonoBehaviour
 {
-    // The button whose onClick delegates are running.
-    public static UIButton current;
-
-    public bool isEnabled = true;
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    protected virtual void OnClick()
+    private void OnClick()
     {
-        if (current == null && isEnabled && enabled)
+        if (enabled)
         {
-            current = this;
-            try
-            {
-                EventDelegate.Execute(onClick);
-            }
-            finally
-            {
-                current = null;
-            }
+            EventDelegate.Execute(onClick);
         }
     }
 }

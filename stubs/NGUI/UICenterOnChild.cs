@@ -7,7 +7,7 @@ public class UICenterOnChild : MonoBehaviour
 {
     public delegate void OnFinished();
 
-    public float springStrength = 8f;
+    private const float springStrength = 8f;
     public OnFinished onFinished;
 
     private UIScrollView mScrollView;

@@ -2,8 +2,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A drop-down list of strings. A change of the selected value runs the onChange delegates; at Start the first
-// item is selected if nothing is (running onChange), as NGUI does.
+// A drop-down list of strings. A click opens the list under it ("Drop-down List", a label and button for each
+// item; a click on one selects it and closes the list) or closes it. A change of the selected value runs the
+// onChange delegates; at Start the first item is selected if nothing is (running onChange), as NGUI does.
 public class UIPopupList : MonoBehaviour
 {
     // The list whose onChange delegates are running.
@@ -13,6 +14,8 @@ public class UIPopupList : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     [SerializeField] protected string mSelectedItem;
+
+    private GameObject mChild;
 
     public string value
     {
@@ -46,6 +49,36 @@ public class UIPopupList : MonoBehaviour
             mSelectedItem = null;
             value = selected;
         }
+    }
+
+    private void OnClick()
+    {
+        if (mChild != null)
+        {
+            Close();
+            return;
+        }
+        mChild = new GameObject("Drop-down List");
+        mChild.transform.parent = transform;
+        foreach (string item in items)
+        {
+            GameObject option = new GameObject(item);
+            option.transform.parent = mChild.transform;
+            option.AddComponent<UILabel>().text = item;
+            option.AddComponent<BoxCollider>();
+            string selected = item;
+            option.AddComponent<UIButton>().onClick.Add(new EventDelegate(() =>
+            {
+                value = selected;
+                Close();
+            }));
+        }
+    }
+
+    private void Close()
+    {
+        Destroy(mChild);
+        mChild = null;
     }
 
     private void TriggerCallbacks()

@@ -8,17 +8,14 @@ public class UIScrollView : MonoBehaviour
     public enum Movement
     {
         Horizontal,
-        Vertical,
-        Unrestricted,
-        Custom
+        Vertical
     }
 
     public Movement movement = Movement.Horizontal;
-    public Vector2 customMovement = new Vector2(1f, 0f);
 
     private UIPanel mPanel;
 
-    public UIPanel panel
+    internal UIPanel panel
     {
         get
         {
@@ -30,14 +27,14 @@ public class UIScrollView : MonoBehaviour
         }
     }
 
-    public bool canMoveHorizontally
+    internal bool canMoveHorizontally
     {
-        get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); }
+        get { return movement == Movement.Horizontal; }
     }
 
-    public bool canMoveVertically
+    internal bool canMoveVertically
     {
-        get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
+        get { return movement == Movement.Vertical; }
     }
 
     // Scrolls back to the start: the content's top left at the visible region's top left.

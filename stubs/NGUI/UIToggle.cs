@@ -2,9 +2,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A check box (or, with a group number, one option of a radio group). A click flips its value; a change of
-// value shows or hides activeSprite and runs the onChange delegates. Before Start, setting the value only sets
-// startsActive; Start then applies it (running onChange), as NGUI does.
+// A check box (or, with a group number, one option of a radio group: setting one turns the others of its group
+// off, and one cannot be turned off by itself). A click flips its value; a change of value runs the onChange
+// delegates. Before Start, setting the value only sets startsActive; Start then applies it (running onChange),
+// as NGUI does.
 public class UIToggle : MonoBehaviour
 {
     private static readonly List<UIToggle> list = new List<UIToggle>();
@@ -13,9 +14,7 @@ public class UIToggle : MonoBehaviour
     public static UIToggle current;
 
     public int group = 0;
-    public UIWidget activeSprite;
     public bool startsActive = false;
-    public bool optionCanBeNone = false;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     private bool mIsActive = true;
@@ -30,7 +29,7 @@ public class UIToggle : MonoBehaviour
             {
                 startsActive = value;
             }
-            else if (group == 0 || value || optionCanBeNone)
+            else if (group == 0 || value)
             {
                 Set(value);
             }
@@ -69,9 +68,7 @@ public class UIToggle : MonoBehaviour
     {
         if (!mStarted)
         {
-            mIsActive = state;
             startsActive = state;
-            ShowActiveSprite(state);
             return;
         }
         if (mIsActive == state)
@@ -90,7 +87,6 @@ public class UIToggle : MonoBehaviour
             }
         }
         mIsActive = state;
-        ShowActiveSprite(state);
         if (current == null)
         {
             current = this;
@@ -102,14 +98,6 @@ public class UIToggle : MonoBehaviour
             {
                 current = null;
             }
-        }
-    }
-
-    private void ShowActiveSprite(bool state)
-    {
-        if (activeSprite != null)
-        {
-            activeSprite.alpha = state ? 1f : 0f;
         }
     }
 }
