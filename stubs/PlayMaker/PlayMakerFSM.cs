@@ -14,7 +14,11 @@ public class PlayMakerFSM : MonoBehaviour
     // The live state machines (a copy, so that a loop over it may send events that add or remove one).
     public static List<PlayMakerFSM> FsmList
     {
-        get { return new List<PlayMakerFSM>(fsmList); }
+        get
+        {
+            fsmList.RemoveAll(f => f == null);
+            return new List<PlayMakerFSM>(fsmList);
+        }
     }
 
     public Fsm Fsm
