@@ -1,3 +1,3 @@
 using UnityEngine;
 
-public class GameShapeBreakable : GameShape { public GameShapeBreakable(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l) { } }
+public class GameShapeBreakable : GameShape { public GameShapeBreakable(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Breakable) { } }

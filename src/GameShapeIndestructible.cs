@@ -1,3 +1,3 @@
 using UnityEngine;
 
-public class GameShapeIndestructible : GameShape { public GameShapeIndestructible(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l) { } }
+public class GameShapeIndestructible : GameShape { public GameShapeIndestructible(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Indestructible) { } }

@@ -1,3 +1,3 @@
 using UnityEngine;
 
-public class GameShapeNormal : GameShape { public GameShapeNormal(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l) { } }
+public class GameShapeNormal : GameShape { public GameShapeNormal(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Normal) { } }

@@ -3,7 +3,8 @@ using UnityEngine;
 
 public class RandomBoardBuilderParams
 {
-    public bool HasMaxAllowedComboLimit { get; }
+    // a combo limit of zero or less means no limit
+    public bool HasMaxAllowedComboLimit { get { return MaxAllowedComboSize > 0; } }
     public bool IncludeSingleBlocksAsFiller;
     public List<bool> LayersZToPopulate;
     public int MaxAllowedComboSize;

@@ -1,6 +1,14 @@
 using UnityEngine;
 
-public class ShapeClassAndLayoutTypeHolder
+// a struct, so that two holders of the same layout and class are equal as dictionary keys
+public struct ShapeClassAndLayoutTypeHolder
 {
-    public ShapeClassAndLayoutTypeHolder(EShapeLayoutType l, EShapeClassType c) { }
+    public readonly EShapeLayoutType LayoutType;
+    public readonly EShapeClassType ClassType;
+
+    public ShapeClassAndLayoutTypeHolder(EShapeLayoutType l, EShapeClassType c)
+    {
+        LayoutType = l;
+        ClassType = c;
+    }
 }

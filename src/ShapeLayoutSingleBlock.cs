@@ -1,3 +1,7 @@
 using UnityEngine;
 
-public class ShapeLayoutSingleBlock : ShapeLayoutBase { }
+// one block at the anchor
+public class ShapeLayoutSingleBlock : ShapeLayoutBase
+{
+    public ShapeLayoutSingleBlock() : base(new BoardPosition(0, 0, 0)) { }
+}
