@@ -1,30 +1,29 @@
 using System;
 using UnityEngine;
 
-//a game string given either by its table ID or, with the ID Reserved_CustomID, by a string key
+//a game string given by its table ID or by a custom string (a key of the string table, or else the text itself)
 [Serializable]
 public class GameStringTableComboID
 {
-    public EGameStringTableID StringID = EGameStringTableID.INVALID;
-    public string CustomStringKey = string.Empty;
+    public EGameStringTableID StringTableID;
+    public string CustomString;
 
     public GameStringTableComboID() { }
 
     public GameStringTableComboID(EGameStringTableID id)
     {
-        StringID = id;
+        StringTableID = id;
     }
 
     public GameStringTableComboID(string s)
     {
-        StringID = EGameStringTableID.Reserved_CustomID;
-        CustomStringKey = s;
+        CustomString = s;
     }
 
     public string ResolveToString()
     {
-        if (StringID == EGameStringTableID.Reserved_CustomID)
-            return Hack_StringTable.GetGameString(CustomStringKey);
-        return Hack_StringTable.GetGameString(StringID);
+        if (string.IsNullOrEmpty(CustomString))
+            return Hack_StringTable.GetGameString(StringTableID);
+        return Hack_StringTable.GetGameString(CustomString);
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//the game's strings, from the GameStringTable asset: table IDs by their names, custom keys as they are
+//the game's strings, from the GameStringTable asset: table IDs by their names, custom strings as keys
 public static class Hack_StringTable
 {
     private static GameStringTable Table;
@@ -10,14 +10,12 @@ public static class Hack_StringTable
         return GetGameString(id.ToString());
     }
 
+    //a key that is not in the table is the text itself
     public static string GetGameString(string key)
     {
         if (Table == null)
             Table = Resources.Load("GameStringTable") as GameStringTable;
         string text;
-        if (Table.Strings.TryGetValue(key, out text))
-            return text;
-        Debug.LogWarning("Hack_StringTable - no game string for key:" + key);
-        return key;
+        return Table.Strings.TryGetValue(key, out text) ? text : key;
     }
 }
