@@ -18,6 +18,7 @@ public static class Scenes
         { "NGUI_StanStoryM3PostBoss", () => Story(EStoryDisplayId.M3PostBoss) },
         { "LoadToMainframeSelectionScene", () => LoadingScene("MainframeSelectionScene") },
         { "LoadToAccessNodeLevel", () => LoadingScene("AccessNodeLevel") },
+        { "MainframeSelectionScene", Map },
     };
 
     private static readonly List<GameObject> Roots = new List<GameObject>();
@@ -91,6 +92,80 @@ public static class Scenes
         GameObject button = Child(root, "ContinueButton");
         button.AddComponent<BoxCollider>();
         button.AddComponent<UIButton>().onClick.Add(new EventDelegate(helper, "ButtonPressedContinue"));
+    }
+
+    // The mainframe map: its camera with the map's controller, the navigator and the menus it opens, a row of node
+    // objects for each mainframe of the static data (20 units apart, the camera looks at one at a time) and the
+    // lines from each node to the nodes it unlocks.
+    private static void Map()
+    {
+        MenuRoot();
+        Root("MainframeNavigator").AddComponent<Menu_MainframeNavigator>().Menu_Prefab = (GameObject)Resources.Load("Menus/MainframeNavigator");
+        Root("Options").AddComponent<Menu_PlayerOptionsAndSettings>();
+        Root("Help").AddComponent<Menu_Help>();
+        Root("Store").AddComponent<Menu_StoreFront>();
+        GameObject cameraGO = Root("MainframeCamera");
+        cameraGO.tag = "MainCamera";
+        cameraGO.transform.position = new Vector3(0f, 0f, -10f);
+        cameraGO.AddComponent<Camera>();
+        MainframeMenuController controller = cameraGO.AddComponent<MainframeMenuController>();
+        controller.TutorialHelper = cameraGO.AddComponent<TutorialDisplayHelper>();
+        controller.MySoundManager = cameraGO.AddComponent<MainframeSoundManager>();
+        controller.BoardRefHolderPrefab = cameraGO.AddComponent<GameBoardReferenceHolder>();
+        controller.blackTexture = new Texture2D(1, 1);
+        controller.CalloutPrefab = new GameObject("NextNodeCallout");
+        controller.CalloutPrefab.SetActive(false);
+        controller.CalloutPrefab.AddComponent<NextNodeCallout>();
+        Material[] states = new Material[4];
+        for (int i = 0; i < states.Length; i++)
+        {
+            states[i] = new Material(Shader.Find("Diffuse"));
+            states[i].name = new[] { "Locked", "Unlocked", "Completed", "Unknown" }[i];
+        }
+        NodeLinkageDisplay links = Root("NodeLinks").AddComponent<NodeLinkageDisplay>();
+        links.LinkageLockedMat = states[0];
+        links.LinkageMat = states[1];
+        links.LinkageCompleteMat = states[2];
+        Dictionary<string, Transform> nodes = new Dictionary<string, Transform>();
+        float x = 0f;
+        foreach (MainframeStaticData mainframe in MainframesStaticDataTable.Data.GetMainframesIterator())
+        {
+            GameObject groupGO = Root(((EMainframeID)mainframe.MainframeID).ToString());
+            groupGO.transform.position = new Vector3(x, 0f, 0f);
+            MainframeNodesMenuGroup group = groupGO.AddComponent<MainframeNodesMenuGroup>();
+            group.MainframeID = (EMainframeID)mainframe.MainframeID;
+            group.CameraBoundsCenter = groupGO.transform.position;
+            group.CameraBoundsExtent = new Vector3(8f, 0f, 0f);
+            foreach (MainframeNodeStaticData node in mainframe.MyNodes)
+            {
+                GameObject nodeGO = Child(groupGO, "Node" + node.NodeID);
+                nodeGO.transform.localPosition = new Vector3((node.NodeID - 1) % 5 * 2f - 4f, node.NodeID > 5 ? -1.5f : 1.5f, 0f);
+                nodeGO.AddComponent<BoxCollider>();
+                nodeGO.AddComponent<Animation>();
+                nodeGO.AddComponent<MainframeMenuSingleNode>();
+                GameObject visual = Child(nodeGO, "Visual");
+                NodeVisualStateHandler handler = visual.AddComponent<NodeVisualStateHandler>();
+                handler.RendererToChange = visual.AddComponent<MeshRenderer>();
+                handler.LockedPrimaryIncomplete = states[0];
+                handler.UnlockedPrimaryIncomplete = states[1];
+                handler.UnlockedPrimaryComplete = states[2];
+                handler.UnknownState = states[3];
+                typeof(MainframeNodesMenuGroup).GetField(nodeGO.name + "GO").SetValue(group, nodeGO);
+                nodes[groupGO.name + "/" + nodeGO.name] = nodeGO.transform;
+                foreach (UnlockCondition condition in node.UnlockConditions)
+                {
+                    UnlockCondition_NodeCompleted completed = condition as UnlockCondition_NodeCompleted;
+                    if (completed != null)
+                    {
+                        DualTransformHolder link = new DualTransformHolder();
+                        link.SourceNode = nodes[completed.MainframeForNodeID + "/" + completed.NodeThatMustBeCompletedID];
+                        link.DestinationNode = nodeGO.transform;
+                        links.NodeTransforms.Add(link);
+                    }
+                }
+            }
+            x += 20f;
+        }
     }
 
     // A loading scene: it frees the unused assets and goes on to its target scene.

@@ -1,9 +1,34 @@
-using System;
 using UnityEngine;
 
+// Asks the player to review the game once enough significant events (nodes beaten) have happened since the last ask.
+// The prompt stands in for the app store's review page: it logs what it would show.
 public static class ReviewRequest
 {
-    public static void RetestIfWeShouldShowReview(bool b) { throw new NotImplementedException(); }
-    public static void ShowReviewRequestPrompt() { throw new NotImplementedException(); }
-    public static void UserDidSignificantEvent(bool b) { throw new NotImplementedException(); }
+    private const string SignificantEventCountKey = "ReviewRequest.SignificantEvents";
+    private const int SignificantEventsUntilPrompt = 3;
+
+    public static void UserDidSignificantEvent(bool canPromptForReview)
+    {
+        int eventCount = PlayerPrefs.GetInt(SignificantEventCountKey, 0) + 1;
+        PlayerPrefs.SetInt(SignificantEventCountKey, eventCount);
+        PlayerPrefs.Save();
+        Debug.Log("ReviewRequest significant events:" + eventCount);
+        RetestIfWeShouldShowReview(canPromptForReview);
+    }
+
+    public static void RetestIfWeShouldShowReview(bool canPromptForReview)
+    {
+        if (canPromptForReview && PlayerPrefs.GetInt(SignificantEventCountKey, 0) >= SignificantEventsUntilPrompt)
+        {
+            ShowReviewRequestPrompt();
+        }
+    }
+
+    // the count starts again, so the player is asked again only after as many more events
+    public static void ShowReviewRequestPrompt()
+    {
+        Debug.Log("ReviewRequest prompt: \"Enjoying Shatter Crash? Please take a moment to review it.\" [Review Now] [Remind Me Later] [No Thanks]");
+        PlayerPrefs.SetInt(SignificantEventCountKey, 0);
+        PlayerPrefs.Save();
+    }
 }

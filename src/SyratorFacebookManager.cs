@@ -1,9 +1,27 @@
-using System;
 using UnityEngine;
 
+// Stand-in for the Facebook service: it logs what it would post.
 public class SyratorFacebookManager
 {
-    public static SyratorFacebookManager GetManager() { throw new NotImplementedException(); }
-    public void PostMessage(string msg) { throw new NotImplementedException(); }
-    public void RequestLogout() { throw new NotImplementedException(); }
+    private static SyratorFacebookManager Manager = null;
+
+    public static SyratorFacebookManager GetManager()
+    {
+        if (Manager == null)
+        {
+            Manager = new SyratorFacebookManager();
+            Debug.Log("SyratorFacebookManager started");
+        }
+        return Manager;
+    }
+
+    public void PostMessage(string msg)
+    {
+        Debug.Log("SyratorFacebookManager PostMessage: " + msg);
+    }
+
+    public void RequestLogout()
+    {
+        Debug.Log("SyratorFacebookManager RequestLogout");
+    }
 }

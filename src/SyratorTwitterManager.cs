@@ -1,9 +1,27 @@
-using System;
 using UnityEngine;
 
+// Stand-in for the Twitter service: it logs what it would tweet.
 public class SyratorTwitterManager
 {
-    public static SyratorTwitterManager GetManager() { throw new NotImplementedException(); }
-    public void SendTweet(string msg, EAnalyticEvent ev) { throw new NotImplementedException(); }
-    public void RequestLogout() { throw new NotImplementedException(); }
+    private static SyratorTwitterManager Manager = null;
+
+    public static SyratorTwitterManager GetManager()
+    {
+        if (Manager == null)
+        {
+            Manager = new SyratorTwitterManager();
+            Debug.Log("SyratorTwitterManager started");
+        }
+        return Manager;
+    }
+
+    public void SendTweet(string msg, EAnalyticEvent ev)
+    {
+        Debug.Log("SyratorTwitterManager SendTweet (" + ev + "): " + msg);
+    }
+
+    public void RequestLogout()
+    {
+        Debug.Log("SyratorTwitterManager RequestLogout");
+    }
 }

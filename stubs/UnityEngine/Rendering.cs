@@ -125,7 +125,8 @@ namespace UnityEngine
         public float endWidth = 1f;
         public Color startColor = Color.white;
         public Color endColor = Color.white;
-        public List<Vector3> positions = new List<Vector3>();
+        // as in Unity, a new line has two points
+        public List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
 
         public void SetVertexCount(int count)
         {
