@@ -266,15 +266,7 @@ namespace UnityEngine
             {
                 throw new ArgumentException("The Object you want to instantiate is null.");
             }
-            GameObject sourceRoot = original as GameObject;
-            if (sourceRoot == null && original is Component)
-            {
-                sourceRoot = ((Component)original).gameObject;
-            }
-            if (sourceRoot == null)
-            {
-                return CloneAsset(original);
-            }
+            GameObject sourceRoot = original as GameObject ?? ((Component)original).gameObject;
 
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<GameObject> created = new List<GameObject>();
@@ -378,29 +370,6 @@ namespace UnityEngine
                 CloneTree(child, t, map, created);
             }
             return go;
-        }
-
-        // Instantiate on a non-GameObject asset (a ScriptableObject, a Material ...): a copy of its data.
-        private static Object CloneAsset(Object original)
-        {
-            Object copy;
-            if (original is Material)
-            {
-                copy = new Material((Material)original);
-            }
-            else if (original is ScriptableObject)
-            {
-                copy = ScriptableObject.CreateRaw(original.GetType());
-                Serialization.CopyFields(original, copy, o => o, 0);
-                Scene.ScriptableObjectCreated((ScriptableObject)copy);
-            }
-            else
-            {
-                copy = (Object)Serialization.NewInstance(original.GetType());
-                Serialization.CopyFields(original, copy, o => o, 0);
-            }
-            copy.name = original.name + "(Clone)";
-            return copy;
         }
     }
 }

@@ -15,13 +15,7 @@ namespace UnityEngine
 
         public static void StartScene(string name)
         {
-            Application.loadedLevelNameValue = name;
-            Application.loadedLevelValue = Application.LevelIndex(name);
-            Application.levelLoadTime = Time.time;
-            if (SceneSetup != null)
-            {
-                SceneSetup(name);
-            }
+            Scene.LoadLevelNow(name);
         }
 
         public static void RunFrame()
@@ -47,27 +41,9 @@ namespace UnityEngine
         public static TextWriter Log = Console.Out;
 
         // Exceptions thrown by the game's messages, coroutines and invokes. As in Unity, each is logged
-        // (an "Error: " line) and the frame goes on; they are also kept here for the tests.
-        public static readonly List<Exception> Exceptions = new List<Exception>();
-
-        // Set by Application.Quit.
-        public static bool QuitRequested;
-
-        public static int ScreenWidth
-        {
-            get { return Screen.widthValue; }
-            set { Screen.widthValue = value; }
-        }
-
-        public static int ScreenHeight
-        {
-            get { return Screen.heightValue; }
-            set { Screen.heightValue = value; }
-        }
-
+        // (an "Error: " line) and the frame goes on.
         internal static void ReportException(Exception e)
         {
-            Exceptions.Add(e);
             Log.WriteLine("Error: " + e.GetType().Name + ": " + e.Message);
             foreach (string line in (e.StackTrace ?? "").Split('\n'))
             {
@@ -113,19 +89,9 @@ namespace UnityEngine
             Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchBegin, fingerId = fingerId, position = pos });
         }
 
-        public static void TouchMove(int fingerId, Vector2 pos)
-        {
-            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchMove, fingerId = fingerId, position = pos });
-        }
-
         public static void TouchEnd(int fingerId)
         {
             Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchEnd, fingerId = fingerId });
-        }
-
-        public static void SetAxis(string name, float value)
-        {
-            Input.SetAxis(name, value);
         }
 
         // ---------------- IMGUI
@@ -202,8 +168,6 @@ namespace UnityEngine
             Shader.Reset();
             QualitySettings.Reset();
             Random.Seed(0);
-            Exceptions.Clear();
-            QuitRequested = false;
             Platform = RuntimePlatform.Android;
             IsEditor = false;
             FixedDeltaTime = 1f / 30f;

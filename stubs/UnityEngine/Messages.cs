@@ -104,7 +104,7 @@ namespace UnityEngine
             TryInvoke(target, name, argument, true, out ignored, true);
         }
 
-        private static bool SendTo(GameObject go, string name, object value, bool hasValue)
+        private static bool SendTo(GameObject go, string name)
         {
             bool received = false;
             foreach (Component c in go.components.ToArray())
@@ -112,7 +112,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour && !c.isDestroyed)
                 {
                     object ignored;
-                    if (TryInvoke(c, name, value, hasValue, out ignored, true))
+                    if (TryInvoke(c, name, null, false, out ignored, true))
                     {
                         received = true;
                     }
@@ -129,30 +129,20 @@ namespace UnityEngine
             }
         }
 
-        internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+        internal static void Send(GameObject go, string name, SendMessageOptions options)
         {
-            NoReceiver(go, name, options, SendTo(go, name, value, hasValue));
+            NoReceiver(go, name, options, SendTo(go, name));
         }
 
-        internal static void Broadcast(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+        internal static void Broadcast(GameObject go, string name, SendMessageOptions options)
         {
             bool received = false;
             foreach (GameObject g in Scene.Subtree(go))
             {
                 if (g == go || g.activeInHierarchy)
                 {
-                    received |= SendTo(g, name, value, hasValue);
+                    received |= SendTo(g, name);
                 }
-            }
-            NoReceiver(go, name, options, received);
-        }
-
-        internal static void Upwards(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = go.transform; t != null; t = t.parentTransform)
-            {
-                received |= SendTo(t.gameObject, name, value, hasValue);
             }
             NoReceiver(go, name, options, received);
         }
@@ -181,7 +171,6 @@ namespace UnityEngine
             Coroutine co = new Coroutine();
             co.owner = owner;
             co.methodName = methodName;
-            co.rootRoutine = routine;
             co.stack.Push(routine);
             all.Add(co);
             Step(co);
@@ -334,30 +323,11 @@ namespace UnityEngine
             }
         }
 
-        internal static void Stop(Coroutine co)
-        {
-            if (co != null)
-            {
-                Finish(co, false);
-            }
-        }
-
         internal static void StopByName(MonoBehaviour owner, string methodName)
         {
             foreach (Coroutine co in all.ToArray())
             {
                 if (co.owner == (object)owner && co.methodName == methodName)
-                {
-                    Finish(co, false);
-                }
-            }
-        }
-
-        internal static void StopByRoutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (Coroutine co in all.ToArray())
-            {
-                if (co.owner == (object)owner && co.rootRoutine == routine)
                 {
                     Finish(co, false);
                 }
@@ -401,11 +371,6 @@ namespace UnityEngine
         internal static void Cancel(MonoBehaviour owner, string name)
         {
             pending.RemoveAll(p => p.owner == (object)owner && (name == null || p.name == name));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return pending.Exists(p => p.owner == (object)owner && (name == null || p.name == name));
         }
 
         internal static void RunDue()

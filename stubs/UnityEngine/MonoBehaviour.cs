@@ -11,8 +11,6 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
         [NonSerialized] internal bool enableSent;
 
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Coroutines.Start(this, routine, null);
@@ -44,29 +42,9 @@ namespace UnityEngine
             return Coroutines.Start(this, routine, methodName);
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
-        }
-
         public void StopCoroutine(string methodName)
         {
             Coroutines.StopByName(this, methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutines.StopByRoutine(this, routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            Coroutines.Stop(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Coroutines.StopAll(this);
         }
 
         public void Invoke(string methodName, float time)
@@ -79,29 +57,9 @@ namespace UnityEngine
             Invokes.Add(this, methodName, time, repeatRate);
         }
 
-        public void CancelInvoke()
-        {
-            Invokes.Cancel(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Invokes.Cancel(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return Invokes.IsInvoking(this, null);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Invokes.IsInvoking(this, methodName);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 
@@ -123,15 +81,10 @@ namespace UnityEngine
     {
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal string methodName;
-        internal IEnumerator rootRoutine;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal int steppedFrame = -1;
@@ -146,29 +99,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        [NonSerialized] internal bool enableSent;
-
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            ScriptableObject so = CreateRaw(type);
-            if (so != null)
-            {
-                Scene.ScriptableObjectCreated(so);
-            }
-            return so;
-        }
-
-        public static ScriptableObject CreateInstance(string className)
-        {
-            Type t = TypeLookup.Find(className);
-            return t == null ? null : CreateInstance(t);
-        }
-
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
-
         // An instance with its field initialisers run and no messages sent.
         internal static ScriptableObject CreateRaw(Type type)
         {

@@ -4,44 +4,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags
-    {
-        Skybox = 1,
-        Color = 2,
-        SolidColor = 2,
-        Depth = 3,
-        Nothing = 4
-    }
-
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public float orthographicSize = 5f;
         public bool orthographic;
         public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Rect rect = new Rect(0f, 0f, 1f, 1f);
-        [NonSerialized] private float aspectOverride = -1f;
 
         public bool isOrthoGraphic
         {
             get { return orthographic; }
-            set { orthographic = value; }
         }
 
         public float aspect
         {
-            get { return aspectOverride > 0f ? aspectOverride : (pixelHeight > 0f ? pixelWidth / pixelHeight : 1f); }
-            set { aspectOverride = value; }
-        }
-
-        public void ResetAspect()
-        {
-            aspectOverride = -1f;
+            get { return pixelHeight > 0f ? pixelWidth / pixelHeight : 1f; }
         }
 
         public Rect pixelRect
@@ -73,32 +52,6 @@ namespace UnityEngine
                 }
                 return null;
             }
-        }
-
-        public static Camera current
-        {
-            get { return main; }
-        }
-
-        public static Camera[] allCameras
-        {
-            get
-            {
-                List<Camera> result = new List<Camera>();
-                foreach (Object o in Scene.FindObjects(typeof(Camera)))
-                {
-                    if (((Camera)o).enabled)
-                    {
-                        result.Add((Camera)o);
-                    }
-                }
-                return result.ToArray();
-            }
-        }
-
-        public static int allCamerasCount
-        {
-            get { return allCameras.Length; }
         }
 
         // Half extents of the view at distance 1 (perspective) or of the view (orthographic).
@@ -138,11 +91,6 @@ namespace UnityEngine
             return ViewportToScreenPoint(v);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(ScreenToViewportPoint(position));
-        }
-
         public Vector3 ViewportToScreenPoint(Vector3 position)
         {
             Rect r = pixelRect;
@@ -169,28 +117,11 @@ namespace UnityEngine
         {
             return ViewportPointToRay(ScreenToViewportPoint(position));
         }
-
-        public void Render()
-        {
-        }
     }
 
     public class Collider : Component
     {
-        [SerializeField] private bool m_Enabled = true;
-
         public bool isTrigger;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public Rigidbody attachedRigidbody
-        {
-            get { return GetComponentInParent<Rigidbody>(); }
-        }
 
         // World axis-aligned bounds; a plain Collider counts as a unit box.
         public virtual Bounds bounds
@@ -210,23 +141,6 @@ namespace UnityEngine
             }
             return b;
         }
-
-        internal virtual bool Hit(Ray ray, out float distance)
-        {
-            return bounds.IntersectRay(ray, out distance);
-        }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            float d;
-            hitInfo = new RaycastHit();
-            if (Hit(ray, out d) && d <= maxDistance)
-            {
-                hitInfo = new RaycastHit(this, ray.GetPoint(d), d);
-                return true;
-            }
-            return false;
-        }
     }
 
     public class BoxCollider : Collider
@@ -240,206 +154,41 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-
-        private float WorldRadius()
-        {
-            Vector3 s = transform.lossyScale;
-            return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-        }
-
-        public override Bounds bounds
-        {
-            get
-            {
-                float r = WorldRadius();
-                return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r) * 2f);
-            }
-        }
-
-        internal override bool Hit(Ray ray, out float distance)
-        {
-            Vector3 c = transform.TransformPoint(center);
-            float r = WorldRadius();
-            Vector3 oc = ray.origin - c;
-            float b = Vector3.Dot(oc, ray.direction);
-            float cc = Vector3.Dot(oc, oc) - r * r;
-            float disc = b * b - cc;
-            distance = 0f;
-            if (disc < 0f)
-            {
-                return false;
-            }
-            float sq = (float)Math.Sqrt(disc);
-            float t0 = -b - sq;
-            float t1 = -b + sq;
-            if (t1 < 0f)
-            {
-                return false;
-            }
-            distance = Math.Max(0f, t0);
-            return true;
-        }
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 size = new Vector3(radius * 2f, radius * 2f, radius * 2f);
-                size[direction] = Math.Max(height, radius * 2f);
-                return BoxBounds(center, size);
-            }
-        }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh;
-    }
-
-    public class Rigidbody : Component
-    {
-        public float mass = 1f;
-        public bool isKinematic;
-        public bool useGravity = true;
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-    }
-
     public struct RaycastHit
     {
         private Collider hitCollider;
-        private Vector3 hitPoint;
         private float hitDistance;
 
-        internal RaycastHit(Collider collider, Vector3 point, float distance)
+        internal RaycastHit(Collider collider, float distance)
         {
             hitCollider = collider;
-            hitPoint = point;
             hitDistance = distance;
         }
 
         public Collider collider { get { return hitCollider; } }
-        public Vector3 point { get { return hitPoint; } set { hitPoint = value; } }
-        public float distance { get { return hitDistance; } set { hitDistance = value; } }
-        public Vector3 normal { get { return Vector3.zero; } }
-        public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
-        public Rigidbody rigidbody { get { return hitCollider == null ? null : hitCollider.attachedRigidbody; } }
+        public float distance { get { return hitDistance; } }
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
 
-        public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask)
+        // The nearest collider on a raycast layer whose bounds the ray meets within the distance.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
         {
-            List<RaycastHit> hits = new List<RaycastHit>();
+            hitInfo = new RaycastHit();
+            bool found = false;
             foreach (Object o in Scene.FindObjects(typeof(Collider)))
             {
                 Collider c = (Collider)o;
-                if (!c.enabled || ((1 << c.gameObject.layer) & layerMask) == 0)
-                {
-                    continue;
-                }
                 float d;
-                if (c.Hit(ray, out d) && d <= distance)
+                if (((1 << c.gameObject.layer) & DefaultRaycastLayers) != 0 && c.bounds.IntersectRay(ray, out d) && d <= distance && (!found || d < hitInfo.distance))
                 {
-                    hits.Add(new RaycastHit(c, ray.GetPoint(d), d));
+                    hitInfo = new RaycastHit(c, d);
+                    found = true;
                 }
             }
-            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
-            return hits.ToArray();
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float distance)
-        {
-            return RaycastAll(ray, distance, DefaultRaycastLayers);
-        }
-
-        public static RaycastHit[] RaycastAll(Ray ray)
-        {
-            return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
-        {
-            RaycastHit[] hits = RaycastAll(ray, distance, layerMask);
-            hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
-            return hits.Length > 0;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
-        {
-            return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo)
-        {
-            return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray, float distance, int layerMask)
-        {
-            RaycastHit hit;
-            return Raycast(ray, out hit, distance, layerMask);
-        }
-
-        public static bool Raycast(Ray ray, float distance)
-        {
-            RaycastHit hit;
-            return Raycast(ray, out hit, distance, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Ray ray)
-        {
-            RaycastHit hit;
-            return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, distance, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask)
-        {
-            RaycastHit hit;
-            return Raycast(new Ray(origin, direction), out hit, distance, layerMask);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance)
-        {
-            RaycastHit hit;
-            return Raycast(new Ray(origin, direction), out hit, distance, DefaultRaycastLayers);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        {
-            RaycastHit hit;
-            return Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity, DefaultRaycastLayers);
+            return found;
         }
     }
 }

@@ -1,29 +1,15 @@
-// Stand-in for Unity's UnityEngine (Resources: assets read from Resources/<path>.json, TextAsset files, AsyncOperation), written for this project.
+// Stand-in for Unity's UnityEngine (Resources: assets read from Resources/<path>.json, AsyncOperation), written for this project.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone
-        {
-            get { return true; }
-        }
-
-        public float progress
-        {
-            get { return 1f; }
-        }
-
-        public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
     }
 
     public static class Resources
@@ -33,11 +19,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             cache.Clear();
-        }
-
-        internal static IEnumerable<Object> LoadedAssets()
-        {
-            return new List<Object>(cache.Values);
         }
 
         public static Object Load(string path)
@@ -68,129 +49,20 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object[] LoadAll(string path)
-        {
-            return LoadAll(path, typeof(Object));
-        }
-
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            List<Object> result = new List<Object>();
-            string dir = Path.Combine(Host.ResourcesRoot, NormalizePath(path));
-            if (!Directory.Exists(dir))
-            {
-                return result.ToArray();
-            }
-            List<string> files = new List<string>(Directory.GetFiles(dir, "*", SearchOption.AllDirectories));
-            files.Sort(StringComparer.Ordinal);
-            foreach (string file in files)
-            {
-                string ext = Path.GetExtension(file);
-                if (ext != ".json" && ext != ".txt" && ext != ".bytes")
-                {
-                    continue;
-                }
-                string rel = Path.GetRelativePath(Host.ResourcesRoot, file).Replace('\\', '/');
-                rel = rel.Substring(0, rel.Length - ext.Length);
-                Object o = Load(rel, systemTypeInstance);
-                if (o != null)
-                {
-                    result.Add(o);
-                }
-            }
-            return result.ToArray();
-        }
-
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            Object[] all = LoadAll(path, typeof(T));
-            T[] result = new T[all.Length];
-            for (int i = 0; i < all.Length; i++)
-            {
-                result[i] = (T)all[i];
-            }
-            return result;
-        }
-
         public static AsyncOperation UnloadUnusedAssets()
         {
             return new AsyncOperation();
         }
 
-        public static void UnloadAsset(Object assetToUnload)
-        {
-        }
-
-        private static string NormalizePath(string path)
-        {
-            return (path ?? "").Replace('\\', '/').Trim('/');
-        }
-
         private static Object LoadAsset(string path)
         {
-            string key = NormalizePath(path);
             Object cached;
-            if (cache.TryGetValue(key, out cached))
+            if (cache.TryGetValue(path, out cached))
             {
                 return cached;
             }
-            string file = FindFile(key, ".json");
-            if (file != null)
-            {
-                return AssetReader.Read(key, file, cache);
-            }
-            file = FindFile(key, ".txt") ?? FindFile(key, ".bytes");
-            if (file != null)
-            {
-                TextAsset text = new TextAsset();
-                text.text = File.ReadAllText(file);
-                text.name = Path.GetFileName(key);
-                cache[key] = text;
-                return text;
-            }
-            return null;
-        }
-
-        // The file for a Resources path; falls back to a case-insensitive match, as Unity's lookup is.
-        private static string FindFile(string key, string extension)
-        {
-            string root = Host.ResourcesRoot;
-            if (string.IsNullOrEmpty(root) || key.Length == 0)
-            {
-                return null;
-            }
-            string exact = Path.Combine(root, key + extension);
-            if (File.Exists(exact))
-            {
-                return exact;
-            }
-            if (!Directory.Exists(root))
-            {
-                return null;
-            }
-            string current = root;
-            string[] parts = key.Split('/');
-            for (int i = 0; i < parts.Length; i++)
-            {
-                bool last = i == parts.Length - 1;
-                string wanted = last ? parts[i] + extension : parts[i];
-                string found = null;
-                IEnumerable<string> entries = last ? Directory.GetFiles(current) : Directory.GetDirectories(current);
-                foreach (string entry in entries)
-                {
-                    if (string.Equals(Path.GetFileName(entry), wanted, StringComparison.OrdinalIgnoreCase))
-                    {
-                        found = entry;
-                        break;
-                    }
-                }
-                if (found == null)
-                {
-                    return null;
-                }
-                current = found;
-            }
-            return current;
+            string file = Path.Combine(Host.ResourcesRoot, path + ".json");
+            return File.Exists(file) ? AssetReader.Read(path, file, cache) : null;
         }
     }
 
@@ -198,12 +70,6 @@ namespace UnityEngine
     internal sealed class AssetReader
     {
         private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-
-        private static readonly HashSet<string> nodeKeys = new HashSet<string>
-        {
-            "name", "layer", "tag", "active", "position", "localPosition", "rotation", "localRotation",
-            "eulerAngles", "localEulerAngles", "localScale", "components", "children"
-        };
 
         private readonly string path;
         private GameObject root;
@@ -220,34 +86,19 @@ namespace UnityEngine
 
         internal static Object Read(string path, string file, Dictionary<string, Object> cache)
         {
-            AssetReader reader = new AssetReader(path);
-            JObject json;
-            try
-            {
-                json = JObject.Parse(File.ReadAllText(file));
-            }
-            catch (JsonException e)
-            {
-                throw reader.Error("not valid JSON: " + e.Message);
-            }
-            return reader.ReadAsset(json, cache);
+            return new AssetReader(path).ReadAsset(JObject.Parse(File.ReadAllText(file)), cache);
         }
 
         private Object ReadAsset(JObject json, Dictionary<string, Object> cache)
         {
             string defaultName = path.Contains("/") ? path.Substring(path.LastIndexOf('/') + 1) : path;
-            if (json["type"] != null && json["components"] == null && json["children"] == null)
+            if (json["type"] != null)
             {
-                Type t = FindType((string)json["type"]);
-                if (!typeof(Object).IsAssignableFrom(t) || typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject))
-                {
-                    throw Error("\"type\": " + t.Name + " is not a ScriptableObject or asset class");
-                }
-                Object asset = NewObject(t);
+                Object asset = ScriptableObject.CreateRaw(FindType((string)json["type"]));
                 asset.name = defaultName;
                 cache[path] = asset;
                 ApplyFields(asset, json);
-                FinishObject(asset);
+                Serialization.FillNulls(asset, 0);
                 return asset;
             }
 
@@ -281,34 +132,8 @@ namespace UnityEngine
             return root;
         }
 
-        private Object NewObject(Type t)
-        {
-            if (typeof(ScriptableObject).IsAssignableFrom(t))
-            {
-                return ScriptableObject.CreateRaw(t);
-            }
-            if (t.IsAbstract)
-            {
-                throw Error(t.Name + " is abstract");
-            }
-            return (Object)Serialization.NewInstance(t);
-        }
-
-        private void FinishObject(Object asset)
-        {
-            if (asset is ScriptableObject)
-            {
-                Serialization.FillNulls(asset, 0);
-                Scene.ScriptableObjectCreated((ScriptableObject)asset);
-            }
-        }
-
         private Type FindType(string name)
         {
-            if (string.IsNullOrEmpty(name))
-            {
-                throw Error("missing \"type\"");
-            }
             Type t = TypeLookup.Find(name);
             if (t == null)
             {
@@ -319,13 +144,6 @@ namespace UnityEngine
 
         private GameObject BuildNode(JObject node, Transform parent, string defaultName, List<KeyValuePair<Component, JObject>> pending, List<KeyValuePair<GameObject, JObject>> nodes)
         {
-            foreach (JProperty p in node.Properties())
-            {
-                if (!nodeKeys.Contains(p.Name))
-                {
-                    throw Error("unknown GameObject key '" + p.Name + "'");
-                }
-            }
             GameObject go = new GameObject(node["name"] != null ? (string)node["name"] : defaultName);
             go.transform.AttachTo(parent);
             if (node["layer"] != null)
@@ -344,36 +162,16 @@ namespace UnityEngine
             JArray components = node["components"] as JArray;
             if (components != null)
             {
-                foreach (JToken token in components)
+                foreach (JObject c in components)
                 {
-                    JObject c = token as JObject;
-                    if (c == null)
-                    {
-                        throw Error("a component of '" + go.name + "' is not an object");
-                    }
-                    Type t = FindType((string)c["type"]);
-                    if (t == typeof(Transform))
-                    {
-                        pending.Add(new KeyValuePair<Component, JObject>(go.transform, c));
-                        continue;
-                    }
-                    if (!typeof(Component).IsAssignableFrom(t) || t.IsAbstract)
-                    {
-                        throw Error("'" + t.Name + "' on '" + go.name + "' is not a component class");
-                    }
-                    pending.Add(new KeyValuePair<Component, JObject>(go.AddComponentInternal(t, false), c));
+                    pending.Add(new KeyValuePair<Component, JObject>(go.AddComponentInternal(FindType((string)c["type"]), false), c));
                 }
             }
             JArray children = node["children"] as JArray;
             if (children != null)
             {
-                foreach (JToken token in children)
+                foreach (JObject child in children)
                 {
-                    JObject child = token as JObject;
-                    if (child == null)
-                    {
-                        throw Error("a child of '" + go.name + "' is not an object");
-                    }
                     BuildNode(child, go.transform, "GameObject", pending, nodes);
                 }
             }
@@ -387,25 +185,9 @@ namespace UnityEngine
             {
                 t.localPosition = (Vector3)Convert(node["localPosition"], typeof(Vector3), "localPosition");
             }
-            if (node["position"] != null)
-            {
-                t.position = (Vector3)Convert(node["position"], typeof(Vector3), "position");
-            }
-            if (node["localRotation"] != null)
-            {
-                t.localRotation = (Quaternion)Convert(node["localRotation"], typeof(Quaternion), "localRotation");
-            }
             if (node["localEulerAngles"] != null)
             {
-                t.localEulerAngles = (Vector3)Convert(node["localEulerAngles"], typeof(Vector3), "localEulerAngles");
-            }
-            if (node["rotation"] != null)
-            {
-                t.rotation = (Quaternion)Convert(node["rotation"], typeof(Quaternion), "rotation");
-            }
-            if (node["eulerAngles"] != null)
-            {
-                t.eulerAngles = (Vector3)Convert(node["eulerAngles"], typeof(Vector3), "eulerAngles");
+                t.localRotation = Quaternion.Euler((Vector3)Convert(node["localEulerAngles"], typeof(Vector3), "localEulerAngles"));
             }
             if (node["localScale"] != null)
             {
@@ -463,34 +245,9 @@ namespace UnityEngine
             }
         }
 
-        private static readonly Dictionary<Type, string[]> positional = new Dictionary<Type, string[]>
-        {
-            { typeof(Vector2), new[] { "x", "y" } },
-            { typeof(Vector3), new[] { "x", "y", "z" } },
-            { typeof(Vector4), new[] { "x", "y", "z", "w" } },
-            { typeof(Quaternion), new[] { "x", "y", "z", "w" } },
-            { typeof(Color), new[] { "r", "g", "b", "a" } },
-            { typeof(Color32), new[] { "r", "g", "b", "a" } },
-            { typeof(Rect), new[] { "x", "y", "width", "height" } }
-        };
-
+        // Numbers, strings and enums by name as Newtonsoft reads them; lists, [Serializable] classes
+        // (the UnityEngine value types among them) and object references field by field.
         private object Convert(JToken token, Type t, string where)
-        {
-            try
-            {
-                return ConvertValue(token, t, where);
-            }
-            catch (InvalidDataException)
-            {
-                throw;
-            }
-            catch (Exception e)
-            {
-                throw Error(where + ": cannot read " + token.ToString(Formatting.None) + " as " + t.Name + " (" + e.Message + ")");
-            }
-        }
-
-        private object ConvertValue(JToken token, Type t, string where)
         {
             if (token.Type == JTokenType.Null)
             {
@@ -498,119 +255,42 @@ namespace UnityEngine
             }
             if (typeof(Object).IsAssignableFrom(t))
             {
-                return ResolveObject(token, t, where);
-            }
-            if (t.IsEnum)
-            {
-                if (token.Type == JTokenType.String)
-                {
-                    return Enum.Parse(t, (string)token);
-                }
-                return Enum.ToObject(t, token.Value<long>());
-            }
-            if (t == typeof(string))
-            {
-                return token.Type == JTokenType.String ? (string)token : token.ToString(Formatting.None);
-            }
-            if (t.IsPrimitive || t == typeof(decimal))
-            {
-                return token.ToObject(t);
+                return ResolveObject((JObject)token, t, where);
             }
             if (t.IsArray || Serialization.IsListType(t))
             {
-                JArray array = token as JArray;
-                if (array == null)
-                {
-                    throw Error(where + ": expected a list");
-                }
+                JArray array = (JArray)token;
                 Type e = Serialization.ElementType(t);
-                List<object> items = new List<object>();
+                IList list = t.IsArray ? Array.CreateInstance(e, array.Count) : (IList)Activator.CreateInstance(t);
                 for (int i = 0; i < array.Count; i++)
                 {
-                    items.Add(Convert(array[i], e, where + "[" + i + "]"));
-                }
-                if (t.IsArray)
-                {
-                    Array result = Array.CreateInstance(e, items.Count);
-                    for (int i = 0; i < items.Count; i++)
+                    object item = Convert(array[i], e, where + "[" + i + "]");
+                    if (t.IsArray)
                     {
-                        result.SetValue(items[i], i);
+                        list[i] = item;
                     }
-                    return result;
-                }
-                IList list = (IList)Activator.CreateInstance(t);
-                foreach (object item in items)
-                {
-                    list.Add(item);
+                    else
+                    {
+                        list.Add(item);
+                    }
                 }
                 return list;
             }
-            string[] names;
-            if (positional.TryGetValue(t, out names))
+            if (Serialization.IsCustomSerializable(t))
             {
-                object boxed = Activator.CreateInstance(t);
-                if (t == typeof(Color))
-                {
-                    boxed = new Color(0f, 0f, 0f, 1f);
-                }
-                else if (t == typeof(Color32))
-                {
-                    boxed = new Color32(0, 0, 0, 255);
-                }
-                else if (t == typeof(Quaternion))
-                {
-                    boxed = Quaternion.identity;
-                }
-                JArray array = token as JArray;
-                if (array != null)
-                {
-                    if (array.Count > names.Length)
-                    {
-                        throw Error(where + ": too many values for a " + t.Name);
-                    }
-                    JObject asObject = new JObject();
-                    for (int i = 0; i < array.Count; i++)
-                    {
-                        asObject[names[i]] = array[i];
-                    }
-                    token = asObject;
-                }
-                JObject obj = token as JObject;
-                if (obj == null)
-                {
-                    throw Error(where + ": expected an object for a " + t.Name);
-                }
-                ApplyFields(boxed, obj);
-                return boxed;
-            }
-            if (Serialization.IsCustomSerializable(t) || (t.Namespace == "UnityEngine" && !t.IsAbstract && token is JObject))
-            {
-                JObject obj = token as JObject;
-                if (obj == null)
-                {
-                    throw Error(where + ": expected an object for a " + t.Name);
-                }
                 object instance = Serialization.NewInstance(t);
-                ApplyFields(instance, obj);
+                ApplyFields(instance, (JObject)token);
                 return instance;
             }
             return token.ToObject(t);
         }
 
-        private Object ResolveObject(JToken token, Type t, string where)
+        // {"ref": "Child/Path"} inside this file or {"asset": "Resources/path"}, either with "component": "ClassName".
+        private Object ResolveObject(JObject obj, Type t, string where)
         {
-            JObject obj = token as JObject;
-            if (obj == null)
-            {
-                throw Error(where + ": a reference must be {\"ref\": ...}, {\"asset\": ...} or an inline object");
-            }
             Object result;
             if (obj["ref"] != null)
             {
-                if (root == null)
-                {
-                    throw Error(where + ": {\"ref\"} needs a GameObject file");
-                }
                 string refPath = (string)obj["ref"];
                 Transform found = refPath.Length == 0 ? root.transform : root.transform.Find(refPath);
                 if (found == null)
@@ -619,33 +299,13 @@ namespace UnityEngine
                 }
                 result = found.gameObject;
             }
-            else if (obj["asset"] != null)
+            else
             {
                 string assetPath = (string)obj["asset"];
                 result = Resources.Load(assetPath);
                 if (result == null)
                 {
                     throw Error(where + ": no asset Resources/" + assetPath);
-                }
-            }
-            else
-            {
-                // An inline asset such as {"name": "Click", "length": 0.2} for an AudioClip.
-                Type it = obj["type"] != null ? FindType((string)obj["type"]) : t;
-                if (typeof(Component).IsAssignableFrom(it) || it == typeof(GameObject) || it.IsAbstract || !t.IsAssignableFrom(it))
-                {
-                    throw Error(where + ": a " + t.Name + " must be {\"ref\": ...} or {\"asset\": ...}");
-                }
-                Object inline = NewObject(it);
-                ApplyFields(inline, obj);
-                FinishObject(inline);
-                return inline;
-            }
-            foreach (JProperty p in obj.Properties())
-            {
-                if (p.Name != "ref" && p.Name != "asset" && p.Name != "component")
-                {
-                    throw Error(where + ": unknown reference key '" + p.Name + "'");
                 }
             }
             if (obj["component"] != null)

@@ -11,7 +11,6 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        internal static readonly List<ScriptableObject> scriptables = new List<ScriptableObject>();
 
         private struct PendingDestroy
         {
@@ -32,13 +31,8 @@ namespace UnityEngine
                     c.isDestroyed = true;
                 }
             }
-            foreach (ScriptableObject so in scriptables)
-            {
-                so.isDestroyed = true;
-            }
             objects.Clear();
             behaviours.Clear();
-            scriptables.Clear();
             pendingDestroys.Clear();
             pendingLevel = null;
             buildingAsset = 0;
@@ -49,7 +43,6 @@ namespace UnityEngine
 
         internal static void Register(GameObject go)
         {
-            go.inScene = true;
             objects.Add(go);
         }
 
@@ -67,19 +60,7 @@ namespace UnityEngine
             pendingOwner = go;
             try
             {
-                Component c;
-                if (type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                {
-                    c = (Component)Activator.CreateInstance(type, true);
-                }
-                else
-                {
-                    c = (Component)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
-                    if (c is Behaviour)
-                    {
-                        ((Behaviour)c).enabledFlag = true;
-                    }
-                }
+                Component c = (Component)Activator.CreateInstance(type, true);
                 c.owner = go;
                 return c;
             }
@@ -212,17 +193,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScriptableObjectCreated(ScriptableObject so)
-        {
-            scriptables.Add(so);
-            Messages.Call(so, "Awake");
-            if (!so.isDestroyed)
-            {
-                so.enableSent = true;
-                Messages.Call(so, "OnEnable");
-            }
-        }
-
         // ---------------- destroy
 
         internal static void ScheduleDestroy(Object obj, float delay)
@@ -269,18 +239,6 @@ namespace UnityEngine
             else if (obj is Component)
             {
                 DestroyComponent((Component)obj);
-            }
-            else if (obj is ScriptableObject)
-            {
-                ScriptableObject so = (ScriptableObject)obj;
-                if (so.enableSent)
-                {
-                    so.enableSent = false;
-                    Messages.Call(so, "OnDisable");
-                }
-                Messages.Call(so, "OnDestroy");
-                so.isDestroyed = true;
-                scriptables.Remove(so);
             }
             else
             {
@@ -370,49 +328,20 @@ namespace UnityEngine
 
         // ---------------- lookup
 
+        // The game looks up components only.
         internal static IEnumerable<Object> FindObjects(Type type)
         {
-            if (type == typeof(GameObject))
+            foreach (GameObject go in LiveObjects())
             {
-                foreach (GameObject go in LiveObjects())
+                if (!go.activeInHierarchy)
                 {
-                    if (go.activeInHierarchy)
-                    {
-                        yield return go;
-                    }
+                    continue;
                 }
-            }
-            else if (typeof(ScriptableObject).IsAssignableFrom(type))
-            {
-                foreach (ScriptableObject so in scriptables.ToArray())
+                foreach (Component c in go.components.ToArray())
                 {
-                    if (!so.isDestroyed && type.IsInstanceOfType(so))
+                    if (!c.isDestroyed && type.IsInstanceOfType(c))
                     {
-                        yield return so;
-                    }
-                }
-                foreach (Object asset in Resources.LoadedAssets())
-                {
-                    if (!asset.isDestroyed && type.IsInstanceOfType(asset) && !scriptables.Contains(asset as ScriptableObject))
-                    {
-                        yield return asset;
-                    }
-                }
-            }
-            else
-            {
-                foreach (GameObject go in LiveObjects())
-                {
-                    if (!go.activeInHierarchy)
-                    {
-                        continue;
-                    }
-                    foreach (Component c in go.components.ToArray())
-                    {
-                        if (!c.isDestroyed && type.IsInstanceOfType(c))
-                        {
-                            yield return c;
-                        }
+                        yield return c;
                     }
                 }
             }
@@ -485,7 +414,6 @@ namespace UnityEngine
             Input.BeginFrame();
 
             StartPass();
-            CallAll("FixedUpdate");
             CallAll("Update");
             Invokes.RunDue();
             Coroutines.ResumePass();
@@ -517,18 +445,9 @@ namespace UnityEngine
                 }
             }
             Application.loadedLevelNameValue = level;
-            Application.loadedLevelValue = Application.LevelIndex(level);
-            Application.levelLoadTime = Time.time;
             if (Host.SceneSetup != null)
             {
                 Host.SceneSetup(level);
-            }
-            foreach (MonoBehaviour mb in behaviours.ToArray())
-            {
-                if (!mb.isDestroyed && mb.owner.activeInHierarchy)
-                {
-                    Messages.CallWithArgument(mb, "OnLevelWasLoaded", Application.loadedLevelValue);
-                }
             }
         }
 

@@ -13,12 +13,8 @@ namespace UnityEngine
         private static float timeScaleValue = 1f;
 
         public static float time { get { return timeValue; } }
-        public static float timeSinceLevelLoad { get { return timeValue - Application.levelLoadTime; } }
         public static float deltaTime { get { return deltaTimeValue; } }
-        public static float smoothDeltaTime { get { return deltaTimeValue; } }
         public static float unscaledDeltaTime { get { return unscaledDeltaTimeValue; } }
-        public static float unscaledTime { get { return realtimeValue; } }
-        public static float fixedDeltaTime { get { return Host.FixedDeltaTime; } set { } }
         public static float realtimeSinceStartup { get { return realtimeValue; } }
         public static int frameCount { get { return frameCountValue; } }
 
@@ -56,11 +52,6 @@ namespace UnityEngine
             generator = new System.Random(seed);
         }
 
-        public static int seed
-        {
-            set { Seed(value); }
-        }
-
         // In [0, 1], both ends included.
         public static float value
         {
@@ -81,41 +72,6 @@ namespace UnityEngine
                 return min;
             }
             return generator.Next(min, max);
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double angle = generator.NextDouble() * Math.PI * 2;
-                double r = Math.Sqrt(generator.NextDouble());
-                return new Vector2((float)(Math.Cos(angle) * r), (float)(Math.Sin(angle) * r));
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 v = onUnitSphere;
-                return v * (float)Math.Pow(generator.NextDouble(), 1.0 / 3.0);
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                double z = generator.NextDouble() * 2 - 1;
-                double angle = generator.NextDouble() * Math.PI * 2;
-                double r = Math.Sqrt(1 - z * z);
-                return new Vector3((float)(r * Math.Cos(angle)), (float)(r * Math.Sin(angle)), (float)z);
-            }
-        }
-
-        public static Quaternion rotation
-        {
-            get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); }
         }
     }
 }
