@@ -112,20 +112,11 @@ public static class Scenes
         controller.TutorialHelper = cameraGO.AddComponent<TutorialDisplayHelper>();
         controller.MySoundManager = cameraGO.AddComponent<MainframeSoundManager>();
         controller.BoardRefHolderPrefab = cameraGO.AddComponent<GameBoardReferenceHolder>();
-        controller.blackTexture = new Texture2D(1, 1);
+        controller.blackTexture = new Texture2D();
         controller.CalloutPrefab = new GameObject("NextNodeCallout");
         controller.CalloutPrefab.SetActive(false);
         controller.CalloutPrefab.AddComponent<NextNodeCallout>();
-        Material[] states = new Material[4];
-        for (int i = 0; i < states.Length; i++)
-        {
-            states[i] = new Material(Shader.Find("Diffuse"));
-            states[i].name = new[] { "Locked", "Unlocked", "Completed", "Unknown" }[i];
-        }
         NodeLinkageDisplay links = Root("NodeLinks").AddComponent<NodeLinkageDisplay>();
-        links.LinkageLockedMat = states[0];
-        links.LinkageMat = states[1];
-        links.LinkageCompleteMat = states[2];
         Dictionary<string, Transform> nodes = new Dictionary<string, Transform>();
         float x = 0f;
         foreach (MainframeStaticData mainframe in MainframesStaticDataTable.Data.GetMainframesIterator())
@@ -144,12 +135,7 @@ public static class Scenes
                 nodeGO.AddComponent<Animation>();
                 nodeGO.AddComponent<MainframeMenuSingleNode>();
                 GameObject visual = Child(nodeGO, "Visual");
-                NodeVisualStateHandler handler = visual.AddComponent<NodeVisualStateHandler>();
-                handler.RendererToChange = visual.AddComponent<MeshRenderer>();
-                handler.LockedPrimaryIncomplete = states[0];
-                handler.UnlockedPrimaryIncomplete = states[1];
-                handler.UnlockedPrimaryComplete = states[2];
-                handler.UnknownState = states[3];
+                visual.AddComponent<NodeVisualStateHandler>().RendererToChange = visual.AddComponent<Renderer>();
                 typeof(MainframeNodesMenuGroup).GetField(nodeGO.name + "GO").SetValue(group, nodeGO);
                 nodes[groupGO.name + "/" + nodeGO.name] = nodeGO.transform;
                 foreach (UnlockCondition condition in node.UnlockConditions)
