@@ -18,6 +18,7 @@ public static class Scenes
         { "NGUI_StanStoryM3PostBoss", () => Story(EStoryDisplayId.M3PostBoss) },
         { "LoadToMainframeSelectionScene", () => LoadingScene("MainframeSelectionScene") },
         { "LoadToAccessNodeLevel", () => LoadingScene("AccessNodeLevel") },
+        { "AccessNodeLevel", AccessNodeLevel },
     };
 
     private static readonly List<GameObject> Roots = new List<GameObject>();
@@ -72,6 +73,49 @@ public static class Scenes
             menus.MenuPrefabHolderList.Add(entry);
         }
         Roots.Add((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Particles/ParticleFactory")));
+    }
+
+    // The game on a board: the object that runs it (game manager, board controller and viewer, HUD, sounds) and carries
+    // the main camera, the loaders of the boss and of Stan's suit with their animation controllers, and the game's menus.
+    private static void AccessNodeLevel()
+    {
+        MenuRoot();
+        GameObject boss = Root("BossLoader");
+        BossFactory bossLoader = boss.AddComponent<BossFactory>();
+        bossLoader.BossRefHolderPrefab = Resources.Load<BossPrefabReferenceHolder>("Bosses/BossPrefabRefHolder");
+        bossLoader.LocationToPlace = Child(boss, "Location");
+        bossLoader.AnimationControllerToLink = boss.AddComponent<BoardEventAnimationController>();
+        GameObject stan = Root("StanLoader");
+        StanSuitFactory stanLoader = stan.AddComponent<StanSuitFactory>();
+        stanLoader.SuitRefHolderPrefab = Resources.Load<SuitPrefabReferenceHolder>("StanSuits/SuitPrefabRefHolder");
+        stanLoader.LocationToPlace = Child(stan, "Location");
+        stanLoader.AnimationControllerToLink = stan.AddComponent<BoardEventAnimationController>();
+        SuitVisualAttachmentFactory attachmentLoader = stan.AddComponent<SuitVisualAttachmentFactory>();
+        attachmentLoader.AssetRefHolderPrefab = Resources.Load<SuitAttachmentPrefabReferenceHolder>("SuitAttachments/SuitAttachmentPrefabRefHolder");
+
+        GameObject game = Root("Game");
+        game.transform.position = new Vector3(0f, 0f, -5f);
+        GameObject camera = Child(game, "Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        game.AddComponent<AudioSource>();
+        GameManagerStandard manager = game.AddComponent<GameManagerStandard>();
+        manager.BossLoader = bossLoader;
+        manager.StanSuitLoader = stanLoader;
+        manager.StanSuitAttachmentLoader = attachmentLoader;
+        manager.TutorialHelper = game.AddComponent<TutorialDisplayHelper>();
+        game.AddComponent<BoardViewerPrototype>();
+        game.AddComponent<BoardControllerPrototype>();
+        game.AddComponent<Game_HUD_Standard>().Menu_Prefab = Resources.Load<GameObject>("Menus/GameHUD");
+        game.AddComponent<GameOnSoundManager>();
+        game.AddComponent<ShapeProxyOcclusionCulling>();
+
+        GameObject menus = Root("Menus");
+        menus.AddComponent<Menu_StandardPause>();
+        menus.AddComponent<Menu_PlayerOptionsAndSettings>();
+        menus.AddComponent<Menu_GameOverFailure>();
+        menus.AddComponent<Menu_GameOverWinSummary>();
+        menus.AddComponent<RewardPresentationManager>().RewardInfoMenuComplex = menus.AddComponent<Menu_RewardPopupComplex>();
     }
 
     // The app intro: its end (a movie in the game) hands on to the game's loading logic after the first frame.

@@ -138,5 +138,6 @@ public abstract class GameShape
     public void LinkupRenderProxy(GameShapeProxyBase p)
     {
         RenderProxy = p;
+        p.LinkedShape = this;
     }
 }

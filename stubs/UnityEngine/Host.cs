@@ -149,9 +149,17 @@ namespace UnityEngine
             Scene.SendToAll("OnApplicationPause", paused, true);
         }
 
+        // As the Unity player quits, every object is destroyed after OnApplicationQuit (OnDestroy is called).
         public static void ApplicationQuit()
         {
             Scene.SendToAll("OnApplicationQuit", null, false);
+            foreach (GameObject go in Scene.LiveObjects())
+            {
+                if (!go.isDestroyed && go.transform.parentTransform == null)
+                {
+                    Scene.DestroyNow(go);
+                }
+            }
         }
 
         // ---------------- objects

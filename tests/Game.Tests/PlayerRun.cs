@@ -18,10 +18,11 @@ public class PlayerRun : IDisposable
     }
 
     // Starts the player on a scene and runs the script's lines; returns what the run printed.
-    public string Run(string scene, string script, string platform = "Android")
+    public string Run(string scene, string script, string platform = "Android", float dt = 1f / 30f)
     {
+        Quit();
         Output = new StringWriter();
-        Player = new GamePlayer(PrefsPath, 7, 1f / 30f, platform, Output);
+        Player = new GamePlayer(PrefsPath, 7, dt, platform, Output);
         Player.Start(scene);
         Then(script);
         return Output.ToString();
@@ -37,8 +38,18 @@ public class PlayerRun : IDisposable
         return Output.ToString();
     }
 
+    // The run ends as the player's does (a quit destroys the scene), so that no listener of it outlives it.
+    private void Quit()
+    {
+        if (Player != null)
+        {
+            Player.Quit();
+        }
+    }
+
     public void Dispose()
     {
+        Quit();
         Directory.Delete(Folder, true);
     }
 }
