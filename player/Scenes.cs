@@ -94,10 +94,10 @@ public static class Scenes
         attachmentLoader.AssetRefHolderPrefab = Resources.Load<SuitAttachmentPrefabReferenceHolder>("SuitAttachments/SuitAttachmentPrefabRefHolder");
 
         GameObject game = Root("Game");
-        game.transform.position = new Vector3(0f, 0f, -5f);
         GameObject camera = Child(game, "Main Camera");
         camera.tag = "MainCamera";
         camera.AddComponent<Camera>();
+        game.transform.position = new Vector3(0f, 0f, -5f);
         game.AddComponent<AudioSource>();
         GameManagerStandard manager = game.AddComponent<GameManagerStandard>();
         manager.BossLoader = bossLoader;
