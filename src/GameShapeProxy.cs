@@ -70,7 +70,7 @@ public class GameShapeProxy : GameShapeProxyBase
 
 	public bool IsProxyVisible()
 	{
-		return renderer.isVisible;
+		return renderer.enabled && gameObject.activeInHierarchy;
 	}
 
 	protected override void UpdateRendererEnabled()

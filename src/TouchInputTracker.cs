@@ -38,8 +38,9 @@ public class TouchInputTracker : CoreMonoBehaviour
 				touchInfo.TrackFrame(lost);
 			}
 		}
-		foreach (Touch touch in Input.touches)
+		for (int touchiter = 0; touchiter < Input.touchCount; touchiter++)
 		{
+			Touch touch = Input.GetTouch(touchiter);
 			MyTouchInfo touchInfo;
 			if (touch.phase == TouchPhase.Began)
 			{
@@ -61,6 +62,13 @@ public class TouchInputTracker : CoreMonoBehaviour
 
 	private static bool HasTouchForFinger(int id)
 	{
-		return System.Array.Exists(Input.touches, touch => touch.fingerId == id);
+		for (int touchiter = 0; touchiter < Input.touchCount; touchiter++)
+		{
+			if (Input.GetTouch(touchiter).fingerId == id)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 }

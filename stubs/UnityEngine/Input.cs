@@ -88,6 +88,11 @@ namespace UnityEngine
             get { return touches.Count; }
         }
 
+        public static Touch GetTouch(int index)
+        {
+            return touches[index];
+        }
+
         // ---------------- host side
 
         internal static void Enqueue(QueuedEvent e)

@@ -14,12 +14,13 @@ namespace UnityEngine
             set { m_Enabled = value; }
         }
 
-        // No material comes from an asset here (no art), so none is shared: material is sharedMaterial.
+        // No material comes from an asset here (no art), so none is shared: material is sharedMaterial, a blank one
+        // of the renderer's own where the art (a material of the prefab) is left out.
         public Material sharedMaterial;
 
         public Material material
         {
-            get { return sharedMaterial; }
+            get { return sharedMaterial ?? (sharedMaterial = new Material()); }
             set { sharedMaterial = value; }
         }
     }
@@ -90,6 +91,10 @@ namespace UnityEngine
         [NonSerialized] private Dictionary<string, Color> colors = new Dictionary<string, Color>();
         [NonSerialized] private Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
         [NonSerialized] private Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
+
+        internal Material()
+        {
+        }
 
         public Material(Material source)
         {
