@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class TouchInputTracker : CoreMonoBehaviour
 {
-	public const int MaxTrackedTouches = 5;
+	private const int MaxTrackedTouches = 5;
 
 	public MyTouchInfo[] TouchData { get; private set; }
 	public float TrackedTapDragThreshold { get; set; }
