@@ -58,6 +58,72 @@ public class MapTests : IDisposable
     }
 
     [Fact]
+    public void BrowsingGoesFromTheTutorialToMainframe3AndShowsEachNodesStateMoneyAndSuit()
+    {
+        Map("4-1 4-2 1-1", 320, 0, "");
+        Assert.Equal("320", Text("MoneyDisplay"));
+        Assert.Equal("Default", Text("EquippedSuit"));
+        Assert.False(Active(View + "PrevMainframeButton"));
+        foreach (string name in new[] { "Tutorial Mainframe", "Mainframe 1", "Mainframe 2", "Mainframe 3" })
+        {
+            Assert.Equal(name, Text("CurrentMainframe"));
+            Run.Then(Nav + "NextMainframeButton\nseconds 1");
+        }
+        Assert.False(Active(View + "NextMainframeButton"));
+        Run.Then(Nav + "PrevMainframeButton\nseconds 1\n" + Nav + "PrevMainframeButton\nseconds 1");
+        Assert.Equal("Mainframe 1", Text("CurrentMainframe"));
+        Assert.Equal(new[] { "COMPLETE", "INCOMPLETE", "LOCKED" }, new[] { "Node1", "Node2", "Node3" }.Select(Status));
+    }
+
+    // The state the secondary-objective panel shows for a node of mainframe 1 clicked.
+    private string Status(string node)
+    {
+        Run.Then("click Mainframe1/" + node);
+        return Text("SecondaryObjInfo/Status");
+    }
+
+    [Fact]
+    public void ClickingANodeShowsItsNameItsObjectiveAndEnterWhereItCanBeAttemptedAndTheNextNodeHasTheCallout()
+    {
+        Map("4-1 4-2", 0, 1, "click Mainframe1/Node2");
+        Assert.Equal(new[] { "Node 1-2", "Primary Objective", "LOCKED", "Locked: complete Node 1-1." },
+            new[] { "CurrentNode", "SecondaryObjInfo/Objective", "SecondaryObjInfo/Status", "SecondaryObjInfo/Description" }.Select(Text));
+        Assert.False(Active(View + "EnterNodeButton"));
+        Run.Then("click Mainframe1/Node1");
+        Assert.Equal(new[] { "Node 1-1", "INCOMPLETE", "Expose 10% of the core." },
+            new[] { "CurrentNode", "SecondaryObjInfo/Status", "SecondaryObjInfo/Description" }.Select(Text));
+        Assert.True(Active(View + "EnterNodeButton"));
+        Assert.False(Active(View + "SelectFirstNode"));
+        Assert.Equal(Host.FindByPath("Mainframe1/Node1").transform.position, Host.FindByPath("NextNodeCallout(Clone)").transform.position);
+    }
+
+    [Theory]
+    [InlineData(250, true, 50)]
+    [InlineData(150, false, 150)]
+    public void ARewardPathIsBoughtWithBytesOnYesAndRefusedWithTooFew(int money, bool bought, int left)
+    {
+        string output = Map("1-5", money, 1, "click Mainframe1/Node6\nlabels\nclick UI Root/ThreeButtonPopup(Clone)/ButtonLeft");
+        Assert.Contains("Body: Would you like to unlock the path for 200 Bytes?", output);
+        Assert.Equal(left.ToString(), Text("MoneyDisplay"));
+        Assert.Equal(bought, Active(View + "EnterNodeButton"));
+        Assert.Equal(bought ? "INCOMPLETE" : "LOCKED", Text("SecondaryObjInfo/Status"));
+        Assert.Equal(bought, File.ReadAllText(Run.PrefsPath).Contains("\\\"RewardPathsUnlocked\\\":[1]"));
+    }
+
+    [Theory]
+    [InlineData("Mainframe1/Node1", false, "Node1-1", "AccessNodeLevel")]
+    [InlineData("Mainframe1/Node7", false, "Node1-7", "NGUI_StanStoryM1PreBoss")]
+    [InlineData("Mainframe1/Node7", true, "Node1-7", "AccessNodeLevel")]
+    public void EnteringANodeSetsUpTheAttemptWithItsBoardAndLoadsItsPreBossStoryWhereUnseen(string node, bool storySeen, string board, string scene)
+    {
+        string output = Map("4-2 1-5", 0, 1, "click " + node + "\n" + Nav + "EnterNodeButton\nseconds 1\nscene",
+            profile => { if (storySeen) profile.SetStoryDisplayViewed(EStoryDisplayId.M1PreBoss); });
+        Assert.Contains("scene " + scene, output);
+        Assert.Equal(board, MainframeNodeAttemptInfo.Instance.GameBoardForNode.name);
+        Assert.Equal(node.Substring(11), MainframeNodeAttemptInfo.Instance.NodeConfigData.NodeID.ToString());
+    }
+
+    [Fact]
     public void MapTutorialsShowOnceAtTheirMomentsAreSavedAsViewedAndTheHelpMenuReopensThem()
     {
         Map("", 0, 0, "click UI Root/TutorialSet3(Clone)/CloseButton\nseconds 1.1\nquit");
