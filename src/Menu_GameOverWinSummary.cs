@@ -216,7 +216,7 @@ public class Menu_GameOverWinSummary : CoreMonoBehaviour
 		TimeSpan tspan = new TimeSpan(0, 0, (int)p);
 		
 			
-		string prettytime = string.Format("{0:g}", tspan);
+		string prettytime = string.Format("{0:c}", tspan);
 		
 		//HACK if our config does not want hours, this will work. Throw in a tostring override
 		//to introduce force format hours for file display
