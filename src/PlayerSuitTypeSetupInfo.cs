@@ -355,6 +355,8 @@ public class PlayerSuitTypeSetupInfo
             }
             break;
         }
+
+        SaveSuitAttachmentConfigToProfile();
     }
 
     public bool HasValidHeadAttachment()

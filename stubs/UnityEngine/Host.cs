@@ -171,16 +171,19 @@ namespace UnityEngine
             return sb.ToString();
         }
 
+        // "PATH[N]": the Nth object at that path, where several share it (the items of a list).
         public static GameObject FindByPath(string path)
         {
             if (string.IsNullOrEmpty(path))
             {
                 return null;
             }
-            string[] parts = path.Trim('/').Split('/');
+            int bracket = path.EndsWith("]") ? path.LastIndexOf('[') : -1;
+            int nth = bracket > 0 ? int.Parse(path.Substring(bracket + 1, path.Length - bracket - 2)) : 1;
+            string[] parts = (bracket > 0 ? path.Substring(0, bracket) : path).Trim('/').Split('/');
             foreach (GameObject go in Scene.LiveObjects())
             {
-                if (Scene.MatchesPath(go, parts, true))
+                if (Scene.MatchesPath(go, parts, true) && --nth == 0)
                 {
                     return go;
                 }
