@@ -9,16 +9,15 @@ public static class ReviewRequest
 
     public static void UserDidSignificantEvent(bool canPromptForReview)
     {
-        int eventCount = PlayerPrefs.GetInt(SignificantEventCountKey, 0) + 1;
-        PlayerPrefs.SetInt(SignificantEventCountKey, eventCount);
-        PlayerPrefs.Save();
+        int eventCount = GetSignificantEventCount() + 1;
+        SetSignificantEventCount(eventCount);
         Debug.Log("ReviewRequest significant events:" + eventCount);
         RetestIfWeShouldShowReview(canPromptForReview);
     }
 
     public static void RetestIfWeShouldShowReview(bool canPromptForReview)
     {
-        if (canPromptForReview && PlayerPrefs.GetInt(SignificantEventCountKey, 0) >= SignificantEventsUntilPrompt)
+        if (canPromptForReview && GetSignificantEventCount() >= SignificantEventsUntilPrompt)
         {
             ShowReviewRequestPrompt();
         }
@@ -28,7 +27,17 @@ public static class ReviewRequest
     public static void ShowReviewRequestPrompt()
     {
         Debug.Log("ReviewRequest prompt: \"Enjoying Shatter Crash? Please take a moment to review it.\" [Review Now] [Remind Me Later] [No Thanks]");
-        PlayerPrefs.SetInt(SignificantEventCountKey, 0);
+        SetSignificantEventCount(0);
+    }
+
+    private static int GetSignificantEventCount()
+    {
+        return int.Parse(PlayerPrefs.GetString(SignificantEventCountKey, "0"));
+    }
+
+    private static void SetSignificantEventCount(int eventCount)
+    {
+        PlayerPrefs.SetString(SignificantEventCountKey, eventCount.ToString());
         PlayerPrefs.Save();
     }
 }
