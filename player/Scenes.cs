@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 
 // What each scene would hold that the game's code cannot create itself: its root objects, their components and
@@ -76,8 +78,9 @@ public static class Scenes
         Roots.Add((GameObject)UnityEngine.Object.Instantiate(Resources.Load("Particles/ParticleFactory")));
     }
 
-    // The game on a board: the object that runs it (game manager, board controller and viewer, HUD, sounds) and carries
-    // the main camera, the loaders of the boss and of Stan's suit with their animation controllers, and the game's menus.
+    // The game on a board: the object that runs it (game manager, board controller and viewer, HUD, sounds, debug menu) and
+    // carries the main camera, the loaders of the boss and of Stan's suit with their animation controllers, Stan's camera
+    // and state machine, the game's menus, and in the editor the board info display (an editor-only object).
     private static void AccessNodeLevel()
     {
         MenuRoot();
@@ -93,6 +96,11 @@ public static class Scenes
         stanLoader.AnimationControllerToLink = stan.AddComponent<BoardEventAnimationController>();
         SuitVisualAttachmentFactory attachmentLoader = stan.AddComponent<SuitVisualAttachmentFactory>();
         attachmentLoader.AssetRefHolderPrefab = Resources.Load<SuitAttachmentPrefabReferenceHolder>("SuitAttachments/SuitAttachmentPrefabRefHolder");
+        GameObject stanCamera = Child(stan, "StanCamera");
+        stanCamera.AddComponent<Camera>();
+        Fsm stanFsm = stan.AddComponent<PlayMakerFSM>().Fsm;
+        stanFsm.States.Add(CameraDepthState("AtOriginalPosition", stanCamera, -1f, "MoveStanToFrontAndCenter", "FrontAndCenter"));
+        stanFsm.States.Add(CameraDepthState("FrontAndCenter", stanCamera, 1f, "MoveStanBackToOriginalPosition", "AtOriginalPosition"));
 
         GameObject game = Root("Game");
         GameObject camera = Child(game, "Main Camera");
@@ -110,6 +118,9 @@ public static class Scenes
         game.AddComponent<Game_HUD_Standard>().Menu_Prefab = Resources.Load<GameObject>("Menus/GameHUD");
         game.AddComponent<GameOnSoundManager>();
         game.AddComponent<ShapeProxyOcclusionCulling>();
+        game.AddComponent<GameStandardDebugMenu>();
+        EditorOnlyTool<DisplayBoardInfo>();
+        EditorOnlyTool<DebugRewardComplexPanelHelper>();
 
         GameObject menus = Root("Menus");
         menus.AddComponent<Menu_StandardPause>();
@@ -117,6 +128,30 @@ public static class Scenes
         menus.AddComponent<Menu_GameOverFailure>();
         menus.AddComponent<Menu_GameOverWinSummary>();
         menus.AddComponent<RewardPresentationManager>().RewardInfoMenuComplex = menus.AddComponent<Menu_RewardPopupComplex>();
+    }
+
+    // A designer's tool that the scene holds in the editor only (an object tagged EditorOnly is left out of a build).
+    private static void EditorOnlyTool<T>() where T : Component
+    {
+        if (Application.isEditor)
+        {
+            Root(typeof(T).Name).AddComponent<T>();
+        }
+    }
+
+    // A state of Stan's state machine: it sets the depth of Stan's camera (in front of the menus' camera while Stan stands
+    // front and center) and goes to the next state on the event.
+    private static FsmState CameraDepthState(string name, GameObject camera, float depth, string eventName, string toState)
+    {
+        SYRATOR_Ent_SetCameraDepth action = new SYRATOR_Ent_SetCameraDepth();
+        action.depth = depth;
+        action.cameraGameObject = new FsmOwnerDefault();
+        action.cameraGameObject.OwnerOption = OwnerDefaultOption.SpecifyGameObject;
+        action.cameraGameObject.GameObject = camera;
+        FsmState state = new FsmState(name);
+        state.Actions.Add(action);
+        state.Transitions.Add(new FsmTransition(eventName, toState));
+        return state;
     }
 
     // The app intro: its end (a movie in the game) hands on to the game's loading logic after the first frame.
@@ -148,6 +183,7 @@ public static class Scenes
         Root("Options").AddComponent<Menu_PlayerOptionsAndSettings>();
         Root("Help").AddComponent<Menu_Help>();
         Root("Store").AddComponent<Menu_StoreFront>();
+        EditorOnlyTool<Menu_LoadTester>();
         GameObject cameraGO = Root("MainframeCamera");
         cameraGO.tag = "MainCamera";
         cameraGO.transform.position = new Vector3(0f, 0f, -10f);

@@ -8,32 +8,13 @@ namespace HutongGames.PlayMaker
     [Serializable]
     public class FsmFloat
     {
-        [SerializeField]
-        private float value;
-
-        public FsmFloat()
-        {
-        }
-
-        public FsmFloat(float value)
-        {
-            this.value = value;
-        }
-
-        public float Value
-        {
-            get { return value; }
-            set { this.value = value; }
-        }
+        public float Value;
 
         public static implicit operator FsmFloat(float value)
         {
-            return new FsmFloat(value);
-        }
-
-        public override string ToString()
-        {
-            return value.ToString();
+            FsmFloat f = new FsmFloat();
+            f.Value = value;
+            return f;
         }
     }
 
@@ -49,9 +30,5 @@ namespace HutongGames.PlayMaker
     {
         public OwnerDefaultOption OwnerOption = OwnerDefaultOption.UseOwner;
         public GameObject GameObject;
-
-        public FsmOwnerDefault()
-        {
-        }
     }
 }

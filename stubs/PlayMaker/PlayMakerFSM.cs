@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using HutongGames.PlayMaker;
 using UnityEngine;
 
-// The component that runs one state machine on its GameObject. Every live one is listed in FsmList.
+// The component that runs one state machine on its GameObject. Every enabled one is listed in FsmList.
 public class PlayMakerFSM : MonoBehaviour
 {
     private static readonly List<PlayMakerFSM> fsmList = new List<PlayMakerFSM>();
@@ -11,66 +11,34 @@ public class PlayMakerFSM : MonoBehaviour
     [SerializeField]
     private Fsm fsm = new Fsm();
 
-    // The live state machines (a copy, so that a loop over it may send events that add or remove one).
     public static List<PlayMakerFSM> FsmList
     {
-        get
-        {
-            fsmList.RemoveAll(f => f == null);
-            return new List<PlayMakerFSM>(fsmList);
-        }
+        get { return fsmList; }
     }
 
     public Fsm Fsm
     {
-        get
-        {
-            fsm.Init(this);
-            return fsm;
-        }
+        get { return fsm; }
     }
 
-    public string FsmName
-    {
-        get { return fsm.Name; }
-    }
-
-    public string ActiveStateName
-    {
-        get { return fsm.ActiveStateName; }
-    }
-
-    // Sends an event to the state machine: the transition for it (global, or from the active state) is taken.
+    // Sends an event to the state machine: the active state's transition for it is taken.
     public void SendEvent(string eventName)
     {
-        if (!isActiveAndEnabled)
-        {
-            return;
-        }
-        Fsm.Event(eventName);
+        fsm.Event(eventName);
     }
 
-    private void Awake()
+    private void OnEnable()
     {
-        if (!fsmList.Contains(this))
-        {
-            fsmList.Add(this);
-        }
-        fsm.Init(this);
+        fsmList.Add(this);
+    }
+
+    private void OnDisable()
+    {
+        fsmList.Remove(this);
     }
 
     private void Start()
     {
-        Fsm.Start();
-    }
-
-    private void Update()
-    {
-        Fsm.Update();
-    }
-
-    private void OnDestroy()
-    {
-        fsmList.Remove(this);
+        fsm.Start(gameObject);
     }
 }
