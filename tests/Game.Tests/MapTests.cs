@@ -114,11 +114,12 @@ public class MapTests : IDisposable
     [InlineData("Mainframe1/Node1", false, "Node1-1", "AccessNodeLevel")]
     [InlineData("Mainframe1/Node7", false, "Node1-7", "NGUI_StanStoryM1PreBoss")]
     [InlineData("Mainframe1/Node7", true, "Node1-7", "AccessNodeLevel")]
-    public void EnteringANodeSetsUpTheAttemptWithItsBoardAndLoadsItsPreBossStoryWhereUnseen(string node, bool storySeen, string board, string scene)
+    public void EnteringANodeLoadsItsBoardAfterItsPreBossStoryWhereThatIsUnseen(string node, bool storySeen, string board, string scene)
     {
-        string output = Map("4-2 1-5", 0, 1, "click " + node + "\n" + Nav + "EnterNodeButton\nseconds 1\nscene",
+        string output = Map("4-2 1-5", 0, 1, "click " + node + "\n" + Nav + "EnterNodeButton\nseconds 1\nscene\nclick StoryDisplay/ContinueButton\nframes 2",
             profile => { if (storySeen) profile.SetStoryDisplayViewed(EStoryDisplayId.M1PreBoss); });
         Assert.Contains("scene " + scene, output);
+        Assert.Contains("Using game progression board loading for board" + board, output);
         Assert.Equal(board, MainframeNodeAttemptInfo.Instance.GameBoardForNode.name);
         Assert.Equal(node.Substring(11), MainframeNodeAttemptInfo.Instance.NodeConfigData.NodeID.ToString());
     }
@@ -205,5 +206,75 @@ public class MapTests : IDisposable
     {
         MainframeNodePlayerStatus next = Progression(completed, 0).GetNextNodePlayerShouldAttempt();
         Assert.Equal(suggested, next.MainframeID + " " + next.NodeID);
+    }
+
+    // The suit unlocked up to the level and worn, with the Electric Spark program equipped where it has charges, as the
+    // inventory menu leaves them in the profile.
+    private static void Wear(ProfileManager profile, ESuitType suit, uint level, int programCharges)
+    {
+        HACK_SuitUnlockHelper.UnlockSuitTypeForPlayerUse(suit, profile);
+        for (uint reached = 1; reached < level; )
+        {
+            HACK_SuitUnlockHelper.DEBUG_GivePlayerNextHigherSuitTypeLevel(suit, profile, out reached, true, null);
+        }
+        profile.SaveLastEquippedSuit(suit);
+        profile.Debug_TryUnlockAndAddChargesForInventory(EInventoryID.Program_ElectricSpark, programCharges, false);
+        PlayerSuitTypeSetupInfo setup = new PlayerSuitTypeSetupInfo();
+        setup.ChangeSuitToType(suit, profile);
+        setup.CheckAvailabilityAndLoadAttachmentInSlotByInventoryID(EAttachmentSlotType.Program, EInventoryID.Program_ElectricSpark, true);
+    }
+
+    // Node 1-3 (a 6x6 board of two layers of squares, no tutorial before it) entered from the map in the suit, past
+    // the countdown.
+    private string PlayNode(ESuitType suit, uint level, int programCharges, string script)
+    {
+        return Map("1-2", 0, 1, "click Mainframe1/Node3\n" + Nav + "EnterNodeButton\nseconds 7\n" + script,
+            profile => Wear(profile, suit, level, programCharges));
+    }
+
+    private static GameManagerStandard Game
+    {
+        get { return UnityEngine.Object.FindObjectOfType<GameManagerStandard>(); }
+    }
+
+    [Theory]
+    [InlineData(2, true)]
+    [InlineData(0, false)]
+    public void TheProgramKeyFiresTheEquippedProgramUsingACharge(int charges, bool fires)
+    {
+        PlayNode(ESuitType.ST_Default, 1, charges, "key B\nseconds 1");
+        bool unlocked;
+        int left;
+        HACK_ProfileManagerSingleton.Instance.GetInventoryUnlockAndCharges(EInventoryID.Program_ElectricSpark, out unlocked, out left);
+        Assert.Equal(fires ? 1 : 0, left);
+        Assert.Equal(fires, UnityEngine.Object.FindObjectOfType<BoardControllerPrototype>().board.GetShapesOnBoardCount() < 18);
+    }
+
+    [Theory]
+    [InlineData(ESuitType.ST_Default, 1, false)]
+    [InlineData(ESuitType.ST_Juggernaut, 10, true)]
+    public void TheJuggernautBreaksTheShapesOfACombo155TimesAsFast(ESuitType suit, uint level, bool clearedInTime)
+    {
+        PlayNode(suit, level, 0, "key Z\nseconds 2.8");
+        Assert.Equal(clearedInTime, UnityEngine.Object.FindObjectOfType<BoardControllerPrototype>().board.GetShapesOnBoardCount() == 0);
+    }
+
+    [Fact]
+    public void TheGuardianAtLevel7RegainsALostLifeAfter90Seconds()
+    {
+        PlayNode(ESuitType.ST_Guardian, 7, 0, "key RightArrow\nframes 3\nkey Z\nseconds 1");
+        Assert.Equal(Game.GetPlayerLivesRemainingMax() - 1, Game.GetPlayerLivesRemaining());
+        DebugSettings.NoLifeLoss = true; // the drop timer's expiries meanwhile cost no life
+        try
+        {
+            Run.Then("seconds 89");
+            Assert.Equal(Game.GetPlayerLivesRemainingMax() - 1, Game.GetPlayerLivesRemaining());
+            Run.Then("seconds 2");
+            Assert.Equal(Game.GetPlayerLivesRemainingMax(), Game.GetPlayerLivesRemaining());
+        }
+        finally
+        {
+            DebugSettings.NoLifeLoss = false;
+        }
     }
 }
