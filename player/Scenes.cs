@@ -19,6 +19,7 @@ public static class Scenes
         { "LoadToMainframeSelectionScene", () => LoadingScene("MainframeSelectionScene") },
         { "LoadToAccessNodeLevel", () => LoadingScene("AccessNodeLevel") },
         { "AccessNodeLevel", AccessNodeLevel },
+        { "BoardEditor", BoardEditor },
     };
 
     private static readonly List<GameObject> Roots = new List<GameObject>();
@@ -116,6 +117,20 @@ public static class Scenes
         menus.AddComponent<Menu_GameOverFailure>();
         menus.AddComponent<Menu_GameOverWinSummary>();
         menus.AddComponent<RewardPresentationManager>().RewardInfoMenuComplex = menus.AddComponent<Menu_RewardPopupComplex>();
+    }
+
+    // The board editor (editor only): the object with the editor's controller and GUI and the board viewer, carrying the
+    // main camera, orthographic as the GUI's zoom takes it.
+    private static void BoardEditor()
+    {
+        GameObject editor = Root("BoardEditor");
+        GameObject camera = Child(editor, "Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>().orthographic = true;
+        editor.transform.position = new Vector3(0f, 0f, -5f);
+        editor.AddComponent<BoardViewerPrototype>();
+        editor.AddComponent<BoardControllerEditorMode>();
+        editor.AddComponent<EditorControllerGUI>();
     }
 
     // The app intro: its end (a movie in the game) hands on to the game's loading logic after the first frame.

@@ -66,6 +66,7 @@ public class EditorControllerGUI : CoreMonoBehaviour
         if (EditorController != null)
         {
             DrawSelectedShapeInfo();
+            DrawShapeSelectionButtons();
 
             if (!EditorController.EditorBoardInitialized())
             {
