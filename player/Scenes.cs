@@ -22,6 +22,7 @@ public static class Scenes
         { "LoadToAccessNodeLevel", () => LoadingScene("AccessNodeLevel") },
         { "MainframeSelectionScene", Map },
         { "AccessNodeLevel", AccessNodeLevel },
+        { "BoardEditor", BoardEditor },
     };
 
     private static readonly List<GameObject> Roots = new List<GameObject>();
@@ -128,6 +129,20 @@ public static class Scenes
         menus.AddComponent<Menu_GameOverFailure>();
         menus.AddComponent<Menu_GameOverWinSummary>();
         menus.AddComponent<RewardPresentationManager>().RewardInfoMenuComplex = menus.AddComponent<Menu_RewardPopupComplex>();
+    }
+
+    // The board editor (editor only): the object with the editor's controller and GUI and the board viewer, carrying the
+    // main camera, orthographic as the GUI's zoom takes it.
+    private static void BoardEditor()
+    {
+        GameObject editor = Root("BoardEditor");
+        GameObject camera = Child(editor, "Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>().orthographic = true;
+        editor.transform.position = new Vector3(0f, 0f, -5f);
+        editor.AddComponent<BoardViewerPrototype>();
+        editor.AddComponent<BoardControllerEditorMode>();
+        editor.AddComponent<EditorControllerGUI>();
     }
 
     // A designer's tool that the scene holds in the editor only (an object tagged EditorOnly is left out of a build).
