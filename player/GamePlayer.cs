@@ -55,19 +55,21 @@ public class GamePlayer
                 RunFrames((int)Math.Ceiling(float.Parse(argument, CultureInfo.InvariantCulture) / Host.FixedDeltaTime - 0.001f));
                 break;
             case "key":
-                Host.PressKey(ParseKey(argument));
-                Host.RunFrame();
-                break;
             case "hold":
-                Host.HoldKey(ParseKey(argument));
-                Host.RunFrame();
-                break;
             case "release":
-                Host.ReleaseKey(ParseKey(argument));
-                Host.RunFrame();
+                Key(command, argument);
+                break;
+            case "touch":
+            case "drag":
+            case "untouch":
+                Touch(command, argument);
                 break;
             case "click":
                 Click(argument);
+                break;
+            case "press":
+            case "unpress":
+                Press(argument, command == "press");
                 break;
             case "gui":
                 Host.ClickGui(argument);
@@ -104,17 +106,80 @@ public class GamePlayer
         }
     }
 
-    private static KeyCode ParseKey(string name)
+    // A key pressed for one frame, held down or let go; a name that is no KeyCode is reported and nothing is delivered.
+    private void Key(string command, string name)
     {
-        return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
+        KeyCode key;
+        if (!Enum.TryParse(name, true, out key))
+        {
+            Output.WriteLine("unknown key: " + name);
+            return;
+        }
+        if (command == "key")
+        {
+            Host.PressKey(key);
+        }
+        else if (command == "hold")
+        {
+            Host.HoldKey(key);
+        }
+        else
+        {
+            Host.ReleaseKey(key);
+        }
+        Host.RunFrame();
+    }
+
+    // A finger (by its id) touching the screen at a point, moving to a point, or lifting; each in the frame it runs.
+    private void Touch(string command, string argument)
+    {
+        string[] parts = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        float[] numbers = new float[parts.Length];
+        bool valid = parts.Length == (command == "untouch" ? 1 : 3);
+        for (int i = 0; valid && i < parts.Length; i++)
+        {
+            valid = float.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]);
+        }
+        if (!valid)
+        {
+            Output.WriteLine(command + ": expected FINGER" + (command == "untouch" ? "" : " X Y"));
+            return;
+        }
+        if (command == "touch")
+        {
+            Host.TouchBegin((int)numbers[0], new Vector2(numbers[1], numbers[2]));
+        }
+        else if (command == "drag")
+        {
+            Host.TouchMove((int)numbers[0], new Vector2(numbers[1], numbers[2]));
+        }
+        else
+        {
+            Host.TouchEnd((int)numbers[0]);
+        }
+        Host.RunFrame();
+    }
+
+    // A finger pressing down on the NGUI control at the path and staying there (OnPress(true)), or letting it go
+    // (OnPress(false)), as NGUI's camera tells the control.
+    private void Press(string path, bool pressed)
+    {
+        GameObject target = Host.FindByPath(path, true);
+        if (target == null)
+        {
+            Output.WriteLine((pressed ? "press" : "unpress") + ": no active object at " + path);
+            return;
+        }
+        target.SendMessage("OnPress", pressed, SendMessageOptions.DontRequireReceiver);
+        Host.RunFrame();
     }
 
     // A tap on an NGUI or EZGUI control goes to it through the UI camera; a tap on anything else touches the screen
     // where the main camera sees it (the mouse in the editor).
     private void Click(string path)
     {
-        GameObject target = Host.FindByPath(path);
-        if (target == null || !target.activeInHierarchy)
+        GameObject target = Host.FindByPath(path, true);
+        if (target == null)
         {
             Output.WriteLine("click: no active object at " + path);
             return;
@@ -140,6 +205,11 @@ public class GamePlayer
             return;
         }
         Vector3 screen = camera.WorldToScreenPoint(target.transform.position);
+        if (screen.z <= 0f || screen.x < 0f || screen.y < 0f || screen.x > Screen.width || screen.y > Screen.height)
+        {
+            Output.WriteLine("click: " + path + " is off the screen");
+            return;
+        }
         if (Host.IsEditor)
         {
             Host.MouseDown(screen);

@@ -32,7 +32,7 @@ public static class Scenes
         Action setup;
         if (!Setups.TryGetValue(scene, out setup))
         {
-            Debug.Log("Player: the scene " + scene + " has no setup yet");
+            Debug.Log("Player: the scene " + scene + " is not one the player sets up");
             return;
         }
         Roots.Clear();

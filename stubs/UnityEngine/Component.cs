@@ -98,11 +98,6 @@ namespace UnityEngine
                 Scene.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return enabledFlag && owner != null && owner.activeInHierarchy; }
-        }
     }
 
     public class Transform : Component, IEnumerable

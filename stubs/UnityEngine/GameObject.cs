@@ -246,6 +246,11 @@ namespace UnityEngine
             Messages.Send(this, methodName, options);
         }
 
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            Messages.Send(this, methodName, options, value);
+        }
+
         public void BroadcastMessage(string methodName)
         {
             Messages.Broadcast(this, methodName, SendMessageOptions.RequireReceiver);

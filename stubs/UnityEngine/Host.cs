@@ -89,6 +89,11 @@ namespace UnityEngine
             Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchBegin, fingerId = fingerId, position = pos });
         }
 
+        public static void TouchMove(int fingerId, Vector2 pos)
+        {
+            Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchMove, fingerId = fingerId, position = pos });
+        }
+
         public static void TouchEnd(int fingerId)
         {
             Input.Enqueue(new Input.QueuedEvent { kind = Input.EventKind.TouchEnd, fingerId = fingerId });
@@ -115,7 +120,8 @@ namespace UnityEngine
             Scene.SendToAll("OnApplicationPause", paused, true);
         }
 
-        // As the Unity player quits, every object is destroyed after OnApplicationQuit (OnDestroy is called).
+        // As the Unity player quits, every object is destroyed after OnApplicationQuit (OnDestroy is called), then the
+        // PlayerPrefs are written to disk.
         public static void ApplicationQuit()
         {
             Scene.SendToAll("OnApplicationQuit", null, false);
@@ -126,6 +132,7 @@ namespace UnityEngine
                     Scene.DestroyNow(go);
                 }
             }
+            PlayerPrefs.Save();
         }
 
         // ---------------- objects
@@ -145,8 +152,9 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        // "PATH[N]": the Nth object at that path, where several share it (the items of a list).
-        public static GameObject FindByPath(string path)
+        // "PATH[N]": the Nth object at that path, where several share it (the items of a list); counting only the
+        // active ones when asked.
+        public static GameObject FindByPath(string path, bool activeOnly = false)
         {
             if (string.IsNullOrEmpty(path))
             {
@@ -157,7 +165,7 @@ namespace UnityEngine
             string[] parts = (bracket > 0 ? path.Substring(0, bracket) : path).Trim('/').Split('/');
             foreach (GameObject go in Scene.LiveObjects())
             {
-                if (Scene.MatchesPath(go, parts, true) && --nth == 0)
+                if (Scene.MatchesPath(go, parts, true) && (!activeOnly || go.activeInHierarchy) && --nth == 0)
                 {
                     return go;
                 }

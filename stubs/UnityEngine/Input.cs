@@ -30,6 +30,7 @@ namespace UnityEngine
             MouseDown,
             MouseUp,
             TouchBegin,
+            TouchMove,
             TouchEnd
         }
 
@@ -116,7 +117,8 @@ namespace UnityEngine
         }
 
         // Applies the queued events for this frame: each key, button or finger takes at most one event
-        // per frame; the queue stops at the first event whose channel already changed this frame.
+        // per frame (a key let go may be pressed again); the queue stops at the first event whose channel
+        // already changed this frame.
         internal static void BeginFrame()
         {
             touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
@@ -130,9 +132,13 @@ namespace UnityEngine
             int applied = 0;
             foreach (QueuedEvent e in queue)
             {
-                if (!used.Add(Channel(e)))
+                if (used.Contains(Channel(e)))
                 {
                     break;
+                }
+                if (e.kind != EventKind.KeyUp)
+                {
+                    used.Add(Channel(e));
                 }
                 Apply(e);
                 applied++;
@@ -176,13 +182,18 @@ namespace UnityEngine
                     touches.RemoveAll(t => t.fingerId == e.fingerId);
                     touches.Add(new Touch { fingerId = e.fingerId, position = e.position, tapCount = 1, phase = TouchPhase.Began });
                     break;
+                case EventKind.TouchMove:
                 case EventKind.TouchEnd:
                     {
                         int i = touches.FindIndex(t => t.fingerId == e.fingerId);
                         if (i >= 0)
                         {
                             Touch t = touches[i];
-                            t.phase = TouchPhase.Ended;
+                            if (e.kind == EventKind.TouchMove)
+                            {
+                                t.position = e.position;
+                            }
+                            t.phase = e.kind == EventKind.TouchMove ? TouchPhase.Moved : TouchPhase.Ended;
                             touches[i] = t;
                         }
                         break;

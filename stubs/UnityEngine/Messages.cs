@@ -104,7 +104,7 @@ namespace UnityEngine
             TryInvoke(target, name, argument, true, out ignored, true);
         }
 
-        private static bool SendTo(GameObject go, string name)
+        private static bool SendTo(GameObject go, string name, object argument = null)
         {
             bool received = false;
             foreach (Component c in go.components.ToArray())
@@ -112,7 +112,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour && !c.isDestroyed)
                 {
                     object ignored;
-                    if (TryInvoke(c, name, null, false, out ignored, true))
+                    if (TryInvoke(c, name, argument, argument != null, out ignored, true))
                     {
                         received = true;
                     }
@@ -129,9 +129,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void Send(GameObject go, string name, SendMessageOptions options)
+        internal static void Send(GameObject go, string name, SendMessageOptions options, object argument = null)
         {
-            NoReceiver(go, name, options, SendTo(go, name));
+            NoReceiver(go, name, options, SendTo(go, name, argument));
         }
 
         internal static void Broadcast(GameObject go, string name, SendMessageOptions options)

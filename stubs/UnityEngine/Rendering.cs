@@ -113,7 +113,6 @@ namespace UnityEngine
 
         public Vector2 mainTextureOffset
         {
-            get { return GetTextureOffset("_MainTex"); }
             set { SetTextureOffset("_MainTex", value); }
         }
 
@@ -148,12 +147,6 @@ namespace UnityEngine
         public void SetTextureOffset(string propertyName, Vector2 value)
         {
             offsets[propertyName] = value;
-        }
-
-        public Vector2 GetTextureOffset(string propertyName)
-        {
-            Vector2 v;
-            return offsets.TryGetValue(propertyName, out v) ? v : Vector2.zero;
         }
 
         public void SetTextureScale(string propertyName, Vector2 value)

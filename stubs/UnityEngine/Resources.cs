@@ -66,7 +66,8 @@ namespace UnityEngine
         }
     }
 
-    // Reads one JSON asset file (see DESIGN.md, "Resources: the JSON asset format").
+    // Reads one JSON asset file: a GameObject ({"name", "components": [{"type", fields}], "children"}) or a
+    // ScriptableObject ({"type", fields}).
     internal sealed class AssetReader
     {
         private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;

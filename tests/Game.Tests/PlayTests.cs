@@ -79,6 +79,46 @@ public class PlayTests : IDisposable
         Assert.True(condition());
     }
 
+    // Opens the options from the pause menu, clicks these controls of theirs, closes them and resumes the game.
+    private void SetOptions(params string[] controls)
+    {
+        string options = "click UI Root/PlayerOptionsAndSettings(Clone)/";
+        Run.Then("click " + Hud + "PauseButton\nclick UI Root/StandardPause(Clone)/OptionsButton\n" + options + string.Join("\n" + options, controls)
+            + "\n" + options + "CloseButton\nclick UI Root/StandardPause(Clone)/ResumeButton");
+    }
+
+    // The first finger, down at (500, 400), moved a step a frame.
+    private static string Drags(int stepX, int stepY, int steps)
+    {
+        return string.Concat(Enumerable.Range(1, steps).Select(i => "drag 0 " + (500 + stepX * i) + " " + (400 + stepY * i) + "\n"));
+    }
+
+    // Grabs the shape under the cursor, moves it where it is blocked, then where it is free, and lets it go; move gives
+    // the input that moves it left, right, down or up (0-3). Returns the shape.
+    private GameShape GrabAndMove(string grab, Func<int, string> move, string release)
+    {
+        MoveCursorUntil(Controller.CanGrabShapeAtCursorPosition);
+        Run.Then(grab);
+        Assert.True(Controller.IsHoldingGrabbedShape());
+        GameShape grabbed = Controller.board.ShapeList.Find(shape => shape.GetRenderProxy() == Controller.SelectedShapeProxy);
+        BoardPosition anchor = grabbed.GetAnchorBoardPosition();
+        bool left, right, down, up;
+        Controller.GetGrabbedShapeMoveDirections(out left, out right, out down, out up);
+        bool[] free = { left, right, down, up };
+        BoardPosition[] offsets = { new BoardPosition(-1, 0, 0), new BoardPosition(1, 0, 0), new BoardPosition(0, -1, 0), new BoardPosition(0, 1, 0) };
+
+        Run.Then(move(Array.IndexOf(free, false)));
+        Assert.Equal(anchor, grabbed.GetAnchorBoardPosition());
+        Run.Then(move(Array.IndexOf(free, true)));
+        BoardPosition moved = anchor + offsets[Array.IndexOf(free, true)];
+        Controller.board.NormalizeBoardPosition(moved, out moved);
+        Assert.Equal(moved, grabbed.GetAnchorBoardPosition());
+        Assert.True(BoardPosition.EqualsXY(moved, Controller.BoardCursorPosition));
+        Run.Then(release);
+        Assert.False(Controller.IsHoldingGrabbedShape());
+        return grabbed;
+    }
+
     [Fact]
     public void TheGameStartsAfterTheCountdownWithTheDropQueueFilledFromTheBoardsLayouts()
     {
@@ -113,39 +153,51 @@ public class PlayTests : IDisposable
         Vector3 camera = Camera.main.transform.position;
         Assert.Equal(new Vector2(start.X - 1, 8), new Vector2(camera.x, camera.y));
 
-        string options = "click UI Root/PlayerOptionsAndSettings(Clone)/";
-        Run.Then("click " + Hud + "PauseButton\nclick UI Root/StandardPause(Clone)/OptionsButton\n" + options + "ControlTypeList\n"
-            + options + "ControlTypeList/Drop-down List/Virtual Controls\n" + options + "CloseButton\nclick UI Root/StandardPause(Clone)/ResumeButton\n"
-            + "click " + Hud + "ScreenControls/MoveRight\nframes 3\nclick " + Hud + "ScreenControls/MoveDown");
+        SetOptions("ControlTypeList", "ControlTypeList/Drop-down List/Virtual Controls");
+        Run.Then("click " + Hud + "ScreenControls/MoveRight\nframes 3\nclick " + Hud + "ScreenControls/MoveDown");
         Assert.Equal(new BoardPosition(start.X, 7, 0), Controller.BoardCursorPosition);
+    }
+
+    [Fact]
+    public void ASwipeMovesTheCursorAgainstTheFingerAndWithItOnceSwipeInvertIsOff()
+    {
+        Run.Run("AccessNodeLevel", "seconds 6");
+        BoardPosition start = Controller.BoardCursorPosition;
+        Run.Then("touch 0 500 400\n" + Drags(100, 0, 4) + "untouch 0\nseconds 1");
+        Assert.Equal(new BoardPosition((start.X + 7) % 8, start.Y, 0), Controller.BoardCursorPosition);
+        SetOptions("InvertMovementToggle");
+        Run.Then("touch 0 500 400\n" + Drags(100, 0, 4) + "untouch 0\nseconds 1");
+        Assert.Equal(start, Controller.BoardCursorPosition);
     }
 
     [Fact]
     public void LeftShiftGrabsTheShapeUnderTheCursorWhichMovesWithTheArrowsUnlessBlocked()
     {
         Run.Run("AccessNodeLevel", "seconds 6");
-        MoveCursorUntil(Controller.CanGrabShapeAtCursorPosition);
-        Run.Then("hold LeftShift");
-        GameShape grabbed = Controller.board.ShapeList.Find(shape => shape.GetRenderProxy() == Controller.SelectedShapeProxy);
-        BoardPosition anchor = grabbed.GetAnchorBoardPosition();
-        bool left, right, down, up;
-        Controller.GetGrabbedShapeMoveDirections(out left, out right, out down, out up);
         string[] keys = { "LeftArrow", "RightArrow", "DownArrow", "UpArrow" };
-        BoardPosition[] offsets = { new BoardPosition(-1, 0, 0), new BoardPosition(1, 0, 0), new BoardPosition(0, -1, 0), new BoardPosition(0, 1, 0) };
-        int free = Array.IndexOf(new[] { left, right, down, up }, true);
-        int blocked = Array.IndexOf(new[] { left, right, down, up }, false);
-
-        Run.Then("key " + keys[blocked] + "\nframes 3");
-        Assert.Equal(anchor, grabbed.GetAnchorBoardPosition());
-        Run.Then("key " + keys[free] + "\nframes 3");
-        BoardPosition moved = anchor + offsets[free];
-        Controller.board.NormalizeBoardPosition(moved, out moved);
-        Assert.Equal(moved, grabbed.GetAnchorBoardPosition());
-        Assert.True(BoardPosition.EqualsXY(moved, Controller.BoardCursorPosition));
-        Assert.Equal(HACK_BoardLayoutManager.GetLayoutManager().GetWorldCenterPositionForBoardPositionWithWeird(moved), Controller.SelectedShapeProxy.transform.position);
+        GameShape grabbed = GrabAndMove("hold LeftShift", direction => "key " + keys[direction] + "\nframes 3", "release LeftShift");
+        BoardPosition anchor = grabbed.GetAnchorBoardPosition();
+        Assert.Equal(HACK_BoardLayoutManager.GetLayoutManager().GetWorldCenterPositionForBoardPositionWithWeird(anchor), grabbed.GetRenderProxy().transform.position);
         Assert.Equal(1, Manager.GameStatContainer.STAT_ShapeMoveCounter);
-        Run.Then("release LeftShift");
-        Assert.False(Controller.IsHoldingGrabbedShape());
+    }
+
+    // With swipe invert on, as it starts, a swipe to the right moves the shape left.
+    [Fact]
+    public void ASecondFingerDownWhileTheFirstIsHeldGrabsTheShapeWhichTheFirstFingersSwipeMoves()
+    {
+        Run.Run("AccessNodeLevel", "seconds 6");
+        int[][] swipes = { new[] { 100, 0 }, new[] { -100, 0 }, new[] { 0, 100 }, new[] { 0, -100 } };
+        GrabAndMove("touch 0 500 400\ntouch 1 300 300", direction => Drags(swipes[direction][0], swipes[direction][1], 5) + "untouch 0\ntouch 0 500 400", "untouch 1");
+    }
+
+    [Fact]
+    public void TheHudGrabControlHeldDownGrabsTheShapeWhichTheHudArrowsMove()
+    {
+        Run.Run("AccessNodeLevel", "seconds 6");
+        SetOptions("ControlTypeList", "ControlTypeList/Drop-down List/Virtual Controls");
+        string[] buttons = { "MoveLeft", "MoveRight", "MoveDown", "MoveUp" };
+        GrabAndMove("press " + Hud + "ScreenControls/Grab", direction => "click " + Hud + "ScreenControls/" + buttons[direction] + "\nframes 3",
+            "unpress " + Hud + "ScreenControls/Grab");
     }
 
     [Fact]
