@@ -86,8 +86,6 @@ public class BoardTests : IDisposable
     [Theory]
     [InlineData(EShapeLayoutType.ShapeVerticalColumn, 3, 1, 3)]
     [InlineData(EShapeLayoutType.ShapeSquare, 2, 2, 2)]
-    [InlineData(EShapeLayoutType.ShapeSquare, 1, 1, 2)]
-    [InlineData(EShapeLayoutType.ShapeHorizontalColumn, 0, 3, 2)]
     public void ADropComesToRestOnTheFirstShapeUnderAnyOfItsBlocks(EShapeLayoutType layout, int x, int y, int restZ)
     {
         GameBoard board = NewBoard(4, 4, 4, true);

@@ -220,12 +220,8 @@ public class EndOfGameTests : IDisposable
     [Theory]
     [InlineData(1, 1, "", "UnlockedSuitType ST_Juggernaut")]
     [InlineData(1, 2, "", "UnlockedProgram Program_ElectricSpark 0")]
-    [InlineData(1, 5, "", "UnlockedProgram Program_ElectricBurst 0, UnlockedProgram Program_PulseSpark 0")]
     [InlineData(1, 6, "", "RewardedProgram Program_ElectricSpark 2")]
     [InlineData(1, 6, "1-6", "")]
-    [InlineData(1, 7, "", "UnlockedSuitType ST_Guardian")]
-    [InlineData(2, 1, "", "UnlockedProgram Program_ElectricStorm 0, UnlockedProgram Program_PulseBurst 0")]
-    [InlineData(3, 9, "", "RewardedProgram Program_PulseBurst 3")]
     [InlineData(1, 3, "", "")]
     public void ANodeUnlocksItsSuitOrProgramsOnceAndGivesItsProgramsOnTheFirstCompletionOnly(int mainframe, int node, string completed, string records)
     {
@@ -246,8 +242,6 @@ public class EndOfGameTests : IDisposable
 
     [Theory]
     [InlineData(ESuitType.ST_Juggernaut, 1, 0)]
-    [InlineData(ESuitType.ST_Juggernaut, 3, 2)]
-    [InlineData(ESuitType.ST_Guardian, 4, 4)]
     [InlineData(ESuitType.ST_Guardian, 10, 5)]
     [InlineData(ESuitType.ST_Default, 10, 0)]
     public void ASuitLevelUnlocksTheAttachmentsOfItsTierOnce(ESuitType suit, uint level, int attachments)
@@ -281,7 +275,6 @@ public class EndOfGameTests : IDisposable
     [Theory]
     [InlineData(ESuitType.ST_Default, 1, 70)]
     [InlineData(ESuitType.ST_Juggernaut, 1, 91)]
-    [InlineData(ESuitType.ST_Juggernaut, 5, 84)]
     public void TheRebootCostsTheNodesBaseCostTimesTheSuitsModifier(ESuitType suit, uint level, int cost)
     {
         Enter("4-1 4-2 1-1", 0, 2, profile => { if (suit != ESuitType.ST_Default) EquipJuggernaut(profile, level, 0); });

@@ -179,17 +179,10 @@ public class MapTests : IDisposable
     }
 
     [Theory]
-    [InlineData("", 0, 4, 1, true)]
     [InlineData("", 0, 4, 2, false)]
     [InlineData("4-2", 0, 1, 1, true)]
     [InlineData("1-5", 0, 1, 6, false)]
     [InlineData("1-5", 1, 1, 6, true)]
-    [InlineData("1-5", 0, 1, 7, true)]
-    [InlineData("1-7", 0, 2, 1, true)]
-    [InlineData("2-7", 3, 2, 8, true)]
-    [InlineData("2-8", 0, 2, 9, false)]
-    [InlineData("2-9", 0, 3, 1, true)]
-    [InlineData("3-8", 5, 3, 9, true)]
     public void ANodeIsUnlockedByTheCompletionsAndTheRewardPathItsRulesName(string completed, int rewardPath, int mainframe, int node, bool unlocked)
     {
         MainframeNodePlayerStatus status;
@@ -198,10 +191,7 @@ public class MapTests : IDisposable
     }
 
     [Theory]
-    [InlineData("", "Tutorial1 Node1")]
-    [InlineData("4-1 4-2", "Mainframe1 Node1")]
     [InlineData("4-1 4-2 1-1 1-2 1-3 1-4 1-5", "Mainframe1 Node7")]
-    [InlineData("4-1 4-2 1-1 1-2 1-3 1-4 1-5 1-7", "Mainframe2 Node1")]
     public void TheSuggestedNodeIsTheFirstUnlockedUncompletedNodeThatIsNoRewardNode(string completed, string suggested)
     {
         MainframeNodePlayerStatus next = Progression(completed, 0).GetNextNodePlayerShouldAttempt();

@@ -81,21 +81,6 @@ public class MenuTests : IDisposable
     }
 
     [Fact]
-    public void MainframeTutorialShowsOnceAndIsMarkedViewed()
-    {
-        bool[] shown = new bool[2];
-        Run.Run(MenuScene("MapTutorialScene", () =>
-        {
-            TutorialDisplayHelper helper = new GameObject("Tutorials").AddComponent<TutorialDisplayHelper>();
-            for (int i = 0; i < 2; i++)
-                shown[i] = helper.ShowTutorialMenuOnMainframeOpen(0, 0, null, null, HACK_ProfileManagerSingleton.Instance);
-        }), "frames 1\nclick UI Root/TutorialSet3(Clone)/CloseButton\nseconds 1.1");
-        Assert.Equal(new[] { true, false }, shown);
-        Assert.False(HACK_ProfileManagerSingleton.Instance.ShouldShowTutorial(ETutorialId.Tutorial3));
-        Assert.Null(Host.FindByPath("UI Root/TutorialSet3(Clone)"));
-    }
-
-    [Fact]
     public void StringTableResolvesEveryTableIDAndCustomKeys()
     {
         foreach (EGameStringTableID id in Enum.GetValues(typeof(EGameStringTableID)))

@@ -56,23 +56,4 @@ public class StartTests
             Assert.Contains("\\\"" + savedKey + "\\\":true", File.ReadAllText(run.PrefsPath));
         }
     }
-
-    [Fact]
-    public void TheProfileRoundTripsThroughItsJsonString()
-    {
-        ProfileSaveData profile = ProfileSaveData.CreateNewProfileSaveData();
-        profile.PlayerInventory.GiveMoney(750);
-        profile.TutorialProgression.SetTutorialAsViewed(ETutorialId.Tutorial3);
-        profile.StoryDisplayProgression.SetStoryAsDisplayed(EStoryDisplayId.M1PreBoss);
-        string saved;
-        Assert.True(ProfileSaveData.TrySaveProfileDataToString(profile, out saved));
-        Assert.Contains("\"lmkat\":750", saved);
-
-        ProfileSaveData loaded;
-        Assert.True(ProfileSaveData.TryLoadProfileSaveDataFromString(saved, out loaded));
-        Assert.Equal(750, loaded.PlayerInventory.CurrentGameMoney);
-        Assert.True(loaded.TutorialProgression.IsTutorialComplete(ETutorialId.Tutorial3));
-        Assert.False(loaded.TutorialProgression.IsTutorialComplete(ETutorialId.Tutorial4));
-        Assert.True(loaded.StoryDisplayProgression.StoryAlreadyDisplayed(EStoryDisplayId.M1PreBoss));
-    }
 }

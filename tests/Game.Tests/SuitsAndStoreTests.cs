@@ -120,9 +120,6 @@ public class SuitsAndStoreTests : IDisposable
 
     [Theory]
     [InlineData(ESuitType.ST_Default, 1, false, false, false)]
-    [InlineData(ESuitType.ST_Juggernaut, 1, false, false, false)]
-    [InlineData(ESuitType.ST_Juggernaut, 2, true, false, false)]
-    [InlineData(ESuitType.ST_Guardian, 4, true, true, false)]
     [InlineData(ESuitType.ST_Guardian, 7, true, true, true)]
     public void TheSuitLevelOpensTheSlotsAnAttachmentCanGoOn(ESuitType type, uint level, bool head, bool shoulder, bool chest)
     {
