@@ -1,3 +1,8 @@
 using UnityEngine;
 
-public class GameShapeBreakable : GameShape { public GameShapeBreakable(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Breakable) { } }
+public class GameShapeBreakable : GameShape
+{
+    public GameShapeBreakable(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Breakable)
+    {
+    }
+}

@@ -1,3 +1,8 @@
 using UnityEngine;
 
-public class GameShapeNormal : GameShape { public GameShapeNormal(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Normal) { } }
+public class GameShapeNormal : GameShape
+{
+    public GameShapeNormal(EShapeLayoutType t, ShapeLayoutBase l) : base(t, l, EShapeClassType.Normal)
+    {
+    }
+}

@@ -1,3 +1,5 @@
 using UnityEngine;
 
-public class GameShapeUniformPreviewProxy : GameShapeProxyBase { }
+public class GameShapeUniformPreviewProxy : GameShapeProxyBase
+{
+}
