@@ -116,6 +116,20 @@ public class EndOfGameTests : IDisposable
         Assert.True(Active("UI Root/MainframeNavigator(Clone)/EnterNodeButton"));
     }
 
+    [Fact]
+    public void ANodeWithASecondaryObjectiveWonAgainWithoutLosingALifePaysItsFirstTimeBytesAndSavesItsCompletion()
+    {
+        Enter("4-1 4-2 1-1 1-2 1-3", 100, 3);
+        Assert.Contains("Secondary objective for mainframe 1 node 3 beaten:True", Drop("seconds 8"));
+        Assert.Equal("Secondary objective complete!", Text(Popup + "RewardSummary"));
+        MainframeNodeAttemptInfo.MainframeNodeAttemptResultInfo result;
+        Assert.True(MainframeNodeAttemptInfo.Instance.GetResultInfo(out result) && result.NodeBeaten);
+        ProfileSaveData saved;
+        Assert.True(ProfileManager.LoadProfileDataFromSlot(EPlayerProfileSlot.Slot1, out saved));
+        Assert.True(saved.MainframeCampaign1.GetProgressionData(1, 3).SecondaryObjectiveComplete);
+        Assert.Equal(100 + result.MoneyEarned + 45, saved.PlayerInventory.CurrentGameMoney);
+    }
+
     // The panels of the reward popup, paged through with its Next button.
     private List<string> Panels()
     {
