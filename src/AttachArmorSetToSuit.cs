@@ -83,7 +83,7 @@ public class AttachArmorSetToSuit : CoreMonoBehaviour
 			suitPieces = SuitAssets.JuggernautLevel3;
 		}
 		
-		AttachIfPieceExists(suitPieces.Back.ObjectToAttach, HeadBone, Vector3.zero, Quaternion.identity);
+		AttachIfPieceExists(suitPieces.Back.ObjectToAttach, TorsoBone, Vector3.zero, Quaternion.identity);
 		AttachIfPieceExists(suitPieces.Head.ObjectToAttach, HeadBone, Vector3.zero, Quaternion.identity);
 	}
 

@@ -221,10 +221,11 @@ public class BoardControllerPrototype : BoardControllerBase
 			UnityEngine.Debug.LogWarning("Using overide board loading for board " + newBoard.name);
 		}
 
+		bool loadedBoard = false;
 		if ( newBoard != null) {
-			LoadGameBoardFromDataStorageAndSetupProxies(newBoard);
+			loadedBoard = LoadGameBoardFromDataStorageAndSetupProxies(newBoard);
 		}
-		else {
+		if (!loadedBoard) {
 			BoardSizeX = BoardSizeX > 0 ? BoardSizeX : 8;
 			BoardSizeY = BoardSizeY > 0 ? BoardSizeY : 8;
 			BoardSizeZ = BoardSizeZ > 0 ? BoardSizeZ : 8;
@@ -255,14 +256,14 @@ public class BoardControllerPrototype : BoardControllerBase
 		if (jumpdanger) {
 			int newx;
 			if (board.WrapXAxis) {
-				newx = UnityEngine.Random.Range (0, board.BoardXSize - 1);
+				newx = UnityEngine.Random.Range (0, board.BoardXSize);
 			} else {
 				newx = board.BoardXSize / 2;
 			}
 
 			int newy;
 			if (board.WrapYAxis) {
-				newy = UnityEngine.Random.Range (0, board.BoardYSize - 1);
+				newy = UnityEngine.Random.Range (0, board.BoardYSize);
 			} else {
 				newy = board.BoardYSize / 2;
 			}
@@ -1807,8 +1808,7 @@ public class BoardControllerPrototype : BoardControllerBase
 					tween.x += offsetx * 0.75f;
 					tween.y += offsety * 0.75f;
 					tween.z += 1f;
-					AddShapeAtPlaceWithDropInterp(newshape, bottomCenter, tween, newblocktime);
-					addSuccessful = true;
+					addSuccessful = AddShapeAtPlaceWithDropInterp(newshape, bottomCenter, tween, newblocktime);
 				}
 			}
 

@@ -42,6 +42,7 @@ public class ComboDetailedInformation
 
             ShapeClassAndLayoutTypeHolder ShapeHolder = new ShapeClassAndLayoutTypeHolder(shape.GetShapeLayoutType(), shape.GetShapeClassType());
             ComboDirectShapesSummary.IncrementShapeLayoutClassSummary(ShapeHolder, 1, shape.GetNumSlotsThisShapeCanFill());
+            ComboDirectShapesSummary.TotalSlotsOccupied += shape.GetNumSlotsThisShapeCanFill();
 
             ComboDirectShapeBaseValue += shape.GetBasePointValue();
 

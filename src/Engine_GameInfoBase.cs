@@ -28,7 +28,10 @@ public abstract class Engine_GameInfoBase : CoreMonoBehaviour
 	//virtual functions
 	protected virtual void OnDestroy()
 	{
-		InternalGameInfo = null;
+		if (InternalGameInfo == this)
+		{
+			InternalGameInfo = null;
+		}
 	}
 	
 	//built in overrides

@@ -135,7 +135,7 @@ public class Engine_NotificationManager
                 Debug.Log("message:" + TempString);
                 foreach (System.Delegate d in TempD)
                 {
-                    Debug.Log("     target type:" + d.Target.GetType() + " ToString:" + d.Target.ToString());
+                    Debug.Log("     target type:" + (d.Target != null ? d.Target.GetType() : d.Method.DeclaringType) + " ToString:" + d.Target);
                 }
             }
         }

@@ -72,10 +72,7 @@ public class GameBoard
         {
             return false;
         }
-        if (createReservedAndPreviewLayers)
-        {
-            ReservedLayerZ = 0;
-        }
+        ReservedLayerZ = createReservedAndPreviewLayers ? 0 : -1;
         foreach (SavedShapeInfo savedShape in data.SavedShapeList)
         {
             SavedShapeInfo shapeInfo = SavedShapeInfo.ProcessLoadingShapeInfo(savedShape);
@@ -155,6 +152,7 @@ public class GameBoard
             foreach (GameShape breakable in encroached)
             {
                 breakPoints += breakable.GetBasePointValue();
+                breakable.GetOccupiedSlotsCopy(changedSlots);
                 RemoveShapeFromBoardByShapeBreaker(breakable);
             }
             MoveShape(s, s.GetAnchorBoardPosition() + offset);

@@ -101,6 +101,9 @@ public class GameManagerStandard : GameManagerBase
 	
 	// Safety catch for starting controls too early
 	private bool	SentGameWinMessage;	
+
+	// Set by a halt of the game in progress, so that only its pop resumes the game
+	private bool	GameHaltPushed;
 	
 	/// <summary>
 	/// TEMP HACK FIX 2/16 - By the time we get the event that a win event has occured, the shape stuff*
@@ -168,14 +171,16 @@ public class GameManagerStandard : GameManagerBase
 	{
 		if (GameState == EGameState.GameInProgress) {
 			GameState = EGameState.PreGameSetup;			
+			GameHaltPushed = true;
 		}
 	}
 
 	public void PopGameHaltStateChange()
 	{
 		// Popping from Pause is ok, but not from out scene load
-		if (GameState == EGameState.PreGameSetup) {
+		if (GameState == EGameState.PreGameSetup && GameHaltPushed) {
 			GameState = EGameState.GameInProgress;				
+			GameHaltPushed = false;
 		}
 	}
 
@@ -352,7 +357,7 @@ public class GameManagerStandard : GameManagerBase
 	/// </summary>
 	private void SetupWinConditionFromNodeConfigData()
 	{
-		if (NodeDataContainerExtension.IsValid(NodeConfigData))
+		if (NodeDataContainerExtension.IsValid(NodeConfigData) && NodeConfigData.GameSettings != null)
 		{
 			if (NodeConfigData.GameSettings.HackWinConditionType == EGameWinConditionHack.ExposedCore_NonContinuous_PercentageAmount)
 			{

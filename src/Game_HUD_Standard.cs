@@ -705,6 +705,7 @@ public class Game_HUD_Standard : CoreMonoBehaviour
 			tweenAlphaFlair.delay = ComboCompleteFadeoutDelay;
 			tweenAlphaFlair.ResetToBeginning();
 			tweenAlphaFlair.PlayForward();
+			GameObject.Destroy(flairTxtClone, ComboCompleteDestroyDelay);
 			
 			Label_Dyn_ComboFlairTextTemplate.gameObject.SetActive(false);
 		}

@@ -15,7 +15,7 @@ public static class Hack_StringTable
     {
         if (Table == null)
             Table = Resources.Load("GameStringTable") as GameStringTable;
-        string text;
-        return Table.Strings.TryGetValue(key, out text) ? text : key;
+        GameStringTable.GameStringEntry entry = Table.Strings.Find(e => e.Key == key);
+        return entry != null ? entry.Text : key;
     }
 }

@@ -428,7 +428,10 @@ public class MainframeMenuController : CoreMonoBehaviour
                         Destroy(GO);
                     }
                 }
-                TheNextNodeCallout.SetNextNodeTarget(SuggestedNodeToTryNextGO);
+                if (TheNextNodeCallout != null)
+                {
+                    TheNextNodeCallout.SetNextNodeTarget(SuggestedNodeToTryNextGO);
+                }
             }
             else
             {
@@ -502,7 +505,7 @@ public class MainframeMenuController : CoreMonoBehaviour
         }
 
         // keep moving the carousel as long as we're holding down the button
-        if (CameraMoveAround)
+        if (CameraMoveAround && CurrentMainframeNodesData != null)
         {
             Vector3 mouseScreenPos = Input.mousePosition;
             Vector3 mouseMovedDelta = mouseScreenPos - LastDragPosition;
@@ -525,7 +528,7 @@ public class MainframeMenuController : CoreMonoBehaviour
 
     private void StartCameraWorldMovement(Vector3 screenStartPosition)
     {
-        LastDragPosition = Input.mousePosition;
+        LastDragPosition = screenStartPosition;
         CameraMoveAround = true;
     }
 
@@ -622,6 +625,12 @@ public class MainframeMenuController : CoreMonoBehaviour
                     EndCameraWorldMovement();
                     TouchPrimaryFingerID = -1;
                 }
+            }
+
+            MyTouchInfo secondaryTouch;
+            if (TouchSecondaryFingerID != -1 && TouchInputter.GetTouchDataForFingerID(TouchSecondaryFingerID, out secondaryTouch) && !secondaryTouch.IsActive)
+            {
+                TouchSecondaryFingerID = -1;
             }
         }
     }

@@ -169,7 +169,7 @@ public class MainframesStaticDataTable {
 				EMainframeNodeType.Reward, 25f, 1f, 
 				190, 190, 
 				10, 10, 
-				340, 5, 15,// 15max
+				380, 5, 15,// 15max
 				380, 5, 15, 
 				380, 
 				AlertManagerSettings.AlertSettingsFactory(120, 60,new StatusEffect_DropTimerMaxReduced_Level1(),new StatusEffect_DropTimerMaxReduced_Level1()), new GameWinConditionExposedCore_NonContinuous_PercentageAmount(0.1f), new List<UnlockCondition>{
@@ -197,7 +197,7 @@ public class MainframesStaticDataTable {
 				230, 230, 
 				10, 10, 
 				460, 5, 18,// 18max
-				460, 5, 19, 
+				460, 5, 18, 
 				460, 
 				AlertManagerSettings.AlertSettingsFactory(120, 60,new StatusEffect_ShapeDropStorm_Level2(),new StatusEffect_ShapeDropStorm_Level2()), new GameWinConditionExposedCore_NonContinuous_PercentageAmount(0.1f), new List<UnlockCondition>{
 					new UnlockCondition_NodeCompleted(dataTable_IncreaseDropQueueSize.MainframeID, 4)

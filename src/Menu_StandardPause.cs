@@ -29,10 +29,10 @@ public class Menu_StandardPause : CoreMonoBehaviour
             // Look for a specified prefab for this instance
             if (Menu_Prefab == null)
             {
-                // Look for a prefab ref holder object, otherwise return true at the bottom and spawn a default prefab
+                // Look for a prefab ref holder object, otherwise log that no prefab was found
                 MenuPrefabRefHolder menuPrefabRef = GameObject.FindObjectOfType<MenuPrefabRefHolder>();
                 GameObject foundPrefab = null;
-                if (menuPrefabRef.GetMenuPrefabForMenu(EMenuType.StandardPause, out foundPrefab, true))
+                if (menuPrefabRef != null && menuPrefabRef.GetMenuPrefabForMenu(EMenuType.StandardPause, out foundPrefab, true))
                 {
                     Menu_Prefab = foundPrefab;
                 }
@@ -122,6 +122,10 @@ public class Menu_StandardPause : CoreMonoBehaviour
         {
             // Menu Exists, but is it enabled?
             NGUITools.SetActive(Menu_Root, true);
+        }
+        if (Menu_Root == null)
+        {
+            return;
         }
 
         // Link to bridge

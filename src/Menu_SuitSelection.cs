@@ -96,7 +96,7 @@ public class Menu_SuitSelection : CoreMonoBehaviour {
                 supportsSlot = suitData.HasShoulderAttachmentSlot;
                 break;
             case EAttachmentSlotType.Chest:
-                supportsSlot = suitData.HasShoulderAttachmentSlot;
+                supportsSlot = suitData.HasChestAttachmentSlot;
                 break;
             default:
                 Debug.LogWarning("Checked for suit attachment slot with unsupported slot type " + slot);

@@ -25,6 +25,10 @@ public class Menu_TutorialGeneric : CoreMonoBehaviour
             UIRoot gameObjectUIRoot = NGUIHelpers.GetFirstUIRoot();
             Menu_Root = NGUITools.AddChild(gameObjectUIRoot.gameObject, menuPrefab) as GameObject;
         }
+        if (Menu_Root == null)
+        {
+            return;
+        }
         LinkToBridge();
         LinkToMenuElements();
         NGUIHelpers.MovePanelHierarchyToFront(Menu_Root, nextDepth);
@@ -81,7 +85,7 @@ public class Menu_TutorialGeneric : CoreMonoBehaviour
     void Update()
     {
         //temporary hack related to ui animation, ngui animation bug.
-        if (VerifyIsTopMenuOnFirstTick && !FirstTick)
+        if (VerifyIsTopMenuOnFirstTick && !FirstTick && Menu_Root != null)
         {
             FirstTick = true;
             NGUIHelpers.MovePanelHierarchyToFront(Menu_Root, UIPanel.nextUnusedDepth);

@@ -606,8 +606,8 @@ public class PlayerEffectsManager : CoreMonoBehaviour
 
             
             case 5:
-                SuitModifiers.AllLivesRemainingExperienceModifier = 1.11f;
-                SuitModifiers.AllLivesRemainingMoneyModifier = 1.11f;
+                SuitModifiers.AllLivesRemainingExperienceModifier = 1.09f;
+                SuitModifiers.AllLivesRemainingMoneyModifier = 1.09f;
                 SuitModifiers.RebootCostModifier = 0.91f;
                 SuitModifiers.StatusEffectResistChancePct = 0.06f;
                 SuitModifiers.EndOfGameGeneralExperienceModifier = 0.92f;

@@ -578,10 +578,8 @@ public class PlayerSuitTypeSetupInfo
                 EquippedSuitLevel       = playerSuitLevel;
                 hack_SuitLevelInspector = (int)EquippedSuitLevel;
                 EquippedSuitStaticData  = suitStaticData;
+                return true;
             }
-            
-
-            return true;
         }
 
         return false;

@@ -506,7 +506,10 @@ public class ProfileManager : CoreMonoBehaviour
     //method name says hack but may be nice way to handle something.  Not obviously infiltrator bad though
     public void DEBUG_HACK_SetNodeToCompleted(int mainframeID, int nodeID)
     {
-        SetNodeCompletionForPlayer(mainframeID, nodeID, ESuitType.ST_Default, ENodeCompletion.Completed, false);
+        if (IsProfileLoaded())
+        {
+            SetNodeCompletionForPlayer(mainframeID, nodeID, ESuitType.ST_Default, ENodeCompletion.Completed, false);
+        }
     }
     //method name says hack but may be nice way to handle something
     public void DEBUG_HACK_SetNodeToNotCompleted(int mainframeID, int nodeID)
@@ -549,7 +552,7 @@ public class ProfileManager : CoreMonoBehaviour
                 GiveMoney(earnedMoney);
 
                 //set completion for player if no other trumping event happened later.  For the sake of tracking
-                SetNodeCompletionForPlayer(mainframeID, nodeID, suitUsed, ENodeCompletion.Completed, nodeSecondaryCompleted);
+                SetNodeCompletionForPlayer(mainframeID, nodeID, suitUsed, nodeCompleted ? ENodeCompletion.Completed : ENodeCompletion.Uncompleted, nodeSecondaryCompleted);
 
                 //Save the profile for the player out of paranoia
                 SaveSignedInProfile(false);
@@ -768,6 +771,7 @@ public class ProfileManager : CoreMonoBehaviour
                 bool tutAlreadyDone = ProfileData.TutorialProgression.IsTutorialComplete(tut);
                 return !tutAlreadyDone;
             }
+            return false;
         }
         return true;
     }
@@ -787,6 +791,7 @@ public class ProfileManager : CoreMonoBehaviour
                 bool displayedAlready = ProfileData.StoryDisplayProgression.StoryAlreadyDisplayed(storyId);
                 return !displayedAlready;
             }
+            return false;
         }
         return true;
     }

@@ -87,7 +87,7 @@ public class ShapeProxyOcclusionCulling : CoreMonoBehaviour
         foreach (GameShape eachShape in board.ShapeList)
         {
             proxyEval = eachShape.GetRenderProxy() as GameShapeProxy;
-            if (!dofasterCheck || (dofasterCheck && !proxyEval.IsProxyRendererEnabled()))
+            if (proxyEval != null && (!dofasterCheck || (dofasterCheck && !proxyEval.IsProxyRendererEnabled())))
             {
                 proxyEval.EvaluateProxyVisibility(OccluderMap);
             }
@@ -100,7 +100,7 @@ public class ShapeProxyOcclusionCulling : CoreMonoBehaviour
         foreach (GameShape eachShape in board.ShapeList)
         {
             proxyEval = eachShape.GetRenderProxy() as GameShapeProxy;
-            if (!onlyEvaluateHiddenShape || (onlyEvaluateHiddenShape && !proxyEval.IsProxyRendererEnabled()))
+            if (proxyEval != null && (!onlyEvaluateHiddenShape || (onlyEvaluateHiddenShape && !proxyEval.IsProxyRendererEnabled())))
             {
                 proxyEval.EvaluateProxyVisibility();
             }
@@ -186,7 +186,7 @@ public class ShapeProxyOcclusionCulling : CoreMonoBehaviour
         foreach (GameShape eachShape in board.ShapeList)
         {
             proxyEval = eachShape.GetRenderProxy() as GameShapeProxy;
-            if (!dofasterCheck || (dofasterCheck && !proxyEval.IsProxyRendererEnabled()))
+            if (proxyEval != null && (!dofasterCheck || (dofasterCheck && !proxyEval.IsProxyRendererEnabled())))
             {
                 CurVis = proxyEval.IsProxyRendererEnabled();
                 EvalVis = proxyEval.EvaluateProxyVisibility(OccluderMap);

@@ -21,11 +21,13 @@ public class StatusEffectRuntimeContainer
 	public StatusEffectRuntimeContainer( StatusEffectDefinitionBase effectDefinition, bool initiallyActive, float durationOverride )
 	{
 		StaticData = effectDefinition;
+		TimeDuration = durationOverride;
 		
 		TimeApplied = Time.time;
 		TimeToRemove = TimeApplied + TimeDuration;
 		
 		Level = StaticData.Level;
+		StatusEffectType = StaticData.StatusEffectType;
 		
 		Active = initiallyActive;
 		Initialized = true;

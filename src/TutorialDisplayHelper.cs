@@ -15,9 +15,9 @@ public class TutorialDisplayHelper : CoreMonoBehaviour {
 	public bool ShowInitialTutorialAndStoryForNode(GameManagerStandard manager, ProfileManager playerProfile, out string tutorialName) {
 		bool shownTutorial = false;
 		tutorialName = "None";
+		this.GameManager = manager;
 
 		if (!playerProfile.TutorialsDisabled()) {
-			this.GameManager = manager;
 			MainframeNodeAttemptInfo nodeInfo = manager.GetNodeAttemptInfo();
 			
 			int mainframeIDPlayerIsConnectedTo = nodeInfo.MainframeID;
@@ -109,7 +109,7 @@ public class TutorialDisplayHelper : CoreMonoBehaviour {
 		int nodeIDPlayerIsConnectedTo = nodeInfo.NodeID;
 		
 		if (won) {
-			if (mainframeIDPlayerIsConnectedTo == 1 && nodeIDPlayerIsConnectedTo == 1) {
+			if (mainframeIDPlayerIsConnectedTo == 1 && (nodeIDPlayerIsConnectedTo == 1 || nodeIDPlayerIsConnectedTo == 2)) {
 
 				return true;
 			}

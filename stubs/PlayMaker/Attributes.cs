@@ -6,7 +6,8 @@ namespace HutongGames.PlayMaker
     // The group an action is listed under in the editor.
     public enum ActionCategory
     {
-        Vector3
+        Vector3,
+        Camera
     }
 
     [AttributeUsage(AttributeTargets.Class)]

@@ -67,6 +67,18 @@ public class BoardTests : IDisposable
         Assert.Equal(new BoardPosition(1, 0, 1), square.GetAnchorBoardPosition());
     }
 
+    [Fact]
+    public void AGrabMoveThatBreaksAShapeDropsWhatLayOnItsSlotsOutsideTheMovedShape()
+    {
+        GameBoard board = NewBoard(5, 4, 2, false);
+        GameShape square = Add(board, EShapeLayoutType.ShapeSquare, EShapeClassType.Normal, 0, 0, 1);
+        Add(board, EShapeLayoutType.ShapeHorizontalColumn, EShapeClassType.Breakable, 3, 0, 1);
+        GameShape above = Add(board, EShapeLayoutType.ShapeSingleBlock, EShapeClassType.Normal, 4, 0, 0);
+
+        Assert.True(board.MoveShapeOnBoardWithPlayerGrabByOffset(square, new BoardPosition(1, 0, 0), true));
+        Assert.Equal(new BoardPosition(4, 0, 1), above.GetAnchorBoardPosition());
+    }
+
     [Theory]
     [InlineData(EShapeLayoutType.ShapeHorizontalColumn, 0, true, true)]
     [InlineData(EShapeLayoutType.ShapeHorizontalColumn, 0, false, false)]

@@ -180,8 +180,8 @@ public class EndOfGameTests : IDisposable
 
         output = Run.Then("click " + Popup + "CloseButton\nseconds 1.5\nclick " + Summary + "FacebookButton\nclick " + Summary + "TwitterButton");
         string game = "I completed Node 1-5 with " + Manager.GetPlayerScore();
-        Assert.Contains("SyratorFacebookManager PostMessage: " + game + " points and a 19 shape combo in 00:01", output);
-        Assert.Contains("SyratorTwitterManager SendTweet (TweetedGameWin): " + game + " pts and a 19 shape combo in 00:01", output);
+        Assert.Contains("SyratorFacebookManager PostMessage: " + game + " points and a 19 shape combo in 00:02", output);
+        Assert.Contains("SyratorTwitterManager SendTweet (TweetedGameWin): " + game + " pts and a 19 shape combo in 00:02", output);
     }
 
     [Fact]

@@ -245,7 +245,7 @@ public class MapTests : IDisposable
     [InlineData(ESuitType.ST_Juggernaut, 10, true)]
     public void TheJuggernautBreaksTheShapesOfACombo155TimesAsFast(ESuitType suit, uint level, bool clearedInTime)
     {
-        PlayNode(suit, level, 0, "key Z\nseconds 2.8");
+        PlayNode(suit, level, 0, "key LeftArrow\nframes 3\nkey DownArrow\nframes 3\nkey Z\nseconds 2.8");
         Assert.Equal(clearedInTime, UnityEngine.Object.FindObjectOfType<BoardControllerPrototype>().board.GetShapesOnBoardCount() == 0);
     }
 

@@ -32,6 +32,18 @@ public class StartTests
     }
 
     [Fact]
+    public void AProfileWithStoriesAndTutorialsDisabledShowsNoIntroStoryAndNoTutorial()
+    {
+        using (PlayerRun run = new PlayerRun())
+        {
+            File.WriteAllText(run.PrefsPath, "{\"adsfjha,sdf&E\": \"{\\\"PlayerName\\\":\\\"Slot1Profile\\\",\\\"TutorialProgression\\\":{\\\"tdis\\\":true},\\\"StoryDisplayProgression\\\":{\\\"sdis\\\":true}}\"}");
+            string output = run.Run(GamePlayer.AppIntroScene, "frames 2\nscene");
+            Assert.Contains("scene MainframeSelectionScene", output);
+            Assert.False(HACK_ProfileManagerSingleton.Instance.ShouldShowTutorial(ETutorialId.Tutorial3));
+        }
+    }
+
+    [Fact]
     public void AProfileThatIsNotJsonRunsTheFailurePath()
     {
         using (PlayerRun run = new PlayerRun())

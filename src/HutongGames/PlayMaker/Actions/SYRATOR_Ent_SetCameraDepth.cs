@@ -3,7 +3,7 @@ using HutongGames.PlayMaker;
 
 namespace HutongGames.PlayMaker.Actions
 {
-	[ActionCategory(ActionCategory.Vector3)]
+	[ActionCategory(ActionCategory.Camera)]
 	[Tooltip("Sets the depth of the specified Camera")]
 	public class SYRATOR_Ent_SetCameraDepth : FsmStateAction
 	{
