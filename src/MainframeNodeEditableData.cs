@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityUtilLib;
-using xdd;
 
 [AddComponentMenu("Shatter Crash/Mainframe Node Setup/Editable Data Container")]
 public class MainframeNodeEditableData : CoreMonoBehaviour

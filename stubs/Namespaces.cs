@@ -1,4 +1,4 @@
-// Stand-in for TouchScript, UnityUtilLib and xdd: namespaces the game imports but uses nothing from, written for this project.
+// Stand-in for TouchScript and UnityUtilLib: namespaces the game imports but uses nothing from, written for this project.
 // C# emits no namespace that holds no type, so each holds one tiny internal placeholder type to make the
 // namespace exist for the game's using directives.
 
@@ -45,13 +45,6 @@ namespace TouchScript.Hit
 }
 
 namespace UnityUtilLib
-{
-    internal static class NamespaceMarker
-    {
-    }
-}
-
-namespace xdd
 {
     internal static class NamespaceMarker
     {
