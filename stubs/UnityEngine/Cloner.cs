@@ -327,7 +327,7 @@ namespace UnityEngine
                     Scene.AwakeAndEnable(c);
                 }
             }
-            return original is GameObject ? (Object)cloneRoot : map[original];
+            return original is GameObject ? cloneRoot : map[original];
         }
 
         private static GameObject CloneTree(Transform source, Transform parent, Dictionary<Object, Object> map, List<GameObject> created)
