@@ -73,7 +73,7 @@ public class Engine_NotificationManager
                 //do the actual remove
                 CategoryCallInfo CCInfo = CategoryNotificationTable[category];
 
-                System.Delegate PostRemove = System.Delegate.RemoveAll(CCInfo.CallerEvent, notification) as System.Delegate;
+                System.Delegate PostRemove = System.Delegate.RemoveAll(CCInfo.CallerEvent, notification);
                 if (PostRemove != null)
                 {
                     CCInfo.CallerEvent = PostRemove as NotificationCallback;
