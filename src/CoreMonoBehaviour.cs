@@ -1,13 +1,13 @@
 using UnityEngine;
 public abstract class CoreMonoBehaviour : MonoBehaviour 
 {
-	//path for caching the transform in game
+	//caching the transform in game
 	public Transform MyTransform { get; protected set; }
 	
-	//path for caching the gameobject for this monobehavior 
+	//caching the gameobject for this monobehavior 
 	protected GameObject MyGameObject;
 	
-	//path for flag to check start execution
+	//flag to check start execution
 	protected bool StartExecuted = false;
 	
 	//built in overrides
