@@ -40,7 +40,7 @@ public class GameManagerStandard : GameManagerBase
 	/// <summary>
 	/// High-level game stats (RAM-based) for game state display (pause scene)
 	/// </summary>
-	protected GameStandardStats	TheFugStats;
+	protected GameStandardStats	StandardStats;
 
 	/// <summary>
 	/// Game node info the game was started in (if it was!), can be null in editor
@@ -320,8 +320,8 @@ public class GameManagerStandard : GameManagerBase
 
 		GetInfoFromMenu();
 
-		GameObject fugStats = new GameObject("_FugStats", new System.Type[]{ typeof(GameStandardStats) });
-		TheFugStats = fugStats.GetComponent<GameStandardStats>();
+		GameObject standardStatsObject = new GameObject("_StandardStats", new System.Type[]{ typeof(GameStandardStats) });
+		StandardStats = standardStatsObject.GetComponent<GameStandardStats>();
 
 		LogGameStartInfo();
 		LogSuitTypeForGameStart();
@@ -1802,7 +1802,7 @@ public class GameManagerStandard : GameManagerBase
 		}
 
 		// update stats with combo info
-		TheFugStats.UpdateStatsForComboEnd(args, didScoreCrit);
+		StandardStats.UpdateStatsForComboEnd(args, didScoreCrit);
 		UpdateStatsForComboEnd(args, didScoreCrit);
 	}
 
@@ -1846,7 +1846,7 @@ public class GameManagerStandard : GameManagerBase
 			PlayerLivesRemaining -- ;
 			
 			GameStatContainer.STAT_TotalLivesLost++;
-			TheFugStats.IncrementTotalLivesLost();
+			StandardStats.IncrementTotalLivesLost();
 			
 			if (PlayerLivesRemaining == 0)
 			{
@@ -1936,7 +1936,7 @@ public class GameManagerStandard : GameManagerBase
 			if (skuWasPurchased)
 			{
 				ContinueGameAfterReboot(rebootCost);
-				TheFugStats.IncrementRebootPurchasedStats(rebootCost);
+				StandardStats.IncrementRebootPurchasedStats(rebootCost);
 				
 				// Increment purchase results, etc
 				GameStatContainer.STAT_RebootsPurchased++;
@@ -2041,7 +2041,7 @@ public class GameManagerStandard : GameManagerBase
 	/// </summary>
 	private void PlayerCursorMoved()
 	{
-		TheFugStats.PlayerCursorMoved();
+		StandardStats.PlayerCursorMoved();
 		GameStatContainer.STAT_CursorMoveCounter++;
 	}
 	
@@ -2050,7 +2050,7 @@ public class GameManagerStandard : GameManagerBase
 	/// </summary>
 	private void ShapePlayerGrabMoveSuccess()
 	{
-		TheFugStats.ShapePlayerGrabMoveSuccess();
+		StandardStats.ShapePlayerGrabMoveSuccess();
 		GameStatContainer.STAT_CursorMoveCounter++;
 		GameStatContainer.STAT_ShapeMoveCounter++;
 	}
@@ -2067,7 +2067,7 @@ public class GameManagerStandard : GameManagerBase
 	/// </summary>
 	public override void PlayerAddedShapeToBoard(int numAdded)
 	{
-		TheFugStats.PlayerAddedShapeToBoard(numAdded);
+		StandardStats.PlayerAddedShapeToBoard(numAdded);
 		
 		GameStatContainer.STAT_PlayerShapeDropSuccessCounter++;
 		GameStatContainer.STAT_PlayerShapesAddedCounter+= numAdded;
@@ -2078,7 +2078,7 @@ public class GameManagerStandard : GameManagerBase
 	/// </summary>
 	public void PlayerShapeDropWasGood(bool goodDrop)
 	{
-		TheFugStats.IncrementPlayerShapeDropWasGoodStats(goodDrop);
+		StandardStats.IncrementPlayerShapeDropWasGoodStats(goodDrop);
 		
 		if (goodDrop)
 		{
@@ -2095,7 +2095,7 @@ public class GameManagerStandard : GameManagerBase
 	/// </summary>
 	public void UsedProgram(EInventoryID programID, BoardControllerPrototype.BlowUpShapesSummary summary, bool juggDoubleFire)
 	{
-		TheFugStats.IncrementProgramStats(programID, summary.ShapesDestroyed, juggDoubleFire);
+		StandardStats.IncrementProgramStats(programID, summary.ShapesDestroyed, juggDoubleFire);
 		GameStatContainer.IncrementProgramStats(programID, summary.ShapesDestroyed, juggDoubleFire);
 
 		Dictionary<string, string> tempTable = new Dictionary<string, string>();
@@ -2120,7 +2120,7 @@ public class GameManagerStandard : GameManagerBase
 
 	public void UpdateDropTimerAddedTimeStats(NotificationShapeDropTimerAddedTimeEventArgs args)
 	{
-		TheFugStats.IncrementDropTimerTimeAddStats(args.DesiredExtraTimeToAdd, args.ActualExtraTimeAdded, args.RejectedTime);
+		StandardStats.IncrementDropTimerTimeAddStats(args.DesiredExtraTimeToAdd, args.ActualExtraTimeAdded, args.RejectedTime);
 		GameStatContainer.IncrementDropTimerTimeAddStats(args.DesiredExtraTimeToAdd, args.ActualExtraTimeAdded, args.RejectedTime);
 	}
 	
