@@ -279,13 +279,13 @@ public class GameManagerStandard : GameManagerBase
 		{
 			GameObject spawnedStanLocal = StanSuitLoader.LoadStanForSuitAndLevel(currentSuit, suitLevel);
 
-			GameObject jUpAttachment;
-			GameObject bUpAttachment;
-			GameObject lUpAttachment;
+			GameObject headAttachment;
+			GameObject shoulderAttachment;
+			GameObject chestAttachment;
 			StanSuitAttachmentLoader.SetupAndCreateSuitAttachmentsForConfig(Player1Effects.GetPlayerSuitConfig(),
 			                                                                Player1Effects,
 			                                                                spawnedStanLocal,
-			                                                                out jUpAttachment, out bUpAttachment, out lUpAttachment);
+			                                                                out headAttachment, out shoulderAttachment, out chestAttachment);
 		}
 		// SUIT END
 
@@ -1214,17 +1214,17 @@ public class GameManagerStandard : GameManagerBase
 		int playerComboContributingEXP = GetPlayerEarnedExperienceFromCombos();
 		
 		// Check suits for potential modifiers
-		float suit_speec_experienceModifierTotal = GetSuitEndOfGameExpModifiersMultiplicative();
+		float suit_specific_expModifierTotal = GetSuitEndOfGameExpModifiersMultiplicative();
 		
-		int new_playerBaseNodeCompletionXP = (int) (playerBaseNodeCompletionXP * suit_speec_experienceModifierTotal);
-		int new_playerComboContributingEXP = (int) (playerComboContributingEXP * suit_speec_experienceModifierTotal);
+		int new_playerBaseNodeCompletionXP = (int) (playerBaseNodeCompletionXP * suit_specific_expModifierTotal);
+		int new_playerComboContributingEXP = (int) (playerComboContributingEXP * suit_specific_expModifierTotal);
 		int newTotalXPNet = (new_playerBaseNodeCompletionXP + new_playerComboContributingEXP);
 		
 		int gameCompletionXPMax;
 		int new_gameExpMax = 0;
 		if (GetNodeMaxTotalExperienceCap(out gameCompletionXPMax))
 		{
-			new_gameExpMax = (int) (gameCompletionXPMax * suit_speec_experienceModifierTotal);
+			new_gameExpMax = (int) (gameCompletionXPMax * suit_specific_expModifierTotal);
 			if (newTotalXPNet > new_gameExpMax)
 			{
 				// sweet, looks like we have to cut into previous bonus to this many XPs
