@@ -1459,24 +1459,24 @@ public class BoardControllerPrototype : BoardControllerBase
 	}
 
 	private void TriggerBadShapeDropParticle() {
-		GameObject shapePrefab = HACK_ShapeParticleFactory.Instance.GetBadShapeDropParticlePrefab();
+		GameObject particlePrefab = HACK_ShapeParticleFactory.Instance.GetBadShapeDropParticlePrefab();
 		Vector3 particleSpawn = BoardViewer.MyTransformProp.position;
 		particleSpawn.z += 5;
-		if (shapePrefab != null) {
-			GameObject newBorker = GameObject.Instantiate(shapePrefab, particleSpawn, shapePrefab.transform.rotation) as GameObject;
-			newBorker.transform.parent = this.BoardViewer.transform;
-			GameObject.Destroy(newBorker, 2f);
+		if (particlePrefab != null) {
+			GameObject newParticle = GameObject.Instantiate(particlePrefab, particleSpawn, particlePrefab.transform.rotation) as GameObject;
+			newParticle.transform.parent = this.BoardViewer.transform;
+			GameObject.Destroy(newParticle, 2f);
 		}
 	}
 	
 	private void TriggerGoodShapeDropParticle() {
-		GameObject shapePrefab = HACK_ShapeParticleFactory.Instance.GetGoodShapeDropParticlePrefab();
+		GameObject particlePrefab = HACK_ShapeParticleFactory.Instance.GetGoodShapeDropParticlePrefab();
 		Vector3 particleSpawn = BoardViewer.MyTransformProp.position;
 		particleSpawn.z += 5;
-		if (shapePrefab != null) {
-			GameObject newBorker = GameObject.Instantiate(shapePrefab, particleSpawn, shapePrefab.transform.rotation) as GameObject;
-			newBorker.transform.parent = this.BoardViewer.transform;
-			GameObject.Destroy(newBorker, 2f);
+		if (particlePrefab != null) {
+			GameObject newParticle = GameObject.Instantiate(particlePrefab, particleSpawn, particlePrefab.transform.rotation) as GameObject;
+			newParticle.transform.parent = this.BoardViewer.transform;
+			GameObject.Destroy(newParticle, 2f);
 		}
 	}
 	
@@ -1587,12 +1587,12 @@ public class BoardControllerPrototype : BoardControllerBase
 				OMG_HACK_UpdatePreviewLayout_PreviewLayoutShape = previewLayoutShape;
 			}
 			List<BoardSlot> previewSlots = OMG_HACK_UpdatePreviewLayout_PreviewSlots;
-			BoardPosition uniformCaggle = new BoardPosition();
+			BoardPosition uniformAnchor = new BoardPosition();
 			if (bUseNonUniformPreviewLayout) {
 				board.GetLowestNonUniformEmptyBoardSlotsForLayout(CurrentAnchor, previewLayoutShape, ref previewSlots);
 			}
 			else {
-				bool uniformPreviewSlotsFound = board.GetLowestUniformEmptyBoardSlotsForLayout(CurrentAnchor, previewLayoutShape, ref uniformCaggle, previewSlots);
+				bool uniformPreviewSlotsFound = board.GetLowestUniformEmptyBoardSlotsForLayout(CurrentAnchor, previewLayoutShape, ref uniformAnchor, previewSlots);
 				if (uniformPreviewSlotsFound == false) {
 					previewSlots.Clear();
 				}
@@ -1602,7 +1602,7 @@ public class BoardControllerPrototype : BoardControllerBase
 				NonUniformPreviewLayoutSetup(previewSlots, canShatter);
 			}
 			else {
-				UniformPreviewLayoutSetup(uniformCaggle, previewSlots, canShatter);
+				UniformPreviewLayoutSetup(uniformAnchor, previewSlots, canShatter);
 			}
 		}
 		OMG_HACK_UpdatePreviewLayout_PreviewSlots.Clear ();
