@@ -230,7 +230,7 @@ public class BoardControllerPrototype : BoardControllerBase
 			BoardSizeY = BoardSizeY > 0 ? BoardSizeY : 8;
 			BoardSizeZ = BoardSizeZ > 0 ? BoardSizeZ : 8;
 			board = new GameBoard ();
-			board.InitializeGameBoard ((int)BoardSizeX, (int)BoardSizeY, (int)BoardSizeZ);
+			board.InitializeGameBoard (BoardSizeX, BoardSizeY, BoardSizeZ);
 			TestPopulateRandomBoard ();
 		}
 		board.SetupGravity (new BoardPosition (0, 0, 1), true);
@@ -383,11 +383,9 @@ public class BoardControllerPrototype : BoardControllerBase
 				ProgramDestroyPatterns programDestroyPattern = ProgramDestroyPatterns.DestroyPatternFactory (equippedprog, playereffects.Suit_DestructionProgramPatternModifier());
 
 				bool secondtriggertriggered = false;
-				BlowUpShapesSummary summary = new BlowUpShapesSummary ();
+				BlowUpShapesSummary summary;
 
-				BlowUpShapesSummary triggerSummary;
-				programFiredSuccess = TriggerFuryForProgramAttachment(BoardCursorPosition, playereffects, equippedprog, programDestroyPattern, out triggerSummary);
-				summary = triggerSummary;
+				programFiredSuccess = TriggerFuryForProgramAttachment(BoardCursorPosition, playereffects, equippedprog, programDestroyPattern, out summary);
 
 				if (playereffects.Suit_RollForDestructionProgramDoubleTriggerEffect ()) {
 					BoardPosition secondShockwaveOffset = new BoardPosition (6, 0, 0);
@@ -450,10 +448,8 @@ public class BoardControllerPrototype : BoardControllerBase
 		}
 
 		int maxTopLevelShapesCanDestroy = 0;
-		BoardControllerPrototype.BlowUpShapesSummary resultsummary;
-		BlowUpShapesByElectricBurst (allShapesCompleteTarget, maxTopLevelShapesCanDestroy, out resultsummary);
+		BlowUpShapesByElectricBurst (allShapesCompleteTarget, maxTopLevelShapesCanDestroy, out summary);
 
-		summary = resultsummary;
 		return true;
 	}
 
@@ -495,7 +491,7 @@ public class BoardControllerPrototype : BoardControllerBase
 		if (ResultShapes.Count > 0) {
 			List<GameShape> shapesblownup = new List<GameShape> ();
 			int destroyedshapecounter = 0;
-			bool maxshapedestroycountexists = (maxTopLevelShapesToDestroy > 0) ? true : false;
+			bool maxshapedestroycountexists = maxTopLevelShapesToDestroy > 0;
 			UnityEngine.Debug.Log("Attempting to kill " + ResultShapes.Count + " shapes");
 			for (int shapeiter = ResultShapes.Count-1; shapeiter >= 0; shapeiter--) {
 				if (maxshapedestroycountexists && destroyedshapecounter >= maxTopLevelShapesToDestroy) {
@@ -991,8 +987,7 @@ public class BoardControllerPrototype : BoardControllerBase
 		//filter = (lerpinterval / kernel) / fps
 		//a + (b-a) * filter
 		lowPassFilterFactor = initialLerpInterval / kernelWidthInSeconds;
-		Vector3 exground = Vector3.Lerp (last, curr, lowPassFilterFactor);
-		return exground;
+		return Vector3.Lerp (last, curr, lowPassFilterFactor);
 	}
 	#endregion // Unity CALLS
 
@@ -1508,7 +1503,7 @@ public class BoardControllerPrototype : BoardControllerBase
 			CurrentCameraShake.End();
 			CurrentCameraShake = null;
 		}
-		CurrentCameraShake = CrashRotation.Do(((Component)BoardViewer).gameObject, crashMag, crashOscill, crashDur, delay, OnCameraShakeStarted, OnCameraShakeEnded);
+		CurrentCameraShake = CrashRotation.Do(BoardViewer.gameObject, crashMag, crashOscill, crashDur, delay, OnCameraShakeStarted, OnCameraShakeEnded);
 	}
 	private void StartCameraShake()
 	{
@@ -1516,7 +1511,7 @@ public class BoardControllerPrototype : BoardControllerBase
 			CurrentCameraShake.End();
 			CurrentCameraShake = null;
 		}
-		CurrentCameraShake = CrashRotation.Do(((Component)BoardViewer).gameObject, CameraCrashMag, CameraCrashOscill, CameraCrashDuration, 0, OnCameraShakeStarted, OnCameraShakeEnded);
+		CurrentCameraShake = CrashRotation.Do(BoardViewer.gameObject, CameraCrashMag, CameraCrashOscill, CameraCrashDuration, 0, OnCameraShakeStarted, OnCameraShakeEnded);
 	}
 	
 	private void OnCameraShakeStarted(EZAnimation anim)
@@ -1742,8 +1737,7 @@ public class BoardControllerPrototype : BoardControllerBase
 	protected bool AddShapeAtPlaceByPlayerDrop(GameShape newShape, BoardPosition newPos)
 	{
 		bool addSuccessful = false;
-		BoardPosition actualpos = newPos;
-		if(board.AddShapeToBoard(newShape, actualpos)) {
+		if(board.AddShapeToBoard(newShape, newPos)) {
 			SetupProxyForPlayerShapeDropInterp(newShape);
 			addSuccessful = true;
 		}
@@ -1819,8 +1813,7 @@ public class BoardControllerPrototype : BoardControllerBase
 	protected bool AddShapeAtPlaceWithDropInterp(GameShape newShape, BoardPosition newPos, Vector3 shapeStartWorldPos, float dropInterpTime)
 	{
 		bool addSuccessful = false;
-		BoardPosition actualpos = newPos;
-		if(board.AddShapeToBoard(newShape, actualpos)) {
+		if(board.AddShapeToBoard(newShape, newPos)) {
 			SetupProxyForShapeDropInterp(newShape, shapeStartWorldPos, dropInterpTime);
 			addSuccessful = true;
 		}
