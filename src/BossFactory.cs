@@ -99,13 +99,13 @@ public class BossFactory : CoreMonoBehaviour
             // 3rd boss is mainframe ID3 node 13, and mainframe ID3 node 19
             switch(mainframeID)
             {
-                case 1:
+                case MFConsts.MF1_ID:
                     bossLeveToLoad = 1;
                     break;
-                case 2:
+                case MFConsts.MF2_ID:
                     bossLeveToLoad = 2;
                     break;
-                case 3:
+                case MFConsts.MF3_ID:
                     bossLeveToLoad = 3;
                     break;
                 default:

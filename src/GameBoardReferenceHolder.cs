@@ -79,7 +79,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
         boardToLoad = null;
         string path = null;
 
-        if (mainframeID == 4) 
+        if (mainframeID == MFConsts.MFTutorial1_ID) 
         {
             switch (nodeID) 
             {
@@ -97,7 +97,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
                                 break;
             }
         } 
-        else if (mainframeID == 1) 
+        else if (mainframeID == MFConsts.MF1_ID) 
         {
             switch (nodeID) 
             {
@@ -117,7 +117,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
             }
 
         } 
-        else if (mainframeID == 2) 
+        else if (mainframeID == MFConsts.MF2_ID) 
         {
             switch (nodeID) 
             {
@@ -139,7 +139,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
             }
 
         } 
-        else if (mainframeID == 3) 
+        else if (mainframeID == MFConsts.MF3_ID) 
         {
             switch (nodeID) 
             {
@@ -197,7 +197,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
         bool outcome = true;
         boardToLoad = null;
 
-        if (mainframeID == 4)
+        if (mainframeID == MFConsts.MFTutorial1_ID)
         {
             switch (nodeID)
             {
@@ -216,7 +216,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
                     break;
             }
         }
-        else if (mainframeID == 1)
+        else if (mainframeID == MFConsts.MF1_ID)
         {
             switch (nodeID)
             {
@@ -236,7 +236,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
             }
 
         }
-        else if (mainframeID == 2)
+        else if (mainframeID == MFConsts.MF2_ID)
         {
             switch (nodeID)
             {
@@ -258,7 +258,7 @@ public class GameBoardReferenceHolder : CoreMonoBehaviour
             }
 
         }
-        else if (mainframeID == 3)
+        else if (mainframeID == MFConsts.MF3_ID)
         {
             switch (nodeID)
             {
