@@ -230,7 +230,7 @@ public class BoardControllerPrototype : BoardControllerBase
 			BoardSizeY = BoardSizeY > 0 ? BoardSizeY : 8;
 			BoardSizeZ = BoardSizeZ > 0 ? BoardSizeZ : 8;
 			board = new GameBoard ();
-			board.InitializeGameBoard ((int)BoardSizeX, (int)BoardSizeY, (int)BoardSizeZ);
+			board.InitializeGameBoard (BoardSizeX, BoardSizeY, BoardSizeZ);
 			TestPopulateRandomBoard ();
 		}
 		board.SetupGravity (new BoardPosition (0, 0, 1), true);
@@ -383,11 +383,9 @@ public class BoardControllerPrototype : BoardControllerBase
 				ProgramDestroyPatterns programDestroyPattern = ProgramDestroyPatterns.DestroyPatternFactory (equippedprog, playereffects.Suit_DestructionProgramPatternModifier());
 
 				bool secondtriggertriggered = false;
-				BlowUpShapesSummary summary = new BlowUpShapesSummary ();
+				BlowUpShapesSummary summary;
 
-				BlowUpShapesSummary triggerSummary;
-				programFiredSuccess = TriggerFuryForProgramAttachment(BoardCursorPosition, playereffects, equippedprog, programDestroyPattern, out triggerSummary);
-				summary = triggerSummary;
+				programFiredSuccess = TriggerFuryForProgramAttachment(BoardCursorPosition, playereffects, equippedprog, programDestroyPattern, out summary);
 
 				if (playereffects.Suit_RollForDestructionProgramDoubleTriggerEffect ()) {
 					BoardPosition secondShockwaveOffset = new BoardPosition (6, 0, 0);
@@ -450,10 +448,8 @@ public class BoardControllerPrototype : BoardControllerBase
 		}
 
 		int maxTopLevelShapesCanDestroy = 0;
-		BoardControllerPrototype.BlowUpShapesSummary resultsummary;
-		BlowUpShapesByElectricBurst (allShapesCompleteTarget, maxTopLevelShapesCanDestroy, out resultsummary);
+		BlowUpShapesByElectricBurst (allShapesCompleteTarget, maxTopLevelShapesCanDestroy, out summary);
 
-		summary = resultsummary;
 		return true;
 	}
 
@@ -495,7 +491,7 @@ public class BoardControllerPrototype : BoardControllerBase
 		if (ResultShapes.Count > 0) {
 			List<GameShape> shapesblownup = new List<GameShape> ();
 			int destroyedshapecounter = 0;
-			bool maxshapedestroycountexists = (maxTopLevelShapesToDestroy > 0) ? true : false;
+			bool maxshapedestroycountexists = maxTopLevelShapesToDestroy > 0;
 			UnityEngine.Debug.Log("Attempting to kill " + ResultShapes.Count + " shapes");
 			for (int shapeiter = ResultShapes.Count-1; shapeiter >= 0; shapeiter--) {
 				if (maxshapedestroycountexists && destroyedshapecounter >= maxTopLevelShapesToDestroy) {
@@ -991,8 +987,7 @@ public class BoardControllerPrototype : BoardControllerBase
 		//filter = (lerpinterval / kernel) / fps
 		//a + (b-a) * filter
 		lowPassFilterFactor = initialLerpInterval / kernelWidthInSeconds;
-		Vector3 exground = Vector3.Lerp (last, curr, lowPassFilterFactor);
-		return exground;
+		return Vector3.Lerp (last, curr, lowPassFilterFactor);
 	}
 	#endregion // Unity CALLS
 
@@ -1459,24 +1454,24 @@ public class BoardControllerPrototype : BoardControllerBase
 	}
 
 	private void TriggerBadShapeDropParticle() {
-		GameObject shapePrefab = HACK_ShapeParticleFactory.Instance.GetBadShapeDropParticlePrefab();
+		GameObject particlePrefab = HACK_ShapeParticleFactory.Instance.GetBadShapeDropParticlePrefab();
 		Vector3 particleSpawn = BoardViewer.MyTransformProp.position;
 		particleSpawn.z += 5;
-		if (shapePrefab != null) {
-			GameObject newBorker = GameObject.Instantiate(shapePrefab, particleSpawn, shapePrefab.transform.rotation) as GameObject;
-			newBorker.transform.parent = this.BoardViewer.transform;
-			GameObject.Destroy(newBorker, 2f);
+		if (particlePrefab != null) {
+			GameObject newParticle = GameObject.Instantiate(particlePrefab, particleSpawn, particlePrefab.transform.rotation) as GameObject;
+			newParticle.transform.parent = this.BoardViewer.transform;
+			GameObject.Destroy(newParticle, 2f);
 		}
 	}
 	
 	private void TriggerGoodShapeDropParticle() {
-		GameObject shapePrefab = HACK_ShapeParticleFactory.Instance.GetGoodShapeDropParticlePrefab();
+		GameObject particlePrefab = HACK_ShapeParticleFactory.Instance.GetGoodShapeDropParticlePrefab();
 		Vector3 particleSpawn = BoardViewer.MyTransformProp.position;
 		particleSpawn.z += 5;
-		if (shapePrefab != null) {
-			GameObject newBorker = GameObject.Instantiate(shapePrefab, particleSpawn, shapePrefab.transform.rotation) as GameObject;
-			newBorker.transform.parent = this.BoardViewer.transform;
-			GameObject.Destroy(newBorker, 2f);
+		if (particlePrefab != null) {
+			GameObject newParticle = GameObject.Instantiate(particlePrefab, particleSpawn, particlePrefab.transform.rotation) as GameObject;
+			newParticle.transform.parent = this.BoardViewer.transform;
+			GameObject.Destroy(newParticle, 2f);
 		}
 	}
 	
@@ -1508,7 +1503,7 @@ public class BoardControllerPrototype : BoardControllerBase
 			CurrentCameraShake.End();
 			CurrentCameraShake = null;
 		}
-		CurrentCameraShake = CrashRotation.Do(((Component)BoardViewer).gameObject, crashMag, crashOscill, crashDur, delay, OnCameraShakeStarted, OnCameraShakeEnded);
+		CurrentCameraShake = CrashRotation.Do(BoardViewer.gameObject, crashMag, crashOscill, crashDur, delay, OnCameraShakeStarted, OnCameraShakeEnded);
 	}
 	private void StartCameraShake()
 	{
@@ -1516,7 +1511,7 @@ public class BoardControllerPrototype : BoardControllerBase
 			CurrentCameraShake.End();
 			CurrentCameraShake = null;
 		}
-		CurrentCameraShake = CrashRotation.Do(((Component)BoardViewer).gameObject, CameraCrashMag, CameraCrashOscill, CameraCrashDuration, 0, OnCameraShakeStarted, OnCameraShakeEnded);
+		CurrentCameraShake = CrashRotation.Do(BoardViewer.gameObject, CameraCrashMag, CameraCrashOscill, CameraCrashDuration, 0, OnCameraShakeStarted, OnCameraShakeEnded);
 	}
 	
 	private void OnCameraShakeStarted(EZAnimation anim)
@@ -1587,12 +1582,12 @@ public class BoardControllerPrototype : BoardControllerBase
 				OMG_HACK_UpdatePreviewLayout_PreviewLayoutShape = previewLayoutShape;
 			}
 			List<BoardSlot> previewSlots = OMG_HACK_UpdatePreviewLayout_PreviewSlots;
-			BoardPosition uniformCaggle = new BoardPosition();
+			BoardPosition uniformAnchor = new BoardPosition();
 			if (bUseNonUniformPreviewLayout) {
 				board.GetLowestNonUniformEmptyBoardSlotsForLayout(CurrentAnchor, previewLayoutShape, ref previewSlots);
 			}
 			else {
-				bool uniformPreviewSlotsFound = board.GetLowestUniformEmptyBoardSlotsForLayout(CurrentAnchor, previewLayoutShape, ref uniformCaggle, previewSlots);
+				bool uniformPreviewSlotsFound = board.GetLowestUniformEmptyBoardSlotsForLayout(CurrentAnchor, previewLayoutShape, ref uniformAnchor, previewSlots);
 				if (uniformPreviewSlotsFound == false) {
 					previewSlots.Clear();
 				}
@@ -1602,7 +1597,7 @@ public class BoardControllerPrototype : BoardControllerBase
 				NonUniformPreviewLayoutSetup(previewSlots, canShatter);
 			}
 			else {
-				UniformPreviewLayoutSetup(uniformCaggle, previewSlots, canShatter);
+				UniformPreviewLayoutSetup(uniformAnchor, previewSlots, canShatter);
 			}
 		}
 		OMG_HACK_UpdatePreviewLayout_PreviewSlots.Clear ();
@@ -1742,8 +1737,7 @@ public class BoardControllerPrototype : BoardControllerBase
 	protected bool AddShapeAtPlaceByPlayerDrop(GameShape newShape, BoardPosition newPos)
 	{
 		bool addSuccessful = false;
-		BoardPosition actualpos = newPos;
-		if(board.AddShapeToBoard(newShape, actualpos)) {
+		if(board.AddShapeToBoard(newShape, newPos)) {
 			SetupProxyForPlayerShapeDropInterp(newShape);
 			addSuccessful = true;
 		}
@@ -1819,8 +1813,7 @@ public class BoardControllerPrototype : BoardControllerBase
 	protected bool AddShapeAtPlaceWithDropInterp(GameShape newShape, BoardPosition newPos, Vector3 shapeStartWorldPos, float dropInterpTime)
 	{
 		bool addSuccessful = false;
-		BoardPosition actualpos = newPos;
-		if(board.AddShapeToBoard(newShape, actualpos)) {
+		if(board.AddShapeToBoard(newShape, newPos)) {
 			SetupProxyForShapeDropInterp(newShape, shapeStartWorldPos, dropInterpTime);
 			addSuccessful = true;
 		}
