@@ -56,17 +56,17 @@ public class WinTracker : CoreMonoBehaviour
         int xwanted = cArea.BoardToExposeSizeX;
         int ywanted = cArea.BoardToExposeSizeY;
 
-        int percentageModifer =  manager.GetPlayer1Effects().SuitAttachment_GetContinuousArea_FixedSize_FixedModifier();
+        int sizeModifier =  manager.GetPlayer1Effects().SuitAttachment_GetContinuousArea_FixedSize_FixedModifier();
 
-        xwanted = Mathf.Max(xwanted + percentageModifer, 1);
-        ywanted = Mathf.Max(ywanted + percentageModifer, 1);
+        xwanted = Mathf.Max(xwanted + sizeModifier, 1);
+        ywanted = Mathf.Max(ywanted + sizeModifier, 1);
 
 
-        int BadOutX = -1;
-        int BadOutY = -1;
-        if (CheckForWinCondition_ContinuousArea_FixedSize(board, xwanted, ywanted, ref BadOutX, ref BadOutY))
+        int goodIndexX = -1;
+        int goodIndexY = -1;
+        if (CheckForWinCondition_ContinuousArea_FixedSize(board, xwanted, ywanted, ref goodIndexX, ref goodIndexY))
         {
-          hack_WinAreaCenterPos = new BoardPosition(BadOutX - xwanted / 2, BadOutY - ywanted / 2, 0);
+          hack_WinAreaCenterPos = new BoardPosition(goodIndexX - xwanted / 2, goodIndexY - ywanted / 2, 0);
           retVal = true;
         }
       }
@@ -90,14 +90,14 @@ public class WinTracker : CoreMonoBehaviour
           {
             retVal = true;
 
-            int XwinX = 4;
-            int YwinX = 4;
+            int xAreaSize = 4;
+            int yAreaSize = 4;
 
-            int banana = -1;
-            int potato = -1;
-            if (FindContinuousArea_FixedSize(board, XwinX,YwinX, ref banana, ref potato))
+            int goodIndexX = -1;
+            int goodIndexY = -1;
+            if (FindContinuousArea_FixedSize(board, xAreaSize,yAreaSize, ref goodIndexX, ref goodIndexY))
             {
-              hack_WinAreaCenterPos = new BoardPosition(banana - (int)(XwinX / 2), potato - (int)(YwinX / 2), 0);
+              hack_WinAreaCenterPos = new BoardPosition(goodIndexX - (int)(xAreaSize / 2), goodIndexY - (int)(yAreaSize / 2), 0);
             }
           }
         }
