@@ -299,7 +299,7 @@ public class Game_HUD_Standard : CoreMonoBehaviour
 				float barToFill = 0;
 				if(boardPctToExpose > 0)
 				{
-					barToFill = (float)boardPctFilled/(float)boardPctToExpose;
+					barToFill = boardPctFilled/boardPctToExpose;
 				}
 				
 				barToFill = Mathf.Clamp01(barToFill);

@@ -142,8 +142,7 @@ public class NewStatsSystem
 
         if(IsValidStatName(statName))
         {
-            StatObject retStat = InternalStats.Find(so => so.StatName == statName);
-            return retStat;
+            return InternalStats.Find(so => so.StatName == statName);
         }
         else
         {

@@ -97,7 +97,7 @@ public class WinTracker : CoreMonoBehaviour
             int goodIndexY = -1;
             if (FindContinuousArea_FixedSize(board, xAreaSize,yAreaSize, ref goodIndexX, ref goodIndexY))
             {
-              hack_WinAreaCenterPos = new BoardPosition(goodIndexX - (int)(xAreaSize / 2), goodIndexY - (int)(yAreaSize / 2), 0);
+              hack_WinAreaCenterPos = new BoardPosition(goodIndexX - xAreaSize / 2, goodIndexY - yAreaSize / 2, 0);
             }
           }
         }
@@ -176,7 +176,6 @@ public class WinTracker : CoreMonoBehaviour
 
     if (GameBoardHelpers.IsBoardCreatedAndInitialized(checkBoard) && xSlotsEmpty > 0 && ySlotsEmpty > 0)
     {
-      bool exitLoop = false;
       int xJumpCount = 1;
       int yJumpCount = 1;
 
@@ -214,8 +213,7 @@ public class WinTracker : CoreMonoBehaviour
               goodIndexX = x;
               goodIndexY = y;
 
-              exitLoop = true;
-              return exitLoop;
+              return true;
             }
           }
           else
