@@ -173,10 +173,10 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         }
         GUI.Box(UIHelpers.RectByScreenPct(0.2f, 0.05f, 0.6f, 0.9f), "Pause Menu", PauseMenuBoxStyle);
 
-        float ytop = 0.35f;
-        float yheight = 0.1f;
+        float xleft = 0.35f;
+        float ytop = 0.1f;
         float width = 0.3f;
-        float xleft = 0.075f;
+        float yheight = 0.075f;
 
         if (ShowTouchVariableTweakerWindow)
         {
@@ -191,11 +191,11 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         }
 
         //display
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), "Resume"))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), "Resume"))
         {
             ClosePauseMenu();
         }
-        yheight += xleft;
+        ytop += yheight;
 
         string toggleshapetimerpausebutton;
         if (MyGameManager.HACK_GetShapeDropTimer().GetDebugTimerPaused() == false)
@@ -206,11 +206,11 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         {
             toggleshapetimerpausebutton = "Debug: Set Drop Timer On";
         }
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), toggleshapetimerpausebutton))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), toggleshapetimerpausebutton))
         {
             MyGameManager.HACK_GetShapeDropTimer().DEBUG_ToggleDebugIsTimerPaused();
         }
-        yheight += xleft;
+        ytop += yheight;
 
         //toggle life loss
         string toggleLifeLoss;
@@ -222,17 +222,17 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         {
             toggleLifeLoss = "Debug: Turn Life Loss Off";
         }
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), toggleLifeLoss))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), toggleLifeLoss))
         {
             MyGameManager.HACK_ToggleNoLifeLoss();
         }
-        yheight += xleft;
+        ytop += yheight;
 
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), "Debug: Restart Drop Timer"))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), "Debug: Restart Drop Timer"))
         {
             MyGameManager.HACK_RestartShapeDropTimer();
         }
-        yheight += xleft;
+        ytop += yheight;
 
         //toggle ability cooldowns
         string toggleAbilityCooldowns;
@@ -244,11 +244,11 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         {
             toggleAbilityCooldowns = "Debug: Turn Ability Cooldowns Off";
         }
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), toggleAbilityCooldowns))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), toggleAbilityCooldowns))
         {
             DebugSettings.NoPlayerAbilityCooldowns = !DebugSettings.NoPlayerAbilityCooldowns;
         }
-        yheight += xleft;
+        ytop += yheight;
 
         //toggle touch input
         string toggleTouchInputString;
@@ -260,21 +260,21 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         {
             toggleTouchInputString = "Debug: Turn Touch Input Off";
         }
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), toggleTouchInputString))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), toggleTouchInputString))
         {
             DebugSettings.TouchInputEnabled = !DebugSettings.TouchInputEnabled;
         }
-        yheight += xleft;
+        ytop += yheight;
 
         //edit touch input values
         string touchInputVariableWindowOpenString;
         touchInputVariableWindowOpenString = "Open Touch Variable Tweaker";
-        if(GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), touchInputVariableWindowOpenString))
+        if(GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), touchInputVariableWindowOpenString))
         {
             //open window
             ShowTouchVariableTweakerWindow = true;
         }
-        yheight += xleft;
+        ytop += yheight;
 
         //cycle shader LOD level
         string currentShaderLOD = string.Empty;
@@ -282,7 +282,7 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         Shader MainShader = Shader.Find("SYRATOR/SexyTimeSurface Illum Specular");
         currentShaderLOD = "LOD: " + MainShader.maximumLOD;
     
-        bool clicked = GUI.Button(UIHelpers.RectByScreenPct(ytop - width, yheight, width, xleft), currentShaderLOD);
+        bool clicked = GUI.Button(UIHelpers.RectByScreenPct(xleft - width, ytop, width, yheight), currentShaderLOD);
         
         if (clicked)
         {
@@ -300,12 +300,12 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
             }
         }
     
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), "Debug: Open End game menu"))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), "Debug: Open End game menu"))
         {
             Debug.LogWarning("Debug: Open End game menu - Doesn't work because game is paused");
             StartCoroutine(ShowGameOverMenuDelayed(2.0f, true, null));
         }
-        yheight += xleft;
+        ytop += yheight;
 
         string debugInfoString = string.Empty;
         if (MyPlaceholderHUD != null)
@@ -324,27 +324,27 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
         {
             debugInfoString = "No PlaceholderHUD found";
         }
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), debugInfoString))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), debugInfoString))
         {
             if (MyPlaceholderHUD != null)
             {
                 MyPlaceholderHUD.enabled = !MyPlaceholderHUD.enabled;
             }
         }
-        yheight += xleft;
+        ytop += yheight;
 
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), "Restart Level"))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), "Restart Level"))
         {
             MyGameManager.RestartCurrentAttempt();
         }
-        yheight += xleft;
+        ytop += yheight;
 
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), "Main Menu"))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), "Main Menu"))
         {
             MyGameManager.LeavingLevelEarly();
             MyGameManager.BeginLoadMainframeSelectionScene(true);
         }
-        yheight += xleft;
+        ytop += yheight;
 
         ShapeProxyOcclusionCulling cullingObject = FindObjectOfType(typeof(ShapeProxyOcclusionCulling)) as ShapeProxyOcclusionCulling;
         string showCullingString;
@@ -366,7 +366,7 @@ public class PlaceholderPauseMenu : CoreMonoBehaviour
             GUI.enabled = false;
         }
 
-        if (GUI.Button(UIHelpers.RectByScreenPct(ytop, yheight, width, xleft), showCullingString))
+        if (GUI.Button(UIHelpers.RectByScreenPct(xleft, ytop, width, yheight), showCullingString))
         {
             DebugSettings.ShapeCullingEnabled = !DebugSettings.ShapeCullingEnabled;
         }
