@@ -6,7 +6,7 @@ public class SavedBoardPropertiesInfo
     public int BoardXSize = -1;
     public int BoardYSize = -1;
     public int BoardZSize = -1;
-    public int SaveVersion = -1;
+    public int SaveVersion = UNINITIALIZED_VERSION;
 
     public bool SaveBoard(GameBoard saveBoard)
     {

@@ -6,7 +6,7 @@ public class SavedShapeInfo
     public BoardPositionContainer ShapeAnchorPosition;
     public EShapeLayoutType ShapeLayoutType;
     public EShapeClassType ShapeClassType;
-    public int SaveVersion = -1;
+    public int SaveVersion = UNINITIALIZED_VERSION;
 
     private SavedShapeInfo(BoardPosition pos, EShapeLayoutType layout, EShapeClassType classType)
     {
