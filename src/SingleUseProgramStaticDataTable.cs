@@ -40,19 +40,19 @@ public class SingleUseProgramStaticDataTable
     {
         if ( !ProgramDataTableInitialized )
         {
-            SingleUseProgramStaticData elecSpark    = new SingleUseProgramStaticData( 1, EInventoryID.Program_ElectricSpark,    "Electric Spark",   33,  11,    true );
+            SingleUseProgramStaticData elecSpark    = new SingleUseProgramStaticData( SingleUseProgramConsts.Destruction_1_ID, EInventoryID.Program_ElectricSpark,    "Electric Spark",   33,  11,    true );
             ProgramDataTable.Add( elecSpark );
 
-            SingleUseProgramStaticData elecBurst    = new SingleUseProgramStaticData( 2, EInventoryID.Program_ElectricBurst,    "Electric Burst",   100, 33,    true );
+            SingleUseProgramStaticData elecBurst    = new SingleUseProgramStaticData( SingleUseProgramConsts.Destruction_2_ID, EInventoryID.Program_ElectricBurst,    "Electric Burst",   100, 33,    true );
             ProgramDataTable.Add( elecBurst );
 
-            SingleUseProgramStaticData pulseSpark   = new SingleUseProgramStaticData( 3, EInventoryID.Program_PulseSpark,       "Pulse Spark",      100, 33,    true);
+            SingleUseProgramStaticData pulseSpark   = new SingleUseProgramStaticData( SingleUseProgramConsts.Destruction_3_ID, EInventoryID.Program_PulseSpark,       "Pulse Spark",      100, 33,    true);
             ProgramDataTable.Add( pulseSpark );
 
-            SingleUseProgramStaticData elecStorm    = new SingleUseProgramStaticData( 4, EInventoryID.Program_ElectricStorm,   "Electric Storm",    170, 50,    true );
+            SingleUseProgramStaticData elecStorm    = new SingleUseProgramStaticData( SingleUseProgramConsts.Destruction_4_ID, EInventoryID.Program_ElectricStorm,   "Electric Storm",    170, 50,    true );
             ProgramDataTable.Add( elecStorm );
 
-            SingleUseProgramStaticData pulseBurst   = new SingleUseProgramStaticData( 5, EInventoryID.Program_PulseBurst,      "Pulse Burst",      170, 50,    true );
+            SingleUseProgramStaticData pulseBurst   = new SingleUseProgramStaticData( SingleUseProgramConsts.Destruction_5_ID, EInventoryID.Program_PulseBurst,      "Pulse Burst",      170, 50,    true );
             ProgramDataTable.Add( pulseBurst );
 
             ProgramDataTableInitialized = true;
