@@ -42,8 +42,8 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
 
     NodeSecondaryObjDescHolder = HACK_MainframeNodeEditableData.PrefabInstance;
 
-    NodeDataContainer easyDat;
-    if (!NodeSecondaryObjDescHolder.GetNodeEditDataForMainframeNode(node.MainframeID, node.NodeID, out easyDat))
+    NodeDataContainer nodeEditData;
+    if (!NodeSecondaryObjDescHolder.GetNodeEditDataForMainframeNode(node.MainframeID, node.NodeID, out nodeEditData))
     {
       Debug.LogError("No node editor config exists for node mainframe:" + node.MainframeID + " node:" + node.NodeID);
     }
@@ -53,9 +53,9 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
     {
       this.Label_Static_MainframeSecondaryObj.text = PrimObjText;
       Label_Dyn_SecondaryObjStatus.text = LockedText;
-      Color jtyjhsjf = mchold.GetColorForKeyOrUseDefault("2nd.obj.locked", Color.white);
-      Label_Dyn_SecondaryObjStatus.color = jtyjhsjf;
-      Label_Dyn_SecondaryObjDescription.text = easyDat.NodeLockedDesription;
+      Color statusColor = mchold.GetColorForKeyOrUseDefault("2nd.obj.locked", Color.white);
+      Label_Dyn_SecondaryObjStatus.color = statusColor;
+      Label_Dyn_SecondaryObjDescription.text = nodeEditData.NodeLockedDesription;
     }
     else if (doNotCacheNodeStatus.PlayerAvailability == ENodeAvailability.Unlocked)
     {
@@ -63,9 +63,9 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
       {
         this.Label_Static_MainframeSecondaryObj.text = PrimObjText;
         this.Label_Dyn_SecondaryObjStatus.text = IncompleteText;
-        Color jtyfjhfjf = mchold.GetColorForKeyOrUseDefault("2nd.obj.incomplete", Color.white);
-        this.Label_Dyn_SecondaryObjStatus.color = jtyfjhfjf;
-        Label_Dyn_SecondaryObjDescription.text = easyDat.NodeUnlockedPrimaryObjIncompleteDescription;
+        Color statusColor = mchold.GetColorForKeyOrUseDefault("2nd.obj.incomplete", Color.white);
+        this.Label_Dyn_SecondaryObjStatus.color = statusColor;
+        Label_Dyn_SecondaryObjDescription.text = nodeEditData.NodeUnlockedPrimaryObjIncompleteDescription;
       }
       else if (doNotCacheNodeStatus.PlayerCompletion == ENodeCompletion.Completed)
       {
@@ -73,9 +73,9 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
         {
           Label_Static_MainframeSecondaryObj.text = PrimObjText;
           Label_Dyn_SecondaryObjStatus.text = CompleteText;
-          Color jtc = mchold.GetColorForKeyOrUseDefault("2nd.obj.complete", Color.white);
-          Label_Dyn_SecondaryObjStatus.color = jtc;
-          Label_Dyn_SecondaryObjDescription.text = easyDat.NodeUnlockedPrimaryObjCompleteDescription;
+          Color statusColor = mchold.GetColorForKeyOrUseDefault("2nd.obj.complete", Color.white);
+          Label_Dyn_SecondaryObjStatus.color = statusColor;
+          Label_Dyn_SecondaryObjDescription.text = nodeEditData.NodeUnlockedPrimaryObjCompleteDescription;
         }
         else
         {
@@ -84,8 +84,8 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
             Label_Static_MainframeSecondaryObj.text = SecObjText;
             if (mchold != null)
             {
-              Color jtyjhsjf = mchold.GetColorForKeyOrUseDefault("2nd.obj.incomplete", Color.white);
-              Label_Dyn_SecondaryObjStatus.color = jtyjhsjf;
+              Color statusColor = mchold.GetColorForKeyOrUseDefault("2nd.obj.incomplete", Color.white);
+              Label_Dyn_SecondaryObjStatus.color = statusColor;
             }
             Label_Dyn_SecondaryObjStatus.text = IncompleteText;
           }
@@ -94,17 +94,17 @@ public class Menu_Panel_SecondaryObjInfo : CoreMonoBehaviour {
             Label_Static_MainframeSecondaryObj.text = SecObjText;
             if (mchold != null)
             {
-              Color jtyjhsjf = mchold.GetColorForKeyOrUseDefault("2nd.obj.complete", Color.white);
-              Label_Dyn_SecondaryObjStatus.color = jtyjhsjf;
+              Color statusColor = mchold.GetColorForKeyOrUseDefault("2nd.obj.complete", Color.white);
+              Label_Dyn_SecondaryObjStatus.color = statusColor;
             }
             Label_Dyn_SecondaryObjStatus.text = CompleteText;
           }
          
           if (NodeSecondaryObjDescHolder != null)
           {
-            string temphkv;
-            this.NodeSecondaryObjDescHolder.GetSecondaryObjDescriptionFor(node.MainframeID, node.NodeID, out temphkv);
-            Label_Dyn_SecondaryObjDescription.text = temphkv;
+            string secondaryObjDesc;
+            this.NodeSecondaryObjDescHolder.GetSecondaryObjDescriptionFor(node.MainframeID, node.NodeID, out secondaryObjDesc);
+            Label_Dyn_SecondaryObjDescription.text = secondaryObjDesc;
           }
           else
           {
