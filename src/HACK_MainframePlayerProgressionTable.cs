@@ -11,7 +11,7 @@ public static class HACK_MainframePlayerProgressionTable
         if (HACK_MainframePlayerProgressionTable._Instance == null)
         {
             GameObject go = new GameObject( "zMainframeNodeCompleteTracker",
-                new System.Type[] { typeof(MainframePlayerProgressionTable) } );
+                typeof(MainframePlayerProgressionTable) );
 
             HACK_MainframePlayerProgressionTable._Instance = go.GetComponent<MainframePlayerProgressionTable>();
         }

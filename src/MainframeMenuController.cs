@@ -231,7 +231,7 @@ public class MainframeMenuController : CoreMonoBehaviour
     {
         if (MainframeDebugGUI == null)
         {
-            GameObject GO = new GameObject("_MainframeDebugGUIGO", new System.Type[] { typeof(MainframeDebugMenu) });
+            GameObject GO = new GameObject("_MainframeDebugGUIGO", typeof(MainframeDebugMenu));
             MainframeDebugGUI = GO.GetComponent<MainframeDebugMenu>();
             MainframeDebugGUI.MyMainframeController = this;
             MainframeDebugGUI.ExpandedDebugMenu = false;
