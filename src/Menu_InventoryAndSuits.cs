@@ -115,7 +115,7 @@ public class Menu_InventoryAndSuits : CoreMonoBehaviour
     {
         if (PlayerProfile == null)
         {
-            return HACK_ProfileManagerSingleton.Instance as ProfileManager;
+            return HACK_ProfileManagerSingleton.Instance;
         }
         else
         {

@@ -42,7 +42,7 @@ public class Menu_MainframeNavigator : CoreMonoBehaviour
 
     #region Unity Calls
 
-    private new void Update()
+    private void Update()
     {
         if(MenuController != null)
         {
@@ -163,7 +163,7 @@ public class Menu_MainframeNavigator : CoreMonoBehaviour
 
     public void SendTestFlightFeedback()
     {
-        ManagerAnalyticsSystem.GetManager().GenericMessage("showfeedbackprompt", new object[0]);
+        ManagerAnalyticsSystem.GetManager().GenericMessage("showfeedbackprompt");
         ManagerAnalyticsSystem.GetManager().LogEvent(EAnalyticEvent.ClickedSendFeedback);
     }
     #region Company Facebook Page Like
