@@ -325,13 +325,13 @@ public class MainframeMenuController : CoreMonoBehaviour
     {
         int initialFocusedMainframeID = GetInitialMainframeToFocus();
 
-        MainframeNodesMenuGroup tutorialAskMainframe = GetMainframeFromCache(initialFocusedMainframeID);
+        MainframeNodesMenuGroup initialMainframe = GetMainframeFromCache(initialFocusedMainframeID);
 
-        if (tutorialAskMainframe != null)
+        if (initialMainframe != null)
         {
-            CurrentMainframeNodesData = tutorialAskMainframe;
-            MyCamera.transform.position = new Vector3(tutorialAskMainframe.CameraBoundsCenter.x,
-                tutorialAskMainframe.CameraBoundsCenter.y, MyCamera.transform.position.z);
+            CurrentMainframeNodesData = initialMainframe;
+            MyCamera.transform.position = new Vector3(initialMainframe.CameraBoundsCenter.x,
+                initialMainframe.CameraBoundsCenter.y, MyCamera.transform.position.z);
         }
         else
         {
