@@ -24,15 +24,15 @@ public class AchievementHelper
 	
 	public static void DefeatedBoss(int mainframeID)
 	{
-		if (mainframeID == 1)
+		if (mainframeID == MFConsts.MF1_ID)
 		{
 			ManagerOnlineSystem.GetManager().UnlockAchievement(EAchievementDefs.DefeatedBoss1);	
 		}
-		else if (mainframeID == 2)
+		else if (mainframeID == MFConsts.MF2_ID)
 		{
 			ManagerOnlineSystem.GetManager().UnlockAchievement(EAchievementDefs.DefeatedBoss2);	
 		}
-		else if (mainframeID == 3)
+		else if (mainframeID == MFConsts.MF3_ID)
 		{
 			ManagerOnlineSystem.GetManager().UnlockAchievement(EAchievementDefs.DefeatedBoss3);	
 		}

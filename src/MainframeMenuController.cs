@@ -275,7 +275,7 @@ public class MainframeMenuController : CoreMonoBehaviour
 
     private int GetInitialMainframeToFocus()
     {
-        int initialID = 1;
+        int initialID = MFConsts.MF1_ID;
         
         if (PlayerProfile != null)
         {
@@ -846,7 +846,7 @@ public class MainframeMenuController : CoreMonoBehaviour
 
     public bool IsLastMainframe()
     {
-        if (CurrentMainframeNodesData != null && CurrentMainframeNodesData.MainframeGroupAsIntID == 3)
+        if (CurrentMainframeNodesData != null && CurrentMainframeNodesData.MainframeGroupAsIntID == MFConsts.MF3_ID)
         {
             return true;
         }
@@ -864,16 +864,16 @@ public class MainframeMenuController : CoreMonoBehaviour
             int currentMF = CurrentMainframeNodesData.MainframeGroupAsIntID;
             switch(currentMF)
             {
-                case 1:
-                    StartTransitionToMainframe(GetMainframeFromCache(4));
+                case MFConsts.MF1_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MFTutorial1_ID));
                     break;
-                case 2:
-                    StartTransitionToMainframe(GetMainframeFromCache(1));
+                case MFConsts.MF2_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF1_ID));
                     break;
-                case 3:
-                    StartTransitionToMainframe(GetMainframeFromCache(2));
+                case MFConsts.MF3_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF2_ID));
                     break;
-                case 4:
+                case MFConsts.MFTutorial1_ID:
                     MovedToMainframe = false;
                     break;
                 default:
@@ -900,17 +900,17 @@ public class MainframeMenuController : CoreMonoBehaviour
             int currentMF = CurrentMainframeNodesData.MainframeGroupAsIntID;
             switch(currentMF)
             {
-                case 1:
-                    StartTransitionToMainframe(GetMainframeFromCache(2));
+                case MFConsts.MF1_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF2_ID));
                     break;
-                case 2:
-                    StartTransitionToMainframe(GetMainframeFromCache(3));
+                case MFConsts.MF2_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF3_ID));
                     break;
-                case 3:
+                case MFConsts.MF3_ID:
                     MovedToMainframe = false;
                     break;
-                case 4:
-                    StartTransitionToMainframe(GetMainframeFromCache(1));
+                case MFConsts.MFTutorial1_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF1_ID));
                     break;
                 default:
                     MovedToMainframe = false;

@@ -51,10 +51,10 @@ public class MainframeNodesMenuGroup : CoreMonoBehaviour
     {
         base.Awake();
 
-        if( this.MainframeGroupAsIntID != 1 && 
-            this.MainframeGroupAsIntID != 2 && 
-            this.MainframeGroupAsIntID != 3 && 
-            this.MainframeGroupAsIntID != 4 )
+        if( this.MainframeGroupAsIntID != MFConsts.MF1_ID && 
+            this.MainframeGroupAsIntID != MFConsts.MF2_ID && 
+            this.MainframeGroupAsIntID != MFConsts.MF3_ID && 
+            this.MainframeGroupAsIntID != MFConsts.MFTutorial1_ID )
         {
             Debug.LogError("Unrecogniced mainframe ID:" + this.MainframeGroupAsIntID);
         }
