@@ -231,7 +231,7 @@ public class MainframeMenuController : CoreMonoBehaviour
     {
         if (MainframeDebugGUI == null)
         {
-            GameObject GO = new GameObject("_MainframeDebugGUIGO", new System.Type[] { typeof(MainframeDebugMenu) });
+            GameObject GO = new GameObject("_MainframeDebugGUIGO", typeof(MainframeDebugMenu));
             MainframeDebugGUI = GO.GetComponent<MainframeDebugMenu>();
             MainframeDebugGUI.MyMainframeController = this;
             MainframeDebugGUI.ExpandedDebugMenu = false;
@@ -275,7 +275,7 @@ public class MainframeMenuController : CoreMonoBehaviour
 
     private int GetInitialMainframeToFocus()
     {
-        int initialID = 1;
+        int initialID = MFConsts.MF1_ID;
         
         if (PlayerProfile != null)
         {
@@ -325,13 +325,13 @@ public class MainframeMenuController : CoreMonoBehaviour
     {
         int initialFocusedMainframeID = GetInitialMainframeToFocus();
 
-        MainframeNodesMenuGroup tutorialAskMainframe = GetMainframeFromCache(initialFocusedMainframeID);
+        MainframeNodesMenuGroup initialMainframe = GetMainframeFromCache(initialFocusedMainframeID);
 
-        if (tutorialAskMainframe != null)
+        if (initialMainframe != null)
         {
-            CurrentMainframeNodesData = tutorialAskMainframe;
-            MyCamera.transform.position = new Vector3(tutorialAskMainframe.CameraBoundsCenter.x,
-                tutorialAskMainframe.CameraBoundsCenter.y, MyCamera.transform.position.z);
+            CurrentMainframeNodesData = initialMainframe;
+            MyCamera.transform.position = new Vector3(initialMainframe.CameraBoundsCenter.x,
+                initialMainframe.CameraBoundsCenter.y, MyCamera.transform.position.z);
         }
         else
         {
@@ -846,7 +846,7 @@ public class MainframeMenuController : CoreMonoBehaviour
 
     public bool IsLastMainframe()
     {
-        if (CurrentMainframeNodesData != null && CurrentMainframeNodesData.MainframeGroupAsIntID == 3)
+        if (CurrentMainframeNodesData != null && CurrentMainframeNodesData.MainframeGroupAsIntID == MFConsts.MF3_ID)
         {
             return true;
         }
@@ -864,16 +864,16 @@ public class MainframeMenuController : CoreMonoBehaviour
             int currentMF = CurrentMainframeNodesData.MainframeGroupAsIntID;
             switch(currentMF)
             {
-                case 1:
-                    StartTransitionToMainframe(GetMainframeFromCache(4));
+                case MFConsts.MF1_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MFTutorial1_ID));
                     break;
-                case 2:
-                    StartTransitionToMainframe(GetMainframeFromCache(1));
+                case MFConsts.MF2_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF1_ID));
                     break;
-                case 3:
-                    StartTransitionToMainframe(GetMainframeFromCache(2));
+                case MFConsts.MF3_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF2_ID));
                     break;
-                case 4:
+                case MFConsts.MFTutorial1_ID:
                     MovedToMainframe = false;
                     break;
                 default:
@@ -900,17 +900,17 @@ public class MainframeMenuController : CoreMonoBehaviour
             int currentMF = CurrentMainframeNodesData.MainframeGroupAsIntID;
             switch(currentMF)
             {
-                case 1:
-                    StartTransitionToMainframe(GetMainframeFromCache(2));
+                case MFConsts.MF1_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF2_ID));
                     break;
-                case 2:
-                    StartTransitionToMainframe(GetMainframeFromCache(3));
+                case MFConsts.MF2_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF3_ID));
                     break;
-                case 3:
+                case MFConsts.MF3_ID:
                     MovedToMainframe = false;
                     break;
-                case 4:
-                    StartTransitionToMainframe(GetMainframeFromCache(1));
+                case MFConsts.MFTutorial1_ID:
+                    StartTransitionToMainframe(GetMainframeFromCache(MFConsts.MF1_ID));
                     break;
                 default:
                     MovedToMainframe = false;
