@@ -38,8 +38,6 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
 
   private void DrawSelectionMenuWindow(int id)
   {
-    bool boolValBasedOffDifferentAssTestRun = true;//This has actually always been true forever
-
     float stepY = 0.1f;
     float stepX = 0.225f;
     float X = 0.05f;
@@ -86,25 +84,23 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
     }
     X = X + stepX;
 
-    NextSuitLevelPlayerSummary jummerLev;
-    HACK_SuitUnlockHelper.GetNextSuitLevelPlayerInfo(ESuitType.ST_Juggernaut, HACK_ProfileManagerSingleton.Instance, out jummerLev);
+    NextSuitLevelPlayerSummary juggernautLev;
+    HACK_SuitUnlockHelper.GetNextSuitLevelPlayerInfo(ESuitType.ST_Juggernaut, HACK_ProfileManagerSingleton.Instance, out juggernautLev);
     float pctToNextLevJugg = 0f;
-    if (jummerLev.TotalSuitTypeExpToNextLevel != 0)
+    if (juggernautLev.TotalSuitTypeExpToNextLevel != 0)
     {
-      pctToNextLevJugg = (float)jummerLev.PlayerCurrentLevelSuitTypeExp / (float)jummerLev.TotalSuitTypeExpToNextLevel;
+      pctToNextLevJugg = (float)juggernautLev.PlayerCurrentLevelSuitTypeExp / (float)juggernautLev.TotalSuitTypeExpToNextLevel;
     }
-    float Yyyyy = Y + stepY;
-    Rect backboardtempdjugg = UIHelpers.RectByRectPct(X, Yyyyy, stepX, stepY, WindowRect);
-    GUI.Box(backboardtempdjugg, string.Empty);
-    Color oldCoalivhh = GUI.backgroundColor;
+    float juggernautY = Y + stepY;
+    Rect juggernautBackboard = UIHelpers.RectByRectPct(X, juggernautY, stepX, stepY, WindowRect);
+    GUI.Box(juggernautBackboard, string.Empty);
+    Color oldJuggernautColor = GUI.backgroundColor;
     GUI.backgroundColor = Color.green;
 
-    Rect tempdjugg = UIHelpers.RectByRectPct(X, Yyyyy, stepX * pctToNextLevJugg, stepY, WindowRect);
-    GUI.Box(tempdjugg, string.Empty);
-    GUI.backgroundColor = oldCoalivhh;
-    Rect teshaodkjmpdjugg = new Rect(backboardtempdjugg);
-    teshaodkjmpdjugg.x += 20f;
-    GUI.Label(backboardtempdjugg, "Level " + jummerLev.PlayerCurrentSuitLevel);
+    Rect juggernautProgress = UIHelpers.RectByRectPct(X, juggernautY, stepX * pctToNextLevJugg, stepY, WindowRect);
+    GUI.Box(juggernautProgress, string.Empty);
+    GUI.backgroundColor = oldJuggernautColor;
+    GUI.Label(juggernautBackboard, "Level " + juggernautLev.PlayerCurrentSuitLevel);
 
 
 
@@ -115,18 +111,16 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
     {
       pctToNextLevGuard = (float)guardianLev.PlayerCurrentLevelSuitTypeExp / (float)guardianLev.TotalSuitTypeExpToNextLevel;
     }
-    float Yyyyyr = Y + stepY * 2f;
-    Rect tempGuardDefpbm = UIHelpers.RectByRectPct(X, Yyyyyr, stepX, stepY, WindowRect);
-    GUI.Box(tempGuardDefpbm, string.Empty);
-    Color oldCoalivhhytyuuh = GUI.backgroundColor;
+    float guardianY = Y + stepY * 2f;
+    Rect guardianBackboard = UIHelpers.RectByRectPct(X, guardianY, stepX, stepY, WindowRect);
+    GUI.Box(guardianBackboard, string.Empty);
+    Color oldGuardianColor = GUI.backgroundColor;
     GUI.backgroundColor = Color.green;
 
-    Rect tempdGuardefbtmpdGuard = UIHelpers.RectByRectPct(X, Yyyyyr, stepX * pctToNextLevGuard, stepY, WindowRect);
-    GUI.Box(tempdGuardefbtmpdGuard, string.Empty);
-    GUI.backgroundColor = oldCoalivhhytyuuh;
-    Rect teajkwnteivgapathtmpdjugrgargGuard = new Rect(tempGuardDefpbm);
-    teajkwnteivgapathtmpdjugrgargGuard.x += 20f;
-    GUI.Label(tempGuardDefpbm, "Level " + guardianLev.PlayerCurrentSuitLevel.ToString());
+    Rect guardianProgress = UIHelpers.RectByRectPct(X, guardianY, stepX * pctToNextLevGuard, stepY, WindowRect);
+    GUI.Box(guardianProgress, string.Empty);
+    GUI.backgroundColor = oldGuardianColor;
+    GUI.Label(guardianBackboard, "Level " + guardianLev.PlayerCurrentSuitLevel.ToString());
 
 
 
@@ -145,13 +139,13 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
     GUI.enabled = selData.HasHeadAttachmentSlot;
     GUI.Label(UIHelpers.RectByRectPct(xPos, dropDownY, staticStepX, stepY, WindowRect), "Head Attachment");
     GUI.Label(UIHelpers.RectByRectPct(xPos, yPos, staticStepX, stepY, this.WindowRect), this.MenuToCallbackOnSelection.GetAttachmentNameInSlot(EAttachmentSlotType.Head) );
-    GUI.enabled = selData.HasHeadAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Head_DetectionSlowdown, HACK_ProfileManagerSingleton.Instance) == boolValBasedOffDifferentAssTestRun;
+    GUI.enabled = selData.HasHeadAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Head_DetectionSlowdown, HACK_ProfileManagerSingleton.Instance);
     if (GUI.Button(UIHelpers.RectByRectPct(xPos, buttonsYPos, staticStepX, stepY, this.WindowRect), "Detection Slowdown"))
     {
       this.MenuToCallbackOnSelection.ButtonClickedSelectAttachment(EAttachmentSlotType.Head, EInventoryID.Attachment_Head_DetectionSlowdown);
     }
 
-    GUI.enabled = selData.HasHeadAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Head_ComboMultiplier, HACK_ProfileManagerSingleton.Instance) == boolValBasedOffDifferentAssTestRun;
+    GUI.enabled = selData.HasHeadAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Head_ComboMultiplier, HACK_ProfileManagerSingleton.Instance);
     if (GUI.Button(UIHelpers.RectByRectPct(xPos, buttonsYPos + stepY, staticStepX, stepY, this.WindowRect), "Combo Multiplier"))
     {
       this.MenuToCallbackOnSelection.ButtonClickedSelectAttachment(EAttachmentSlotType.Head, EInventoryID.Attachment_Head_ComboMultiplier);
@@ -169,13 +163,13 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
     GUI.enabled = selData.HasShoulderAttachmentSlot;
     GUI.Label(UIHelpers.RectByRectPct(xPos, dropDownY, staticStepX, stepY, WindowRect), "Shoulder Attachment");
     GUI.Label(UIHelpers.RectByRectPct(xPos, yPos, staticStepX, stepY, this.WindowRect), this.MenuToCallbackOnSelection.GetAttachmentNameInSlot(EAttachmentSlotType.Shoulder));
-    GUI.enabled = selData.HasShoulderAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Shoulder_AlertJammer, HACK_ProfileManagerSingleton.Instance) == boolValBasedOffDifferentAssTestRun;
+    GUI.enabled = selData.HasShoulderAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Shoulder_AlertJammer, HACK_ProfileManagerSingleton.Instance);
     if (GUI.Button(UIHelpers.RectByRectPct(xPos, buttonsYPos, staticStepX, stepY, this.WindowRect), "Alert Jammer"))
     {
       this.MenuToCallbackOnSelection.ButtonClickedSelectAttachment(EAttachmentSlotType.Shoulder, EInventoryID.Attachment_Shoulder_AlertJammer);
     }
 
-    GUI.enabled = selData.HasShoulderAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Shoulder_TimeDisruptor, HACK_ProfileManagerSingleton.Instance) == boolValBasedOffDifferentAssTestRun;
+    GUI.enabled = selData.HasShoulderAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Shoulder_TimeDisruptor, HACK_ProfileManagerSingleton.Instance);
     if (GUI.Button(UIHelpers.RectByRectPct(xPos, buttonsYPos + stepY, staticStepX, stepY, this.WindowRect), "Time Disruptor"))
     {
       this.MenuToCallbackOnSelection.ButtonClickedSelectAttachment(EAttachmentSlotType.Shoulder, EInventoryID.Attachment_Shoulder_TimeDisruptor);
@@ -193,7 +187,7 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
     GUI.enabled = selData.HasChestAttachmentSlot;
     GUI.Label(UIHelpers.RectByRectPct(xPos, dropDownY, staticStepX, stepY, WindowRect), "Chest Attachment");
     GUI.Label(UIHelpers.RectByRectPct(xPos, yPos, staticStepX, stepY, this.WindowRect), this.MenuToCallbackOnSelection.GetAttachmentNameInSlot(EAttachmentSlotType.Chest));
-    GUI.enabled = selData.HasChestAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Chest_CoreInfiltrator, HACK_ProfileManagerSingleton.Instance) == boolValBasedOffDifferentAssTestRun;
+    GUI.enabled = selData.HasChestAttachmentSlot && this.MenuToCallbackOnSelection.SuitObject.FittingHelper_CanUseAttachmentForSuit(EInventoryID.Attachment_Chest_CoreInfiltrator, HACK_ProfileManagerSingleton.Instance);
     if (GUI.Button(UIHelpers.RectByRectPct(xPos, buttonsYPos, staticStepX, stepY, this.WindowRect), "Core Infiltrator"))
     {
       this.MenuToCallbackOnSelection.ButtonClickedSelectAttachment(EAttachmentSlotType.Chest, EInventoryID.Attachment_Chest_CoreInfiltrator);
@@ -331,7 +325,7 @@ public class PlaceholderSuitMenuRender : CoreMonoBehaviour
     GUI.enabled = true;
 
     lslStepX += programsStepX;
-    GUI.enabled = hasProgram == boolValBasedOffDifferentAssTestRun;
+    GUI.enabled = hasProgram;
     if (GUI.Button(UIHelpers.RectByRectPct(lslStepX, curProgramY, 1.5f * programsStepX, stepY, WindowRect), "DEBUG:Add Charges"))
     {
       this.MenuToCallbackOnSelection.ButtonClickedAddChargeToSelectedProgram();
