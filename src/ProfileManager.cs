@@ -77,12 +77,12 @@ public class ProfileManager : CoreMonoBehaviour
     }
     protected bool GiveMoney(int moneyToGive)
     {
-        bool kickedup = false;
+        bool success = false;
         if (IsProfileLoaded())
         {
-            kickedup = ProfileData.PlayerInventory.GiveMoney(moneyToGive);
+            success = ProfileData.PlayerInventory.GiveMoney(moneyToGive);
         }
-        return kickedup;
+        return success;
     }
     //returns true if you had enough money
     public bool DeductMoney(int amountToDeduct)
@@ -799,16 +799,16 @@ public class ProfileManager : CoreMonoBehaviour
     //Facebook interactivity stufff etc
     public bool HasLikedFbSyratorCompanyPage()
     {
-        bool yeahhhhh = false;
+        bool hasLiked = false;
         if (IsProfileLoaded())
         {
-            yeahhhhh = ProfileData.MiscStuff.FbLikedCompanyPage;
+            hasLiked = ProfileData.MiscStuff.FbLikedCompanyPage;
         }
-        return yeahhhhh;
+        return hasLiked;
     }
     public bool TryRewardLikingFbSyratorCompanyPage()
     {
-        bool yeahhhhh = false;
+        bool rewarded = false;
         if (IsProfileLoaded())
         {
             if (!ProfileData.MiscStuff.FbLikedCompanyPage)
@@ -816,10 +816,10 @@ public class ProfileManager : CoreMonoBehaviour
                 ProfileData.MiscStuff.FbLikedCompanyPage = true;
                 ProfileData.MiscStuff.FbLikedCompanyPageAppVer = 5;
                 GiveMoney(750);
-                yeahhhhh = true;
+                rewarded = true;
             }
         }
-        return yeahhhhh;
+        return rewarded;
     }
     
 	//To highlight in store, we created an item for you
