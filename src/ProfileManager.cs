@@ -814,7 +814,7 @@ public class ProfileManager : CoreMonoBehaviour
             if (!ProfileData.MiscStuff.FbLikedCompanyPage)
             {
                 ProfileData.MiscStuff.FbLikedCompanyPage = true;
-                ProfileData.MiscStuff.FbLikedCompanyPageAppVer = 5;
+                ProfileData.MiscStuff.FbLikedCompanyPageAppVer = AppVersioning.CurrentVersionReleaseCode;
                 GiveMoney(750);
                 rewarded = true;
             }

@@ -43,7 +43,7 @@ public class ProfileSaveData
 
 	private void PostBrandNewProfileComplete()
 	{
-		int currentVersionCode = 5;
+		int currentVersionCode = AppVersioning.CurrentVersionReleaseCode;
 
 		MainframeCampaign1.PostFactoryCreation(this);
 		PlayerInventory.PostFactoryCreation(this);
@@ -58,7 +58,7 @@ public class ProfileSaveData
 
 	private void PostLoadComplete()
 	{
-		int currentVersionCode = 5;
+		int currentVersionCode = AppVersioning.CurrentVersionReleaseCode;
 
 		DoVersionFixupsPreComponentFixup(currentVersionCode);
 
@@ -85,7 +85,7 @@ public class ProfileSaveData
 
 	private void DoVersionFixupsPostComponentFixup(int currentVersionCode)
 	{
-		if (SavedReleaseVersionCode < 4)
+		if (SavedReleaseVersionCode < AppVersioning.Version102ReleaseCode)
 		{
 			if (RewardPathsUnlocked.Count > 0)
 			{
