@@ -89,19 +89,19 @@ public class ProfileSaveData
 		{
 			if (RewardPathsUnlocked.Count > 0)
 			{
-				foreach (int machID in RewardPathsUnlocked)
+				foreach (int rewardPathID in RewardPathsUnlocked)
 				{
-					switch (machID)
+					switch (rewardPathID)
 					{
-					case 1:
+					case RewardPaths.MainFrame1:
 						break;
-					case 2:
+					case RewardPaths.MainFrame2Node3:
 						break;
-					case 3:
+					case RewardPaths.MainFrame2Node8:
 						break;
-					case 4:
+					case RewardPaths.MainFrame3Node4:
 						break;
-					case 5:
+					case RewardPaths.MainFrame3Node9:
 						break;
 					default:
 						break;
