@@ -71,19 +71,19 @@ public class SuitAttachmentStaticDataTable
     {
         if ( !TableInitialized )
         {
-            SuitAttachmentStaticData attachHead1 = new SuitAttachmentStaticData( 1, EInventoryID.Attachment_Head_DetectionSlowdown, EAttachmentSlotType.Head, "Detection Slowdown" );
+            SuitAttachmentStaticData attachHead1 = new SuitAttachmentStaticData( SuitAttachmentConsts.Head_DetectionSlowdownID, EInventoryID.Attachment_Head_DetectionSlowdown, EAttachmentSlotType.Head, "Detection Slowdown" );
             SuitAttachmentDataTable.Add( attachHead1 );
 
-            SuitAttachmentStaticData attachHead2 = new SuitAttachmentStaticData( 2, EInventoryID.Attachment_Head_ComboMultiplier, EAttachmentSlotType.Head, "Combo Multiplier" );
+            SuitAttachmentStaticData attachHead2 = new SuitAttachmentStaticData( SuitAttachmentConsts.Head_ComboMultiplierID, EInventoryID.Attachment_Head_ComboMultiplier, EAttachmentSlotType.Head, "Combo Multiplier" );
             SuitAttachmentDataTable.Add( attachHead2 );
 
-            SuitAttachmentStaticData attachShoulder1 = new SuitAttachmentStaticData( 3, EInventoryID.Attachment_Shoulder_AlertJammer, EAttachmentSlotType.Shoulder, "Alert Jammer" );
+            SuitAttachmentStaticData attachShoulder1 = new SuitAttachmentStaticData( SuitAttachmentConsts.Shoulder_AlertJammerID, EInventoryID.Attachment_Shoulder_AlertJammer, EAttachmentSlotType.Shoulder, "Alert Jammer" );
             SuitAttachmentDataTable.Add( attachShoulder1 );
 
-            SuitAttachmentStaticData attachShoulder2 = new SuitAttachmentStaticData ( 4, EInventoryID.Attachment_Shoulder_TimeDisruptor, EAttachmentSlotType.Shoulder, "Time Disruptor" );
+            SuitAttachmentStaticData attachShoulder2 = new SuitAttachmentStaticData ( SuitAttachmentConsts.Shoulder_TimeDisruptorID, EInventoryID.Attachment_Shoulder_TimeDisruptor, EAttachmentSlotType.Shoulder, "Time Disruptor" );
             SuitAttachmentDataTable.Add( attachShoulder2 );
 
-            SuitAttachmentStaticData attachChest1 = new SuitAttachmentStaticData( 5, EInventoryID.Attachment_Chest_CoreInfiltrator, EAttachmentSlotType.Chest, "Core Infiltrator" );
+            SuitAttachmentStaticData attachChest1 = new SuitAttachmentStaticData( SuitAttachmentConsts.Chest_CoreInfiltratorID, EInventoryID.Attachment_Chest_CoreInfiltrator, EAttachmentSlotType.Chest, "Core Infiltrator" );
             SuitAttachmentDataTable.Add( attachChest1 );
 
             TableInitialized = true;
