@@ -78,9 +78,9 @@ public class NodeLinkageDisplay : CoreMonoBehaviour
 
     private bool CreateLineLinkage( DualTransformHolder linkage, ENodeLinkageDisplayType linkType )
     {
-        bool dOS = false;
+        bool createdLink = false;
         float startWidth = 0.25f;
-        float clampingEnd = 0.25f;
+        float endWidth = 0.25f;
 
         if (linkage.SourceNode != null && linkage.DestinationNode != null)
         {
@@ -92,7 +92,7 @@ public class NodeLinkageDisplay : CoreMonoBehaviour
             lineComponent.SetPosition( 0, linkage.SourceNode.position);
             lineComponent.SetPosition( 1, linkage.DestinationNode.position);
 
-            lineComponent.SetWidth(startWidth, clampingEnd);
+            lineComponent.SetWidth(startWidth, endWidth);
              
             this.ExistingLinkDisplays.Add(linkObj);
 
@@ -132,10 +132,10 @@ public class NodeLinkageDisplay : CoreMonoBehaviour
             }
 
 
-            dOS = true;
+            createdLink = true;
         }
 
-        return dOS;
+        return createdLink;
     }
 
 }
