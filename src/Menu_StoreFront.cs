@@ -169,8 +169,8 @@ public class Menu_StoreFront : CoreMonoBehaviour
     {
         GameObjRefHolder objRef = Menu_Root.GetComponent<GameObjRefHolder>();
 
-        Menu_StoreFront_Bridge pauseBridge = objRef.GetComponentFromRefGameObject<Menu_StoreFront_Bridge>("bridge.to.menu");
-        pauseBridge.MenuLogic = this;
+        Menu_StoreFront_Bridge menuBridge = objRef.GetComponentFromRefGameObject<Menu_StoreFront_Bridge>("bridge.to.menu");
+        menuBridge.MenuLogic = this;
     }
 
     protected void LinkToMenuElements()
