@@ -197,8 +197,8 @@ public class Menu_SuitSelection : CoreMonoBehaviour {
 
 
             NextSuitLevelPlayerSummary levelSummary;
-            bool playerHasSuitLocked = HACK_SuitUnlockHelper.GetNextSuitLevelPlayerInfo(suitType,HACK_ProfileManagerSingleton.Instance,out levelSummary);
-            Debug.Log("next suit success:" + playerHasSuitLocked + " locked:" + levelSummary.SuitTypeLockedToPlayer + " can lvl:" + levelSummary.HigherLevelExists + " next level available:" + levelSummary.NextHigherLevelSuitLevel);
+            bool gotNextSuitInfo = HACK_SuitUnlockHelper.GetNextSuitLevelPlayerInfo(suitType,HACK_ProfileManagerSingleton.Instance,out levelSummary);
+            Debug.Log("next suit success:" + gotNextSuitInfo + " locked:" + levelSummary.SuitTypeLockedToPlayer + " can lvl:" + levelSummary.HigherLevelExists + " next level available:" + levelSummary.NextHigherLevelSuitLevel);
             List<RewardAndUnlockTranscript> givenRewardsThisInstance = new List<RewardAndUnlockTranscript>();
             uint returnLevelAchieved = 0;            
             ESuitLevelIncreaseResult levelIncreaseResult = HACK_SuitUnlockHelper.DEBUG_GivePlayerNextHigherSuitTypeLevel(suitType, HACK_ProfileManagerSingleton.Instance, out returnLevelAchieved,true, givenRewardsThisInstance);
