@@ -9,7 +9,6 @@ public class NextNodeCallout : CoreMonoBehaviour
 
     public void SetNextNodeTarget( GameObject targetObj)
     {
-        Vector3 stuff = targetObj.transform.position;
-        this.MyTransform.position = stuff;
+        this.MyTransform.position = targetObj.transform.position;
     }
 }

@@ -268,8 +268,7 @@ public class PlayerEffectsManager : CoreMonoBehaviour
 	{
 		if (HasEquippedProgram() && PlayerSuitConfig.HasValidProgramAttachment())
 		{
-			SuitAttachment_Program attach =  PlayerSuitConfig.ProgramAttachment as SuitAttachment_Program;
-			return attach;
+			return PlayerSuitConfig.ProgramAttachment as SuitAttachment_Program;
 		}
 		return null;
 	}

@@ -13,7 +13,7 @@ public class PlayerInventorySavedData
     void SetupAndValidateDefaultSuit()
     {
         
-        SuitTypeSavedData regSuitData = CreateAndUnlockSuitType(ESuitType.ST_Default);
+        CreateAndUnlockSuitType(ESuitType.ST_Default);
     }
 
     [JsonIgnore]
