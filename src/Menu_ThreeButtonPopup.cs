@@ -113,7 +113,7 @@ public class Menu_ThreeButtonPopup : CoreMonoBehaviour {
             if (Menu_Prefab != null)
             {
                 UIRoot gameObjectUIRoot = NGUIHelpers.GetFirstUIRoot();
-                Menu_Root = NGUITools.AddChild(gameObjectUIRoot.gameObject, Menu_Prefab) as GameObject;
+                Menu_Root = NGUITools.AddChild(gameObjectUIRoot.gameObject, Menu_Prefab);
             }
         }
     }

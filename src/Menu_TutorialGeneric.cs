@@ -23,7 +23,7 @@ public class Menu_TutorialGeneric : CoreMonoBehaviour
         if (menuPrefab != null)
         {
             UIRoot gameObjectUIRoot = NGUIHelpers.GetFirstUIRoot();
-            Menu_Root = NGUITools.AddChild(gameObjectUIRoot.gameObject, menuPrefab) as GameObject;
+            Menu_Root = NGUITools.AddChild(gameObjectUIRoot.gameObject, menuPrefab);
         }
         if (Menu_Root == null)
         {
