@@ -43,7 +43,7 @@ public class ProfileSaveData
 
 	private void PostBrandNewProfileComplete()
 	{
-		int currentVersionCode = 5;
+		int currentVersionCode = AppVersioning.CurrentVersionReleaseCode;
 
 		MainframeCampaign1.PostFactoryCreation(this);
 		PlayerInventory.PostFactoryCreation(this);
@@ -58,7 +58,7 @@ public class ProfileSaveData
 
 	private void PostLoadComplete()
 	{
-		int currentVersionCode = 5;
+		int currentVersionCode = AppVersioning.CurrentVersionReleaseCode;
 
 		DoVersionFixupsPreComponentFixup(currentVersionCode);
 
@@ -85,23 +85,23 @@ public class ProfileSaveData
 
 	private void DoVersionFixupsPostComponentFixup(int currentVersionCode)
 	{
-		if (SavedReleaseVersionCode < 4)
+		if (SavedReleaseVersionCode < AppVersioning.Version102ReleaseCode)
 		{
 			if (RewardPathsUnlocked.Count > 0)
 			{
-				foreach (int machID in RewardPathsUnlocked)
+				foreach (int rewardPathID in RewardPathsUnlocked)
 				{
-					switch (machID)
+					switch (rewardPathID)
 					{
-					case 1:
+					case RewardPaths.MainFrame1:
 						break;
-					case 2:
+					case RewardPaths.MainFrame2Node3:
 						break;
-					case 3:
+					case RewardPaths.MainFrame2Node8:
 						break;
-					case 4:
+					case RewardPaths.MainFrame3Node4:
 						break;
-					case 5:
+					case RewardPaths.MainFrame3Node9:
 						break;
 					default:
 						break;
