@@ -37,11 +37,11 @@ public class AnimTestQueued : CoreMonoBehaviour
 				
 				if (CrossFadeBetweenClips)
 				{
-					animState = MyAnimation.CrossFadeQueued(curclip.name, CrossFadeTime, (QueueMode)2);
+					animState = MyAnimation.CrossFadeQueued(curclip.name, CrossFadeTime, QueueMode.PlayNow);
 				}
 				else
 				{
-					animState = MyAnimation.PlayQueued(curclip.name, (QueueMode)2);
+					animState = MyAnimation.PlayQueued(curclip.name, QueueMode.PlayNow);
 				}
 				
 				animState.wrapMode = WrapMode.Default;

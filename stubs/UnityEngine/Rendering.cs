@@ -213,7 +213,8 @@ namespace UnityEngine
 
     public enum QueueMode
     {
-        CompleteOthers = 0
+        CompleteOthers = 0,
+        PlayNow = 2
     }
 
     public class AnimationClip : Object
