@@ -12,9 +12,9 @@ public class HACK_ProfileManagerSingleton
         { 
             if (_instance == null)
             {
-                GameObject zankyoProfilePayloadGO = new GameObject("zPlayerProfileGO",typeof(ProfileManager));
-                UnityEngine.Object.DontDestroyOnLoad(zankyoProfilePayloadGO);
-                _instance = zankyoProfilePayloadGO.GetComponent<ProfileManager>();
+                GameObject profileGO = new GameObject("zPlayerProfileGO",typeof(ProfileManager));
+                UnityEngine.Object.DontDestroyOnLoad(profileGO);
+                _instance = profileGO.GetComponent<ProfileManager>();
             }
 
             return _instance;

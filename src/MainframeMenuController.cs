@@ -257,8 +257,8 @@ public class MainframeMenuController : CoreMonoBehaviour
 
     private void SetupNodeLinkageDisplay(bool forceRefresh)
     {
-        NodeLinkageDisplay linkduddy = FindObjectOfType(typeof(NodeLinkageDisplay)) as NodeLinkageDisplay;
-        linkduddy.DoLineLinkagesForCompletion(PlayerProgressionTable, forceRefresh);
+        NodeLinkageDisplay linkageDisplay = FindObjectOfType(typeof(NodeLinkageDisplay)) as NodeLinkageDisplay;
+        linkageDisplay.DoLineLinkagesForCompletion(PlayerProgressionTable, forceRefresh);
     }
 
     private MainframeNodesMenuGroup GetMainframeFromCache(int mainframeID)
